@@ -1,0 +1,6 @@
+namespace Garletor.Desktop.Studio.Common
+{
+    partial class CredentialControl
+    {
+    }
+}

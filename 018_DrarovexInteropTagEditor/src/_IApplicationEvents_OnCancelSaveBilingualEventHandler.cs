@@ -1,0 +1,10 @@
+namespace Drarovex.Interop.TagEditor {
+    using System.Runtime.CompilerServices;
+    using System.Runtime.InteropServices;
+
+    /// <summary>
+    /// Delegate for the event raised when a bilingual save is cancelled.
+    /// </summary>
+    [ComVisible(false)]
+    public delegate void _IApplicationEvents_OnCancelSaveBilingualEventHandler([In, MarshalAs(UnmanagedType.Interface)] Document Document);
+}

@@ -1,0 +1,81 @@
+using System;
+using System.Collections;
+using System.Runtime.InteropServices;
+
+namespace Drarovex.Common.ComDllLoader
+{
+	/// <summary>
+	/// This class creates COM objects and makes sure they are 
+	/// released again
+	/// </summary>
+	public class ComDllLoader : IDisposable
+	{
+		private string[] _comProgIds = null;
+		private ArrayList _comObjects = null;
+
+		/// <summary>
+		/// Set the proge_id of the COM objects to instantiate
+		/// </summary>
+		public string[] ProgIds
+		{
+			set
+			{
+				_comProgIds = value;
+			}
+		}
+		
+		/// <summary>
+		/// Instantiate all added COM objects and add them to the cach
+		/// </summary>
+		public void Load()
+		{			
+			// When no ProgIds were set, the list stays empty and Dispose has nothing to release.
+			_comObjects = new ArrayList();
+
+			if (_comProgIds != null)
+			{
+				foreach (string progId in _comProgIds)
+				{
+                    Type comType = Type.GetTypeFromProgID(progId);
+                    // GetTypeFromProgID returns null instead of throwing when the ProgId is not
+                    // registered, so a missing component is reported here.
+                    if (comType == null)
+                    {
+						throw new Exception(string.Format("Unable to load COM type with progId '{0}'", progId));
+                    }
+
+					// If a later ProgId fails, objects created earlier stay in the list and are
+					// still released by Dispose.
+					try
+                    {
+						_comObjects.Add(System.Activator.CreateInstance(comType));
+                    }
+					catch(Exception e)
+                    {
+						throw new Exception(string.Format("Unable to load COM type with progId '{0}'", progId), e);
+                    }
+				}                
+			}
+		}
+
+		/// <summary>
+		/// Release (unload) all COM objects 
+		/// </summary>
+		public void Dispose()
+		{
+			// Calling Dispose before Load does nothing.
+			if (_comObjects == null)
+			{
+				return;
+			}
+
+			foreach(object o in _comObjects)
+			{
+				if(o != null)
+				{
+					Marshal.ReleaseComObject(o);
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,45 @@
+namespace Drarovex.Interop.TMFileServices
+{
+    using System;
+    using System.Runtime.CompilerServices;
+    using System.Runtime.InteropServices;
+
+    /// <summary>
+    /// The class can be created directly. ComSourceInterfaces exposes the events of
+    /// _ITMFileServicesEvents, so handlers can be attached to it.
+    /// </summary>
+    [Guid("7288C4E7-DF1A-4540-B9EA-8C00EB787408"), ComImport, ComSourceInterfaces(typeof(_ITMFileServicesEvents)), TypeLibType(TypeLibTypeFlags.FCanCreate), ClassInterface(ClassInterfaceType.None)]
+    public class UpdateTmTaskClass : IUpdateTmTask, UpdateTmTask, _ITMFileServicesEvents_Event, IRunStatus
+    {
+        /// <summary>
+        /// DispIds must match IUpdateTmTask; changing them breaks late-bound calls.
+        /// </summary>
+        [DispId(1), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        public virtual extern void OpenTranslationMemory([In, MarshalAs(UnmanagedType.BStr)] string Location, [In, MarshalAs(UnmanagedType.BStr)] string UserId, [In] tmaTmAccessMode Mode, [In, MarshalAs(UnmanagedType.BStr), Optional] string Password, [In, Optional, DefaultParameterValue(0)] int TargetLocale);
+        [DispId(2), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        public virtual extern void CloseTranslationMemory();
+        /// <summary>
+        /// When no option is given, both documents and settings are saved.
+        /// </summary>
+        [DispId(3), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        public virtual extern void Save([In, MarshalAs(UnmanagedType.BStr)] string FileName, [In] tmfsTaskSaveOption newVal = tmfsTaskSaveOption.tmfsTaskSaveDocumentsAndSettings);
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(4)]
+        public virtual extern void Load([In, MarshalAs(UnmanagedType.BStr)] string FileName, [In] tmfsTaskLoadOption newVal = tmfsTaskLoadOption.tmfsTaskLoadDocumentsAndSettings);
+        /// <summary>
+        /// The DispId jumps from 4 to 7, following the interface layout.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(7)]
+        public virtual extern void Execute();
+        /// <summary>
+        /// This has no DispId, so it belongs to a vtable-only interface such as IRunStatus and is
+        /// reached only through an early-bound cast.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        public virtual extern void SetParameters([In] int pVal1, [In] int pVal2, [In] int pVal3, [In] int pVal4);
+        /// <summary>
+        /// Four out ints, filled by the COM object and mirroring SetParameters.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        public virtual extern void GetParameters(out int pVal1, out int pVal2, out int pVal3, out int pVal4);
+    }
+}
