@@ -74,6 +74,14 @@ namespace Drarovex.Interop.TControls {
     [global::System.Runtime.InteropServices.ComSourceInterfacesAttribute("Drarovex.Interop.TControls._IHtmlListEvents\0\0")]
     [global::System.Runtime.InteropServices.ComImportAttribute()]
     public class HtmlListClass : IHtmlList, HtmlList, _IHtmlListEvents_Event {
+        public virtual extern event _IHtmlListEvents_OnSelectionChangedEventHandler OnSelectionChanged;
+        
+        public virtual extern event _IHtmlListEvents_OnLClickEventHandler OnLClick;
+        
+        public virtual extern event _IHtmlListEvents_OnRClickEventHandler OnRClick;
+        
+        public virtual extern event _IHtmlListEvents_OnDblClickEventHandler OnDblClick;
+        
         
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [global::System.Runtime.InteropServices.DispIdAttribute(2)]

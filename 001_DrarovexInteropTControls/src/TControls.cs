@@ -171,6 +171,8 @@ namespace Drarovex.Interop.TControls {
     [ComSourceInterfaces(typeof(_ILangComboEvents))]
     [ComImport()]
     public class LangComboClass : ILangCombo, LangCombo, _ILangComboEvents_Event {
+        public virtual extern event _ILangComboEvents_OnSelectionChangedEventHandler OnSelectionChanged;
+        
         
         [DispId(2)]
         public virtual extern void Refresh();
@@ -364,57 +366,6 @@ namespace Drarovex.Interop.TControls {
         public virtual extern void Clear();
     }
     
-    [Guid("D0D15D2E-EA2C-11D3-9483-00C04F68533C")]
-    [TypeLibType(TypeLibTypeFlags.FDispatchable)]
-    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-    [ComImport()]
-    public interface _IHtmlListEvents {
-        
-        [DispId(1)]
-        void OnSelectionChanged();
-        
-        /// <summary>
-        /// Clicked is the item under the pointer; Shift carries the modifier state and ScreenX and
-        /// ScreenY are screen coordinates, all passed as given by the component.
-        /// </summary>
-        [DispId(2)]
-        void OnLClick([In()] [MarshalAs(UnmanagedType.Interface)] HtmlListItem Clicked, [In()] int Shift, [In()] int ScreenX, [In()] int ScreenY);
-        
-        [DispId(3)]
-        void OnRClick([In()] [MarshalAs(UnmanagedType.Interface)] HtmlListItem Clicked, [In()] int Shift, [In()] int ScreenX, [In()] int ScreenY);
-        
-        [DispId(4)]
-        void OnDblClick([In()] [MarshalAs(UnmanagedType.Interface)] HtmlListItem Clicked, [In()] int Shift, [In()] int ScreenX, [In()] int ScreenY);
-    }
-    
-    /// <summary>
-    /// The delegates are ComVisible(false) because they exist only for managed subscribers to the
-    /// event sinks and are never exposed back to COM.
-    /// </summary>
-    [ComVisible(false)]
-    public delegate void _IHtmlListEvents_OnDblClickEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] HtmlListItem Clicked, [In()] int Shift, [In()] int ScreenX, [In()] int ScreenY);
-    
-    [ComVisible(false)]
-    public delegate void _IHtmlListEvents_OnLClickEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] HtmlListItem Clicked, [In()] int Shift, [In()] int ScreenX, [In()] int ScreenY);
-    
-    [ComVisible(false)]
-    public delegate void _IHtmlListEvents_OnRClickEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] HtmlListItem Clicked, [In()] int Shift, [In()] int ScreenX, [In()] int ScreenY);
-    
-    [ComVisible(false)]
-    public delegate void _IHtmlListEvents_OnSelectionChangedEventHandler();
-
-    [TypeLibType(TypeLibTypeFlags.FDispatchable)]
-    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-    [Guid("F89EC004-E2ED-11D3-916B-00C04F685342")]
-    [ComImport()]
-    public interface _ILangComboEvents {
-        
-        [DispId(1)]
-        void OnSelectionChanged();
-    }
-    
-    [ComVisible(false)]
-    public delegate void _ILangComboEvents_OnSelectionChangedEventHandler();
     
     /// <summary>
     /// The values start at 1, so 0 is not a valid mtComboType.

@@ -11,6 +11,7 @@ namespace Drarovex.Interop.XTranslate
     [TypeLibType((short) 2), ComImport, Guid("E69DEF6F-E4BB-4086-9D54-A45AFDE72695"), ClassInterface((short) 0), ComSourceInterfaces("Drarovex.Interop.XTranslate._ITranslateTaskEvents\0\0")]
     public class TranslateTaskClass : ITranslateTask, TranslateTask, _ITranslateTaskEvents_Event, IRunStatus
     {
+        public virtual extern event _ITranslateTaskEvents_OnProgressEventHandler OnProgress;
         /// <summary>
         /// The extern members are bound to the COM object at run time and have no managed body.
         /// </summary>

@@ -283,6 +283,8 @@ namespace Drarovex.Interop.XConvert
     [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(2)))]
     public class DrarovexTagFileClass : Drarovex.Interop.XConvert.IDrarovexTagFile, Drarovex.Interop.XConvert.DrarovexTagFile, Drarovex.Interop.XConvert._IDrarovexTagFileEvents_Event
     {
+        public virtual extern event Drarovex.Interop.XConvert._IDrarovexTagFileEvents_OnProgressEventHandler OnProgress;
+        
         
         /// <summary>
         /// The optional arguments are marked with OptionalAttribute only. They carry no default
@@ -347,6 +349,8 @@ namespace Drarovex.Interop.XConvert
     [System.Runtime.InteropServices.ComSourceInterfacesAttribute("Drarovex.Interop.XConvert._IDrarovexTagFileEvents\0\0")]
     public class DrarovexTagFormatterClass : Drarovex.Interop.XConvert.IDrarovexTagFormatter, Drarovex.Interop.XConvert.DrarovexTagFormatter, Drarovex.Interop.XConvert._IDrarovexTagFileEvents_Event
     {
+        public virtual extern event Drarovex.Interop.XConvert._IDrarovexTagFileEvents_OnProgressEventHandler OnProgress;
+        
         
         [System.Runtime.InteropServices.DispIdAttribute(2)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]

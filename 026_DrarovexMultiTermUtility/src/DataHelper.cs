@@ -67,15 +67,14 @@ namespace Drarovex.MultiTerm.Utility
 				propertyName = "item" + properties.Count.ToString();
 			}
 
-			// Values are joined with the first separator, or '|' when separators is null, e.g.
+			// Values are joined with the first separator, or '|' when none is given, e.g.
 			// {"a","b","c"} gives "a|b|c". An empty array throws here, and values containing the
 			// separator will not split back the same way.
 			string result = propertyValues[0];
 			for(int cnt = 1; cnt < propertyValues.Length; cnt++)
 			{
-				// Passing no separators gives an empty array, not null, so separators[0] throws;
-				// callers must pass at least one char or an explicit null.
-				result += (separators != null ? separators[0]	: '|') + propertyValues[cnt];
+				// Passing no separators gives an empty array, not null: it gets '|' too.
+				result += (separators != null && separators.Length > 0 ? separators[0] : '|') + propertyValues[cnt];
 			}
 
 			CheckIfExists(propertyName);
@@ -94,7 +93,7 @@ namespace Drarovex.MultiTerm.Utility
 			string result = propertyValues[0].ToString();
 			for(int cnt = 1; cnt < propertyValues.Length; cnt++)
 			{
-				result += (separators != null ? separators[0] : '|') + propertyValues[cnt].ToString();
+				result += (separators != null && separators.Length > 0 ? separators[0] : '|') + propertyValues[cnt].ToString();
 			}
 
 			CheckIfExists(propertyName);

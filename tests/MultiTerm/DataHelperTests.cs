@@ -1,0 +1,40 @@
+using System;
+using Drarovex.MultiTerm.Utility;
+using Xunit;
+
+namespace Garletor.Tests.MultiTerm
+{
+    public class DataHelperTests
+    {
+        [Fact]
+        public void Content_SavesAndLoadsNestedProperties()
+        {
+            var login = new DataHelper();
+            login.SetProperty("user", "anna");
+            var data = new DataHelper();
+            data.SetProperty("ids", new[] { 3, 1, 2 });
+            data.SetProperty("when", new DateTime(2020, 5, 1));
+            data.SetProperty("login", login);
+
+            var loaded = new DataHelper();
+            loaded.Content = data.Content;
+
+            loaded.GetProperty("ids", out int[] ids);
+            loaded.GetProperty("when", out DateTime when);
+            loaded.GetProperty("login", out DataHelper nested);
+            nested.GetProperty("user", out string user);
+            Assert.Equal(new[] { 3, 1, 2 }, ids);
+            Assert.Equal(new DateTime(2020, 5, 1), when);
+            Assert.Equal("anna", user);
+        }
+
+        [Fact]
+        public void SetProperty_RefusesADuplicateName()
+        {
+            var data = new DataHelper();
+            data.SetProperty("user", "anna");
+
+            Assert.Throws<Exception>(() => data.SetProperty("user", "bob"));
+        }
+    }
+}

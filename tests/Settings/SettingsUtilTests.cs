@@ -1,0 +1,35 @@
+using Garletor.ProjectApi.Settings;
+using Xunit;
+
+namespace Garletor.Tests.Settings
+{
+    public class SettingsUtilTests
+    {
+        [Fact]
+        public void TranslationMemorySettings_RoundTripThroughXml()
+        {
+            var settings = new TranslationMemorySettings();
+            settings.ProjectSettings = new TranslationMemorySettingsProjectSettings();
+            settings.ProjectSettings.TextFields = new[] { new FieldsTypeField { Name = "Client", Value = "ACME" } };
+            settings.TranslationMemoryOptions = new TranslationMemorySettingsTranslationMemoryOptions();
+            settings.TranslationMemoryOptions.General = new TranslationMemorySettingsTranslationMemoryOptionsGeneral { MinMatchValue = 70, MaxHits = 5, CopySourceOnNoMatch = true };
+
+            string xml = SettingsUtil.SerializeTranslationMemorySettings(settings);
+            TranslationMemorySettings copy = SettingsUtil.DeserializeTranslationMemorySettings(xml);
+
+            Assert.Contains("<TranslationMemorySettings", xml);
+            Assert.Equal(70, copy.TranslationMemoryOptions.General.MinMatchValue);
+            Assert.Equal("ACME", copy.ProjectSettings.TextFields[0].Value);
+            Assert.True(settings.Equals(copy));
+        }
+
+        [Fact]
+        public void UserDefinedSettings_PassRawTextBothWays()
+        {
+            const string raw = "<UserDefinedSettings><Mine a=\"1\"/></UserDefinedSettings>";
+
+            Assert.Equal(raw, SettingsUtil.SerializeUserDefinedSettings(new UserDefinedSettings { Value = raw }));
+            Assert.Equal(raw, SettingsUtil.DeserializeUserDefinedSettings(raw).Value);
+        }
+    }
+}
