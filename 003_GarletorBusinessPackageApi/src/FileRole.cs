@@ -14,8 +14,8 @@ namespace Garletor.Business.PackageApi
 		ReferenceFile,
 		ResourceFile,
 		Report,
-		TM, 
-		Termbase
+		LocalTM,
+		LocalTermbase
 	}
 
 }

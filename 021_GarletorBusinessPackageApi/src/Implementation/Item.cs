@@ -26,9 +26,9 @@ namespace Garletor.Business.PackageApi.Implementation
         /// </summary>
         public IPackageFile AddFile(string fileName, string Path)
         {
-            // The file is registered with the Source role whether the item is a source item or a
+            // The file is registered with the SourceFile role whether the item is a source item or a
             // target item.
-            IPackageFile packageFile = _package.AddFile(fileName, Path, FileRole.Source);
+            IPackageFile packageFile = _package.AddFile(fileName, Path, FileRole.SourceFile);
             return AddFile(packageFile);
         }
 

@@ -51,8 +51,8 @@ namespace Garletor.Business.PackageApi.Implementation
 
         public ISourceItem AddSourceItem(string Name, string fileName, string Path)
         {
-            // The file is added to the package with the Source role before the item is created.
-            IPackageFile packageFile = _package.AddFile(fileName, Path, FileRole.Source);
+            // The file is added to the package with the SourceFile role before the item is created.
+            IPackageFile packageFile = _package.AddFile(fileName, Path, FileRole.SourceFile);
             return AddSourceItem(Name, packageFile);
         }
 

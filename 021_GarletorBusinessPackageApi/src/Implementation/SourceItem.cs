@@ -28,8 +28,8 @@ namespace Garletor.Business.PackageApi.Implementation
         /// </summary>
         public ITargetItem AddTargetItem(string Name, string fileName, string Path)
         {
-            // Target files are added to the package with the Target role.
-            IPackageFile packageFile = _package.AddFile(fileName, Path, FileRole.Target);
+            // Target files are added to the package with the TargetFile role.
+            IPackageFile packageFile = _package.AddFile(fileName, Path, FileRole.TargetFile);
             return AddTargetItem(Name, packageFile);
         }
 
