@@ -96,13 +96,13 @@ namespace Drarovex.Filters.PlugIns.Excel.EDocElements
         internal EDocElement(TextProperties textProperties)
         {
             mTextProperties = textProperties;
-            mDocElementType = DocElementType.TEXT_PROPERTIES;
+            mDocElementType = DocElementType.TextProperties;
         }
 
         internal EDocElement(TagProperties tagProperties)
         {
             mTagProperties = tagProperties;
-            mDocElementType = DocElementType.TAG_PROPERTIES;
+            mDocElementType = DocElementType.TagProperties;
         }
 
         internal bool IsNestingShape

@@ -1,8 +1,5 @@
 using Drarovex.Interop.FilterFrameworkComApi;
-using Excel;
-using Microsoft.Core.ExcelFileSniffer;
 using Microsoft.Win32;
-using Office;
 using Drarovex.Filters.PlugIns.Excel.Shared;
 
 

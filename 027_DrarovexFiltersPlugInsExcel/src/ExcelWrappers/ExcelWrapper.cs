@@ -753,7 +753,7 @@ namespace Drarovex.Filters.PlugIns.Excel.ExcelWrappers
       try
       {
         SetRegional();
-        object ActiveObject = Marshal.GetActiveObject("Excel.Application");
+        object ActiveObject = RunningObjectTable.GetActiveObject("Excel.Application");
         application = ActiveObject as Application;
         return application;
       }

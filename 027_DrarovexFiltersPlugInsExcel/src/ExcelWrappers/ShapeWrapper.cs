@@ -10,7 +10,7 @@ using Drarovex.Interop.FilterFrameworkComApi;
 namespace Drarovex.Filters.PlugIns.Excel.ExcelWrappers
 {
     internal abstract class ShapeWrapper
-        : IDisposable
+        : ShapeWrapperBase, IDisposable
     {
         private double mTop            = 0;
         private double mLeft           = 0;

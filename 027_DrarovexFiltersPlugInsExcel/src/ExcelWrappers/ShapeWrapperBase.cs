@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Runtime.CompilerServices;
 using Drarovex.Filters.PlugIns.Excel.EDocElements;
-using Drarovex.Filters.PlugIns.Excel.Exceptions;
 using Drarovex.Filters.PlugIns.Excel.InternalSettings;
 using Drarovex.Filters.PlugIns.Excel.Shared;
 using Drarovex.Filters.PlugIns.Excel.ExcelWrappers;

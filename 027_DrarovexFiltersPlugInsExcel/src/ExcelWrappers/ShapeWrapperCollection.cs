@@ -2703,7 +2703,7 @@ namespace Drarovex.Filters.PlugIns.Excel.ExcelWrappers
 		}
 
 		////////////////////////////////////////////////////////
-		void IDisposable.Dispose()
+		public void Dispose()
 		////////////////////////////////////////////////////////
 		{
 			foreach (IDisposable shw in this.Values)

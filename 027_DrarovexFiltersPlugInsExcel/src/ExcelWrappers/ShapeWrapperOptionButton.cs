@@ -2,7 +2,6 @@ using System;
 using Drarovex.Interop.FilterFrameworkComApi;
 using Drarovex.Filters.PlugIns.Excel.ExcelWrappers;
 using Drarovex.Filters.PlugIns.Excel.EDocElements;
-using Drarovex.Filters.PlugIns.OfficeCore.DocElements.WrappedSegmentation;
 using Drarovex.Filters.PlugIns.Excel.Shared;
 using Xlsx= Drarovex.Interop.Excel;
 using Drarovex.Filters.PlugIns.OfficeCore.Exceptions;

@@ -1,7 +1,6 @@
 using Drarovex.Interop.FilterFrameworkComApi;
 using Drarovex.Filters.PlugIns.Excel.ExcelWrappers;
 using Drarovex.Filters.PlugIns.Excel.EDocElements;
-using Drarovex.Filters.PlugIns.OfficeCore.DocElements.WrappedSegmentation;
 using Drarovex.Filters.PlugIns.Excel.Shared;
 using Drarovex.Filters.PlugIns.OfficeCore.Exceptions;
 

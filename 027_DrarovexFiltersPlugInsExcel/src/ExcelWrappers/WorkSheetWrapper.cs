@@ -2,8 +2,6 @@ using System;
 using Drarovex.Filters.PlugIns.OfficeCore.DocElements;
 using Drarovex.Filters.PlugIns.Excel.EDocElements;
 using Drarovex.Filters.PlugIns.Excel.InternalSettings;
-using Drarovex.Filters.PlugIns.Excel.Exceptions;
-using Tag=Drarovex.Filters.PlugIns.OfficeCore.Constants.Tag;
 using Drarovex.Filters.PlugIns.OfficeCore.Exceptions;
 using Marshal=System.Runtime.InteropServices.Marshal;
 using Shared=Drarovex.Filters.PlugIns.Excel.Shared;

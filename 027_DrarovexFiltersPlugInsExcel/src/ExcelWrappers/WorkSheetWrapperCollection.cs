@@ -3,8 +3,6 @@ using System.Collections;
 using Drarovex.Filters.PlugIns.OfficeCore.DocElements;
 using Drarovex.Filters.PlugIns.Excel.InternalSettings;
 using Drarovex.Filters.PlugIns.Excel.EDocElements;
-using Drarovex.Filters.PlugIns.Excel.Exceptions;
-using Tag = Drarovex.Filters.PlugIns.OfficeCore.Constants.Tag;
 using Drarovex.Filters.PlugIns.OfficeCore.Exceptions;
 using Marshal = System.Runtime.InteropServices.Marshal;
 
