@@ -131,7 +131,9 @@ namespace Garletor.ProjectApi.AutomaticTasks.Verification.GenericTagVerifier
                 }
                 // Releases the checker's COM object right away rather than leaving it to
                 // finalization, which matters when many files pass through in one run.
-                Marshal.ReleaseComObject(verify);
+                if (Marshal.IsComObject(verify)) {
+                    Marshal.ReleaseComObject(verify);
+                }
                 verify = null;
 
                 // Returning from inside the lock is fine: the lock is released on exit from the
@@ -227,7 +229,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Verification.GenericTagVerifier
             catch(Exception) {}
             finally {
                 // Releases the converter even when header reading threw.
-                if (convert != null) {
+                if (convert != null && Marshal.IsComObject(convert)) {
                     Marshal.ReleaseComObject(convert);
                 }
             }

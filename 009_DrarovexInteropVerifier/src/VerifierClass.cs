@@ -29,5 +29,6 @@ namespace Drarovex.Interop.Verifier
         [DispId(6)]
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void VerifyOriginalTranslation([MarshalAs(UnmanagedType.BStr)] string OriginalFileName, [MarshalAs(UnmanagedType.BStr)] string TranslatedFileName);
+        public virtual extern event _IVerifierEvents_OnProgressEventHandler OnProgress;
     }
 }

@@ -13,6 +13,10 @@ namespace Drarovex.Interop.TagEditor
   [global::System.Runtime.InteropServices.ComImportAttribute()]
   [global::System.Runtime.InteropServices.GuidAttribute("0E7BA9E4-C26E-11D5-8925-00B0D0777F8B")]
   public class MessageViewClass : IMessageView, MessageView {
+    public virtual extern Application Application { [DispId(1), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+    public virtual extern Document Parent { [DispId(2), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+    public virtual extern bool Visible { [DispId(3), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; [DispId(3), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [param: In] set; }
+    public virtual extern bool FiltersEnabled { [DispId(4), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; [DispId(4), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [param: In] set; }
 
     /// <summary>
     /// Each extern member takes its DispId and marshalling from IMessageView, so a change on one
@@ -45,6 +49,9 @@ namespace Drarovex.Interop.TagEditor
   [global::System.Runtime.InteropServices.ClassInterfaceAttribute(global::System.Runtime.InteropServices.ClassInterfaceType.None)]
   [global::System.Runtime.InteropServices.ComImportAttribute()]
   public class PlugInManagerClass : IPluginManager, PlugInManager {
+    public virtual extern Plugins RegisteredPlugins { [DispId(10), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+    public virtual extern string SettingsFilePath { [DispId(11), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.BStr)] get; [DispId(11), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+    public virtual extern Garletor.Interop.ConfigurablePlugins.IPluginSettingStore SettingStore { [DispId(14), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.Interface)] get; }
 
     [global::System.Runtime.InteropServices.DispIdAttribute(12)]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -76,6 +83,9 @@ namespace Drarovex.Interop.TagEditor
   [global::System.Runtime.InteropServices.ClassInterfaceAttribute(global::System.Runtime.InteropServices.ClassInterfaceType.None)]
   [global::System.Runtime.InteropServices.ComImportAttribute()]
   public class PluginsClass : IPlugins, Plugins, System.Collections.IEnumerable {
+    public virtual extern IPlugin this[[In, MarshalAs(UnmanagedType.Struct)] object Index] { [DispId(0), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+    public virtual extern int Count { [DispId(1), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
+    public virtual extern Application Application { [DispId(3), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.Interface)] get; }
     
     /// <summary>
     /// Same marshaler and DispId -4 as in IPlugins; if the attributes differ, enumeration fails
@@ -96,6 +106,14 @@ namespace Drarovex.Interop.TagEditor
   [global::System.Runtime.InteropServices.ClassInterfaceAttribute(global::System.Runtime.InteropServices.ClassInterfaceType.None)]
   [global::System.Runtime.InteropServices.ComImportAttribute()]
   public class SelectionClass : ISelection, Selection {
+    public virtual extern Application Application { [DispId(1), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+    public virtual extern Document Parent { [DispId(2), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+    public virtual extern int StartParagraph { [DispId(3), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
+    public virtual extern int StartOffset { [DispId(4), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
+    public virtual extern int EndParagraph { [DispId(5), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
+    public virtual extern int EndOffset { [DispId(6), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
+    public virtual extern bool IsEmpty { [DispId(7), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
+    public virtual extern bool IsInverted { [DispId(8), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
     
     /// <summary>
     /// If only the start arguments are given, the end values become 0 and RefersTo becomes member 3

@@ -8,82 +8,6 @@ namespace Drarovex.Interop.TagEditor
     using System.Runtime.InteropServices;
 
     /// <summary>
-    /// TypeLibType 0x10d0 is the flag set the type library gives this interface. The DispIds on its
-    /// members must match the COM server's, because calls are dispatched by id and not by name.
-    /// </summary>
-    [ComImport, Guid("5288A7A3-EC18-4B39-870F-FAED386E85A4"), TypeLibType((short) 0x10d0), DefaultMember("Name")]
-    public interface IApplication
-    {
-        /// <summary>
-        /// Dispatch ids 20 through 0x19 are used in sequence here, with 0x17 absent. Each DispId
-        /// must stay paired with its method even when methods are reordered.
-        /// </summary>
-        [DispId(20), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        void Quit();
-        [DispId(0x15), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        void ConnectToWorkbench();
-        [DispId(0x16), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        void SetFocus();
-        /// <summary>
-        /// Query returns four integers through out parameters and Response sends four back; their
-        /// meaning is defined by the COM server.
-        /// </summary>
-        [DispId(0x18), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        void Query(out int pVal1, out int pVal2, out int pVal3, out int pVal4);
-        [DispId(0x19), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        void Response([In] int pVal1, [In] int pVal2, [In] int pVal3, [In] int pVal4);
-    }
-
-    /// <summary>
-    /// Document interface; its dispatch ids run from 20 to 0x1b and must match the server.
-    /// </summary>
-    [ComImport, Guid("073EA2C8-B40D-11D4-87CB-00B0D0777F8B"), TypeLibType((short) 0x10d0)]
-    public interface IDocument
-    {
-        [DispId(20), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        void Activate();
-        [DispId(0x15), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        void SaveBilingual();
-        [DispId(0x16), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        void SaveBilingualAs([In, MarshalAs(UnmanagedType.BStr)] string NewFileName);
-        [DispId(0x17), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        void SaveTargetAs([In, MarshalAs(UnmanagedType.BStr)] string TargetFileName);
-        /// <summary>
-        /// AskToSave defaults to false, so a plain Close() call passes false to the server.
-        /// </summary>
-        [DispId(0x18), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        void Close([In] bool AskToSave = false);
-        [DispId(0x19), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        void Verify();
-        [DispId(0x1a), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        void SaveBilingualCopyAs([In, MarshalAs(UnmanagedType.BStr)] string FileName);
-        [DispId(0x1b), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        void SaveTtxCopyAs([In, MarshalAs(UnmanagedType.BStr)] string FileName);
-    }
-
-    /// <summary>
-    /// Collection of tag settings files. Add returns the wrapper for the file it registers, and
-    /// Remove takes that wrapper, not a path.
-    /// </summary>
-    [ComImport, Guid("073EA2D0-B40D-11D4-87CB-00B0D0777F8B"), TypeLibType((short) 0x10d0)]
-    public interface IDtdSettingsFiles : IEnumerable
-    {
-        /// <summary>
-        /// DispId -4 is the COM DISPID_NEWENUM slot; the custom marshaler wraps the returned
-        /// IEnumVARIANT as an IEnumerator, so foreach over this collection depends on this exact id
-        /// and marshaler string.
-        /// </summary>
-        [DispId(-4), TypeLibFunc((short) 1), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        [return: MarshalAs(UnmanagedType.CustomMarshaler, MarshalType="System.Runtime.InteropServices.CustomMarshalers.EnumeratorToEnumVariantMarshaler, CustomMarshalers, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
-        new IEnumerator GetEnumerator();
-        [DispId(3), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        [return: MarshalAs(UnmanagedType.Interface)]
-        DtdSettingsFile Add([In, MarshalAs(UnmanagedType.BStr)] string File);
-        [DispId(4), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        void Remove([In, MarshalAs(UnmanagedType.Interface)] DtdSettingsFile Settings);
-    }
-
-    /// <summary>
     /// IFileTypeDefinition and IFilterDefinition share DispIds 1 and 2 for the same two properties.
     /// IFilterDefinition also adds Id and FilePath.
     /// </summary>
@@ -157,35 +81,26 @@ namespace Drarovex.Interop.TagEditor
     }
 
     /// <summary>
-    /// ComSourceInterfaces names the event source interface by its full type name followed by a
-    /// double null, the separator and terminator format the runtime expects. Renaming the namespace
-    /// or interface without updating this string breaks event hookup.
-    /// </summary>
-    [ComImport, ClassInterface(ClassInterfaceType.None), TypeLibType(TypeLibTypeFlags.FCanCreate), Guid("4952303C-23AA-409D-A65B-132061E9B425"), ComSourceInterfaces("Drarovex.Interop.TagEditor._IApplicationEvents\0\0"), DefaultMember("Name")]
-    public class ApplicationClass : IApplication, Application, _IApplicationEvents_Event
-    {
-        /// <summary>
-        /// Class methods repeat the interface DispIds; both must agree, because either declaration
-        /// can be used to dispatch a call.
-        /// </summary>
-        [DispId(20), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        public virtual extern void Quit();
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x15)]
-        public virtual extern void ConnectToWorkbench();
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x16)]
-        public virtual extern void SetFocus();
-        [DispId(0x18), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        public virtual extern void Query(out int pVal1, out int pVal2, out int pVal3, out int pVal4);
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x19)]
-        public virtual extern void Response([In] int pVal1, [In] int pVal2, [In] int pVal3, [In] int pVal4);
-    }
-
-    /// <summary>
     /// DocumentClass has no FCanCreate type library flag, unlike ApplicationClass.
     /// </summary>
     [ComImport, ClassInterface(ClassInterfaceType.None), Guid("073EA2C9-B40D-11D4-87CB-00B0D0777F8B")]
     public class DocumentClass : IDocument, Document
     {
+        public virtual extern Application Application { [DispId(1), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+        public virtual extern Documents Parent { [DispId(2), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+        public virtual extern bool IsSaved { [DispId(3), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
+        public virtual extern bool IsOpenedAsReadOnly { [DispId(4), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
+        public virtual extern string FullName { [DispId(5), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.BStr)] get; }
+        public virtual extern string Name { [DispId(6), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.BStr)] get; }
+        public virtual extern string Path { [DispId(7), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.BStr)] get; }
+        public virtual extern string OriginalFullName { [DispId(8), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.BStr)] get; }
+        public virtual extern string OriginalName { [DispId(9), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.BStr)] get; }
+        public virtual extern string OriginalPath { [DispId(10), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.BStr)] get; }
+        public virtual extern Selection Selection { [DispId(11), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+        public virtual extern teOriginalFileType OriginalFileType { [DispId(12), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
+        public virtual extern DtdSettingsFile DtdSettingsFile { [DispId(13), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+        public virtual extern MessageView MessageView { [DispId(14), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+        public virtual extern IFilterDefinition FilterDefinition { [DispId(15), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.Interface)] get; }
         [DispId(20), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         public virtual extern void Activate();
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x15)]
@@ -215,6 +130,9 @@ namespace Drarovex.Interop.TagEditor
     [ComImport, ClassInterface(ClassInterfaceType.None), Guid("073EA2D1-B40D-11D4-87CB-00B0D0777F8B")]
     public class DtdSettingsFilesClass : IDtdSettingsFiles, DtdSettingsFiles, IEnumerable
     {
+        public virtual extern DtdSettingsFile this[[In, MarshalAs(UnmanagedType.Struct)] object Index] { [DispId(0), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+        public virtual extern int Count { [DispId(1), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
+        public virtual extern Application Application { [DispId(5), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.Interface)] get; }
         [TypeLibFunc((short)1), DispId(-4), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         [return: MarshalAs(UnmanagedType.CustomMarshaler, MarshalType="System.Runtime.InteropServices.CustomMarshalers.EnumeratorToEnumVariantMarshaler, CustomMarshalers, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
         public virtual extern IEnumerator GetEnumerator();
@@ -232,6 +150,9 @@ namespace Drarovex.Interop.TagEditor
     [ComImport, ClassInterface(ClassInterfaceType.None), Guid("B1EBD620-738B-4652-860A-305A780761FD")]
     public class FilterInformationClass : Garletor.Interop.ConfigurablePlugins.IFilterInformation, FilterInformation
     {
+        public virtual extern string Guid { [DispId(0x6002000c), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.BStr)] get; }
+        public virtual extern string FileTypeName { [DispId(0x6002000d), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.BStr)] get; }
+        public virtual extern string FilterId { [DispId(0x6002000e), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.BStr)] get; }
         /// <summary>
         /// Properties are read-only getters only; the server supplies every value.
         /// </summary>

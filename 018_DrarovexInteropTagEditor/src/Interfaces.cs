@@ -115,34 +115,6 @@ public interface IMessageFilterPlugIn {
 }
 
 /// <summary>
-/// The Get/Set pairs are plain methods, not properties, so their DispIds 10 to 13 must match
-/// MessageViewClass exactly.
-/// </summary>
-[global::System.Runtime.InteropServices.ComImportAttribute()]
-[global::System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(4304)))]
-[global::System.Runtime.InteropServices.GuidAttribute("0E7BA9E3-C26E-11D5-8925-00B0D0777F8B")]
-public interface IMessageView {
-  
-  [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)]
-  [global::System.Runtime.InteropServices.DispIdAttribute(10)]
-  [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-  Drarovex.Interop.MessageCollection.Messages GetMessages();
-  
-  [global::System.Runtime.InteropServices.DispIdAttribute(11)]
-  [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-  void SetMessages([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] [global::System.Runtime.InteropServices.InAttribute()] Drarovex.Interop.MessageCollection.Messages NewMessages);
-
-  [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)]
-  [global::System.Runtime.InteropServices.DispIdAttribute(12)]
-  [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-  Drarovex.Interop.MessageCollection.Messages GetVisibleMessages();
- 
-  [global::System.Runtime.InteropServices.DispIdAttribute(13)]
-  [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-  void SetVisibleMessages([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] [global::System.Runtime.InteropServices.InAttribute()] Drarovex.Interop.MessageCollection.Messages NewMessages);
-}
-
-/// <summary>
 /// Loads, saves and registers add-ins. The class that implements it, PlugInManagerClass, uses the
 /// same DispIds.
 /// </summary>
@@ -150,6 +122,15 @@ public interface IMessageView {
 [global::System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(4304)))]
 [global::System.Runtime.InteropServices.GuidAttribute("06C615B5-5295-46C8-A840-F2D7C792E1DE")]
 public interface IPluginManager {
+
+  [global::System.Runtime.InteropServices.DispIdAttribute(10)]
+  Drarovex.Interop.TagEditor.Plugins RegisteredPlugins { [global::System.Runtime.InteropServices.DispIdAttribute(10)] [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] get; }
+
+  [global::System.Runtime.InteropServices.DispIdAttribute(11)]
+  string SettingsFilePath { [global::System.Runtime.InteropServices.DispIdAttribute(11)] [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] get; [global::System.Runtime.InteropServices.DispIdAttribute(11)] [param: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] set; }
+
+  [global::System.Runtime.InteropServices.DispIdAttribute(14)]
+  Garletor.Interop.ConfigurablePlugins.IPluginSettingStore SettingStore { [global::System.Runtime.InteropServices.DispIdAttribute(14)] [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] get; }
   
   [global::System.Runtime.InteropServices.DispIdAttribute(12)]
   [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -171,57 +152,6 @@ public interface IPluginManager {
   [global::System.Runtime.InteropServices.DispIdAttribute(16)]
   [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
   void UnregisterPlugin([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] [global::System.Runtime.InteropServices.InAttribute()] Drarovex.Interop.TagEditor.PlugIn PlugIn);
-}
-
-/// <summary>
-/// Redeclares GetEnumerator with DispId -4 (DISPID_NEWENUM) so that foreach over the COM collection
-/// goes through IEnumVARIANT.
-/// </summary>
-[global::System.Runtime.InteropServices.ComImportAttribute()]
-[global::System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(4304)))]
-[global::System.Runtime.InteropServices.GuidAttribute("04FF5438-1972-40C7-93B5-1FF97A639C82")]
-public interface IPlugins : System.Collections.IEnumerable {
-      
-  /// <summary>
-  /// This custom marshaler turns the COM IEnumVARIANT into a .NET IEnumerator. The strong name pins
-  /// the framework's CustomMarshalers assembly.
-  /// </summary>
-  [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.CustomMarshaler, MarshalType="System.Runtime.InteropServices.CustomMarshalers.EnumeratorToEnumVariantMarshaler, CustomMarshalers, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
-  [global::System.Runtime.InteropServices.TypeLibFuncAttribute(((short)(1)))]
-  [global::System.Runtime.InteropServices.DispIdAttribute(-4)]
-  [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-  new System.Collections.IEnumerator GetEnumerator();
-}
-
-[global::System.Runtime.InteropServices.ComImportAttribute()]
-[global::System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(4304)))]
-[global::System.Runtime.InteropServices.GuidAttribute("EE673863-A6FE-11D5-8901-00B0D0777F8B")]
-public interface ISelection {
-  
-  /// <summary>
-  /// Only the start position is required. The end paragraph and offset default to 0, and RefersTo
-  /// defaults to member 3 of teLocationType. COM callers get these defaults through the Optional
-  /// attribute.
-  /// </summary>
-  [global::System.Runtime.InteropServices.DispIdAttribute(20)]
-  [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-  void MoveTo([global::System.Runtime.InteropServices.In] int StartParagraph, [global::System.Runtime.InteropServices.In] int StartOffset, [global::System.Runtime.InteropServices.In] [global::System.Runtime.InteropServices.Optional()] [global::System.Runtime.InteropServices.DefaultParameterValueAttribute(0)] int EndParagraph, [global::System.Runtime.InteropServices.In] [global::System.Runtime.InteropServices.Optional()] [global::System.Runtime.InteropServices.DefaultParameterValueAttribute(0)] int EndOffset, [global::System.Runtime.InteropServices.In] [global::System.Runtime.InteropServices.Optional()] [global::System.Runtime.InteropServices.DefaultParameterValueAttribute((Drarovex.Interop.MessageCollection.teLocationType)3)] Drarovex.Interop.MessageCollection.teLocationType RefersTo);
- 
-  [global::System.Runtime.InteropServices.DispIdAttribute(21)]
-  [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-  void ScrollIntoView();
-  
-  /// <summary>
-  /// With no argument, ToBeginning is false; the shown code does not say which end of the selection
-  /// is then kept.
-  /// </summary>
-  [global::System.Runtime.InteropServices.DispIdAttribute(22)]
-  [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-  void Collapse([global::System.Runtime.InteropServices.In] [global::System.Runtime.InteropServices.Optional()] [global::System.Runtime.InteropServices.DefaultParameterValueAttribute(false)] bool ToBeginning);
-  
-  [global::System.Runtime.InteropServices.DispIdAttribute(23)]
-  [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-  void Normalise();
 }
 
 /// <summary>

@@ -121,9 +121,10 @@ int count = m_aEventSinkHelpers.Count;
 int num = 0;
 if (0 < count)
 {
+_IApplicationEvents_SinkHelper val;
 while (true)
 {
-_IApplicationEvents_SinkHelper val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
+val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
 // Only sinks carrying a delegate of this kind are considered, because the other delegate fields of
 // a sink stay null. Delegate equality compares target and method, not instance identity.
 if (val.m_OnBeforeOpenDelegate != null && val.m_OnBeforeOpenDelegate.Equals((object)(_IApplicationEvents_OnBeforeOpenEventHandler)handler))
@@ -203,9 +204,10 @@ int count = m_aEventSinkHelpers.Count;
 int num = 0;
 if (0 < count)
 {
+_IApplicationEvents_SinkHelper val;
 while (true)
 {
-_IApplicationEvents_SinkHelper val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
+val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
 if (val.m_OnBeforeSaveBilingualDelegate != null && val.m_OnBeforeSaveBilingualDelegate.Equals((object)(_IApplicationEvents_OnBeforeSaveBilingualEventHandler)handler))
 {
 break;
@@ -273,9 +275,10 @@ int count = m_aEventSinkHelpers.Count;
 int num = 0;
 if (0 < count)
 {
+_IApplicationEvents_SinkHelper val;
 while (true)
 {
-_IApplicationEvents_SinkHelper val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
+val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
 if (val.m_OnBeforeSaveBilingualAsDelegate != null && val.m_OnBeforeSaveBilingualAsDelegate.Equals((object)(_IApplicationEvents_OnBeforeSaveBilingualAsEventHandler)handler))
 {
 break;
@@ -343,9 +346,10 @@ int count = m_aEventSinkHelpers.Count;
 int num = 0;
 if (0 < count)
 {
+_IApplicationEvents_SinkHelper val;
 while (true)
 {
-_IApplicationEvents_SinkHelper val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
+val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
 if (val.m_OnBeforeSaveTargetAsDelegate != null && val.m_OnBeforeSaveTargetAsDelegate.Equals((object)(_IApplicationEvents_OnBeforeSaveTargetAsEventHandler)handler))
 {
 break;
@@ -413,9 +417,10 @@ int count = m_aEventSinkHelpers.Count;
 int num = 0;
 if (0 < count)
 {
+_IApplicationEvents_SinkHelper val;
 while (true)
 {
-_IApplicationEvents_SinkHelper val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
+val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
 if (val.m_OnBeforeCloseDelegate != null && val.m_OnBeforeCloseDelegate.Equals((object)(_IApplicationEvents_OnBeforeCloseEventHandler)handler))
 {
 break;
@@ -483,9 +488,10 @@ int count = m_aEventSinkHelpers.Count;
 int num = 0;
 if (0 < count)
 {
+_IApplicationEvents_SinkHelper val;
 while (true)
 {
-_IApplicationEvents_SinkHelper val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
+val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
 if (val.m_OnBeforeQuitDelegate != null && val.m_OnBeforeQuitDelegate.Equals((object)(_IApplicationEvents_OnBeforeQuitEventHandler)handler))
 {
 break;
@@ -553,9 +559,10 @@ int count = m_aEventSinkHelpers.Count;
 int num = 0;
 if (0 < count)
 {
+_IApplicationEvents_SinkHelper val;
 while (true)
 {
-_IApplicationEvents_SinkHelper val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
+val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
 if (val.m_OnAfterOpenDelegate != null && val.m_OnAfterOpenDelegate.Equals((object)(_IApplicationEvents_OnAfterOpenEventHandler)handler))
 {
 break;
@@ -623,9 +630,10 @@ int count = m_aEventSinkHelpers.Count;
 int num = 0;
 if (0 < count)
 {
+_IApplicationEvents_SinkHelper val;
 while (true)
 {
-_IApplicationEvents_SinkHelper val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
+val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
 if (val.m_OnAfterSaveBilingualDelegate != null && val.m_OnAfterSaveBilingualDelegate.Equals((object)(_IApplicationEvents_OnAfterSaveBilingualEventHandler)handler))
 {
 break;
@@ -693,9 +701,10 @@ int count = m_aEventSinkHelpers.Count;
 int num = 0;
 if (0 < count)
 {
+_IApplicationEvents_SinkHelper val;
 while (true)
 {
-_IApplicationEvents_SinkHelper val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
+val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
 if (val.m_OnAfterSaveTargetAsDelegate != null && val.m_OnAfterSaveTargetAsDelegate.Equals((object)(_IApplicationEvents_OnAfterSaveTargetAsEventHandler)handler))
 {
 break;
@@ -763,9 +772,10 @@ int count = m_aEventSinkHelpers.Count;
 int num = 0;
 if (0 < count)
 {
+_IApplicationEvents_SinkHelper val;
 while (true)
 {
-_IApplicationEvents_SinkHelper val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
+val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
 if (val.m_OnAfterCloseDelegate != null && val.m_OnAfterCloseDelegate.Equals((object)(_IApplicationEvents_OnAfterCloseEventHandler)handler))
 {
 break;
@@ -833,9 +843,10 @@ int count = m_aEventSinkHelpers.Count;
 int num = 0;
 if (0 < count)
 {
+_IApplicationEvents_SinkHelper val;
 while (true)
 {
-_IApplicationEvents_SinkHelper val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
+val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
 if (val.m_OnBeforeOpenFileDelegate != null && val.m_OnBeforeOpenFileDelegate.Equals((object)(_IApplicationEvents_OnBeforeOpenFileEventHandler)handler))
 {
 break;
@@ -903,9 +914,10 @@ int count = m_aEventSinkHelpers.Count;
 int num = 0;
 if (0 < count)
 {
+_IApplicationEvents_SinkHelper val;
 while (true)
 {
-_IApplicationEvents_SinkHelper val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
+val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
 if (val.m_OnCancelOpenDelegate != null && val.m_OnCancelOpenDelegate.Equals((object)(_IApplicationEvents_OnCancelOpenEventHandler)handler))
 {
 break;
@@ -973,9 +985,10 @@ int count = m_aEventSinkHelpers.Count;
 int num = 0;
 if (0 < count)
 {
+_IApplicationEvents_SinkHelper val;
 while (true)
 {
-_IApplicationEvents_SinkHelper val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
+val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
 if (val.m_OnCancelOpenFileDelegate != null && val.m_OnCancelOpenFileDelegate.Equals((object)(_IApplicationEvents_OnCancelOpenFileEventHandler)handler))
 {
 break;
@@ -1043,9 +1056,10 @@ int count = m_aEventSinkHelpers.Count;
 int num = 0;
 if (0 < count)
 {
+_IApplicationEvents_SinkHelper val;
 while (true)
 {
-_IApplicationEvents_SinkHelper val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
+val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
 if (val.m_OnCancelSaveBilingualDelegate != null && val.m_OnCancelSaveBilingualDelegate.Equals((object)(_IApplicationEvents_OnCancelSaveBilingualEventHandler)handler))
 {
 break;
@@ -1113,9 +1127,10 @@ int count = m_aEventSinkHelpers.Count;
 int num = 0;
 if (0 < count)
 {
+_IApplicationEvents_SinkHelper val;
 while (true)
 {
-_IApplicationEvents_SinkHelper val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
+val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
 if (val.m_OnCancelSaveTargetAsDelegate != null && val.m_OnCancelSaveTargetAsDelegate.Equals((object)(_IApplicationEvents_OnCancelSaveTargetAsEventHandler)handler))
 {
 break;
@@ -1183,9 +1198,10 @@ int count = m_aEventSinkHelpers.Count;
 int num = 0;
 if (0 < count)
 {
+_IApplicationEvents_SinkHelper val;
 while (true)
 {
-_IApplicationEvents_SinkHelper val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
+val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
 if (val.m_OnCancelCloseDelegate != null && val.m_OnCancelCloseDelegate.Equals((object)(_IApplicationEvents_OnCancelCloseEventHandler)handler))
 {
 break;
@@ -1253,9 +1269,10 @@ int count = m_aEventSinkHelpers.Count;
 int num = 0;
 if (0 < count)
 {
+_IApplicationEvents_SinkHelper val;
 while (true)
 {
-_IApplicationEvents_SinkHelper val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
+val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
 if (val.m_OnCancelQuitDelegate != null && val.m_OnCancelQuitDelegate.Equals((object)(_IApplicationEvents_OnCancelQuitEventHandler)handler))
 {
 break;
@@ -1323,9 +1340,10 @@ int count = m_aEventSinkHelpers.Count;
 int num = 0;
 if (0 < count)
 {
+_IApplicationEvents_SinkHelper val;
 while (true)
 {
-_IApplicationEvents_SinkHelper val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
+val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
 if (val.m_OnPreviewSourceDelegate != null && val.m_OnPreviewSourceDelegate.Equals((object)(_IApplicationEvents_OnPreviewSourceEventHandler)handler))
 {
 break;
@@ -1393,9 +1411,10 @@ int count = m_aEventSinkHelpers.Count;
 int num = 0;
 if (0 < count)
 {
+_IApplicationEvents_SinkHelper val;
 while (true)
 {
-_IApplicationEvents_SinkHelper val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
+val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
 if (val.m_OnPreviewTargetDelegate != null && val.m_OnPreviewTargetDelegate.Equals((object)(_IApplicationEvents_OnPreviewTargetEventHandler)handler))
 {
 break;
@@ -1463,9 +1482,10 @@ int count = m_aEventSinkHelpers.Count;
 int num = 0;
 if (0 < count)
 {
+_IApplicationEvents_SinkHelper val;
 while (true)
 {
-_IApplicationEvents_SinkHelper val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
+val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
 if (val.m_OnQuitDelegate != null && val.m_OnQuitDelegate.Equals((object)(_IApplicationEvents_OnQuitEventHandler)handler))
 {
 break;
@@ -1533,9 +1553,10 @@ int count = m_aEventSinkHelpers.Count;
 int num = 0;
 if (0 < count)
 {
+_IApplicationEvents_SinkHelper val;
 while (true)
 {
-_IApplicationEvents_SinkHelper val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
+val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
 if (val.m_OnBeforePreviewDualDelegate != null && val.m_OnBeforePreviewDualDelegate.Equals((object)(_IApplicationEvents_OnBeforePreviewDualEventHandler)handler))
 {
 break;
@@ -1603,9 +1624,10 @@ int count = m_aEventSinkHelpers.Count;
 int num = 0;
 if (0 < count)
 {
+_IApplicationEvents_SinkHelper val;
 while (true)
 {
-_IApplicationEvents_SinkHelper val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
+val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
 if (val.m_OnBeforePreviewSourceDelegate != null && val.m_OnBeforePreviewSourceDelegate.Equals((object)(_IApplicationEvents_OnBeforePreviewSourceEventHandler)handler))
 {
 break;
@@ -1673,9 +1695,10 @@ int count = m_aEventSinkHelpers.Count;
 int num = 0;
 if (0 < count)
 {
+_IApplicationEvents_SinkHelper val;
 while (true)
 {
-_IApplicationEvents_SinkHelper val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
+val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
 if (val.m_OnBeforePreviewTargetDelegate != null && val.m_OnBeforePreviewTargetDelegate.Equals((object)(_IApplicationEvents_OnBeforePreviewTargetEventHandler)handler))
 {
 break;
@@ -1743,9 +1766,10 @@ int count = m_aEventSinkHelpers.Count;
 int num = 0;
 if (0 < count)
 {
+_IApplicationEvents_SinkHelper val;
 while (true)
 {
-_IApplicationEvents_SinkHelper val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
+val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
 if (val.m_OnCancelPreviewDualDelegate != null && val.m_OnCancelPreviewDualDelegate.Equals((object)(_IApplicationEvents_OnCancelPreviewDualEventHandler)handler))
 {
 break;
@@ -1813,9 +1837,10 @@ int count = m_aEventSinkHelpers.Count;
 int num = 0;
 if (0 < count)
 {
+_IApplicationEvents_SinkHelper val;
 while (true)
 {
-_IApplicationEvents_SinkHelper val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
+val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
 if (val.m_OnCancelPreviewSourceDelegate != null && val.m_OnCancelPreviewSourceDelegate.Equals((object)(_IApplicationEvents_OnCancelPreviewSourceEventHandler)handler))
 {
 break;
@@ -1883,9 +1908,10 @@ int count = m_aEventSinkHelpers.Count;
 int num = 0;
 if (0 < count)
 {
+_IApplicationEvents_SinkHelper val;
 while (true)
 {
-_IApplicationEvents_SinkHelper val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
+val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
 if (val.m_OnCancelPreviewTargetDelegate != null && val.m_OnCancelPreviewTargetDelegate.Equals((object)(_IApplicationEvents_OnCancelPreviewTargetEventHandler)handler))
 {
 break;
@@ -1953,9 +1979,10 @@ int count = m_aEventSinkHelpers.Count;
 int num = 0;
 if (0 < count)
 {
+_IApplicationEvents_SinkHelper val;
 while (true)
 {
-_IApplicationEvents_SinkHelper val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
+val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
 if (val.m_OnBeforeHideMessageDelegate != null && val.m_OnBeforeHideMessageDelegate.Equals((object)(_IApplicationEvents_OnBeforeHideMessageEventHandler)handler))
 {
 break;
@@ -2023,9 +2050,10 @@ int count = m_aEventSinkHelpers.Count;
 int num = 0;
 if (0 < count)
 {
+_IApplicationEvents_SinkHelper val;
 while (true)
 {
-_IApplicationEvents_SinkHelper val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
+val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
 if (val.m_OnAfterHideMessageDelegate != null && val.m_OnAfterHideMessageDelegate.Equals((object)(_IApplicationEvents_OnAfterHideMessageEventHandler)handler))
 {
 break;
@@ -2093,9 +2121,10 @@ int count = m_aEventSinkHelpers.Count;
 int num = 0;
 if (0 < count)
 {
+_IApplicationEvents_SinkHelper val;
 while (true)
 {
-_IApplicationEvents_SinkHelper val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
+val = (_IApplicationEvents_SinkHelper)m_aEventSinkHelpers[num];
 if (val.m_OnCancelHideMessageDelegate != null && val.m_OnCancelHideMessageDelegate.Equals((object)(_IApplicationEvents_OnCancelHideMessageEventHandler)handler))
 {
 break;

@@ -51,13 +51,13 @@ namespace Drarovex.Interop.TagEditor
       public int m_dwCookie;
 
       /// <summary>
-      /// The "Before" methods share one pattern. The caller's ref flag is handed to the handler as
-      /// an out argument. A handler therefore never sees the incoming value and must assign it
-      /// before returning. With no handler attached, the flag comes back exactly as the caller sent
-      /// it.
+      /// The "Before" methods share one pattern. The flag starts as false (not cancelled) and is handed
+      /// to the handler as an out argument, which the handler must assign before returning. With no
+      /// handler attached, the flag comes back false.
       /// </summary>
-      public void OnBeforeOpen(ref bool a)
+      public void OnBeforeOpen(out bool a)
       {
+        a = false;
         if (m_OnBeforeOpenDelegate != null)
         {
           // If several handlers are combined here, each one writes the same flag in turn, so the
@@ -68,8 +68,9 @@ namespace Drarovex.Interop.TagEditor
         }
       }
 
-      public void OnBeforeSaveBilingual(Document a, ref bool b)
+      public void OnBeforeSaveBilingual(Document a, out bool b)
       {
+        b = false;
         if (m_OnBeforeSaveBilingualDelegate != null)
         {
           m_OnBeforeSaveBilingualDelegate(a, out b);
@@ -77,8 +78,9 @@ namespace Drarovex.Interop.TagEditor
         }
       }
 
-      public void OnBeforeSaveBilingualAs(Document a, ref bool b)
+      public void OnBeforeSaveBilingualAs(Document a, out bool b)
       {
+        b = false;
         if (m_OnBeforeSaveBilingualAsDelegate != null)
         {
           m_OnBeforeSaveBilingualAsDelegate(a, out b);
@@ -86,8 +88,9 @@ namespace Drarovex.Interop.TagEditor
         }
       }
 
-      public void OnBeforeSaveTargetAs(Document a, ref bool b)
+      public void OnBeforeSaveTargetAs(Document a, out bool b)
       {
+        b = false;
         if (m_OnBeforeSaveTargetAsDelegate != null)
         {
           m_OnBeforeSaveTargetAsDelegate(a, out b);
@@ -95,8 +98,9 @@ namespace Drarovex.Interop.TagEditor
         }
       }
 
-      public void OnBeforeClose(Document a, ref bool b)
+      public void OnBeforeClose(Document a, out bool b)
       {
+        b = false;
         if (m_OnBeforeCloseDelegate != null)
         {
           m_OnBeforeCloseDelegate(a, out b);
@@ -104,8 +108,9 @@ namespace Drarovex.Interop.TagEditor
         }
       }
 
-      public void OnBeforeQuit(ref bool a)
+      public void OnBeforeQuit(out bool a)
       {
+        a = false;
         if (m_OnBeforeQuitDelegate != null)
         {
           m_OnBeforeQuitDelegate(out a);
@@ -164,8 +169,9 @@ namespace Drarovex.Interop.TagEditor
       /// This is the only "Before" event keyed by a string rather than a Document. The flag follows
       /// the same out rule as the other "Before" events.
       /// </summary>
-      public void OnBeforeOpenFile(string a, ref bool b)
+      public void OnBeforeOpenFile(string a, out bool b)
       {
+        b = false;
         if (m_OnBeforeOpenFileDelegate != null)
         {
           m_OnBeforeOpenFileDelegate(a, out b);
@@ -258,8 +264,9 @@ namespace Drarovex.Interop.TagEditor
         }
       }
 
-      public void OnBeforePreviewDual(Document a, ref bool b)
+      public void OnBeforePreviewDual(Document a, out bool b)
       {
+        b = false;
         if (m_OnBeforePreviewDualDelegate != null)
         {
           m_OnBeforePreviewDualDelegate(a, out b);
@@ -267,8 +274,9 @@ namespace Drarovex.Interop.TagEditor
         }
       }
 
-      public void OnBeforePreviewSource(Document a, ref bool b)
+      public void OnBeforePreviewSource(Document a, out bool b)
       {
+        b = false;
         if (m_OnBeforePreviewSourceDelegate != null)
         {
           m_OnBeforePreviewSourceDelegate(a, out b);
@@ -276,8 +284,9 @@ namespace Drarovex.Interop.TagEditor
         }
       }
 
-      public void OnBeforePreviewTarget(Document a, ref bool b)
+      public void OnBeforePreviewTarget(Document a, out bool b)
       {
+        b = false;
         if (m_OnBeforePreviewTargetDelegate != null)
         {
           m_OnBeforePreviewTargetDelegate(a, out b);
@@ -316,8 +325,9 @@ namespace Drarovex.Interop.TagEditor
       /// The flag is the third argument here, after the view and the message. It follows the same
       /// out rule: with no handler, the caller's value is returned unchanged.
       /// </summary>
-      public void OnBeforeHideMessage(MessageView a, Drarovex.Interop.MessageCollection.Message b, ref bool c)
+      public void OnBeforeHideMessage(MessageView a, Drarovex.Interop.MessageCollection.Message b, out bool c)
       {
+        c = false;
         if (m_OnBeforeHideMessageDelegate != null)
         {
           m_OnBeforeHideMessageDelegate(a, b, out c);

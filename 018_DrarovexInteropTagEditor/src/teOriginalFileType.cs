@@ -30,6 +30,23 @@ namespace Drarovex.Interop.TagEditor {
         teOriginalFileTypeStaggerFrameMaker = 6,
         teOriginalFileTypeStaggerInterleaf = 7,
         teOriginalFileTypeVenturaTaggedText = 8,
-        teOriginalFileTypeWorkbenchRtf = 4
+        teOriginalFileTypeWorkbenchRtf = 4,
+        /// <summary>
+        /// The names a newer type library gives, as the generic tag verifier maps a bilingual
+        /// file's data type to them. Where a name means an older member, it has that member's
+        /// value; the other values follow on from 14.
+        /// </summary>
+        teOFT_Unknown = 0,
+        teOFT_XML = 1,
+        teOFT_STF = 6,
+        teOFT_TTML = 14,
+        teOFT_INX = 15,
+        teOFT_XLIFF = 16,
+        teOFT_XLZ = 17,
+        teOFT_SDLPPX = 18,
+        teOFT_CSV = 19,
+        teOFT_DOC = 20,
+        teOFT_RTF = 21,
+        teOFT_TXML = 22
     }
 }

@@ -505,6 +505,24 @@ namespace Drarovex.Interop.XConvert
         ttDataTypePlugInConverted = 99,
         
         ttDataTypeOther = 100,
+        
+        /// <summary>
+        /// The names a newer type library gives, as the generic tag verifier reads them. Where a
+        /// name means an older member it has that member's value; the others follow on from 14.
+        /// </summary>
+        ttXML = 1,
+        ttSGML = 2,
+        ttHTML = 3,
+        ttSTF = 6,
+        ttTTML = 14,
+        ttINX = 15,
+        ttXLIFF = 16,
+        ttXLZ = 17,
+        ttSDLPPX = 18,
+        ttCSV = 19,
+        ttDOC = 20,
+        ttRTF = 21,
+        ttTXML = 22,
     }
     
     /// <summary>

@@ -645,6 +645,14 @@ namespace Drarovex.Interop.TMFileServices
   [ComSourceInterfaces("Drarovex.Interop.TMFileServices._ITMFileServicesEvents\0\0")]
   public class AnalyseTaskClass : IAnalyseTask, AnalyseTask, _ITMFileServicesEvents_Event, IRunStatus
   {
+    public virtual extern event _ITMFileServicesEvents_OnBeforeProcessDocumentEventHandler OnBeforeProcessDocument;
+    public virtual extern event _ITMFileServicesEvents_OnAfterProcessDocumentEventHandler OnAfterProcessDocument;
+    public virtual extern event _ITMFileServicesEvents_OnErrorProcessDocumentEventHandler OnErrorProcessDocument;
+    public virtual extern event _ITMFileServicesEvents_OnCancelTaskEventHandler OnCancelTask;
+    public virtual extern event _ITMFileServicesEvents_OnProgressReportEventHandler OnProgressReport;
+    public virtual extern event _ITMFileServicesEvents_OnProgressOpenTranslationMemoryEventHandler OnProgressOpenTranslationMemory;
+    public virtual extern event _ITMFileServicesEvents_OnNoMatchingSettingsForFileEventHandler OnNoMatchingSettingsForFile;
+    public virtual extern event _ITMFileServicesEvents_OnAfterProcessDocumentExEventHandler OnAfterProcessDocumentEx;
     /// <summary>
     /// Password may be left out, and TargetLocale defaults to 0. Both are passed to the component
     /// unchanged.
@@ -695,6 +703,14 @@ namespace Drarovex.Interop.TMFileServices
   [ComSourceInterfaces("Drarovex.Interop.TMFileServices._ITMFileServicesEvents\0\0")]
   public class CleanupTaskClass : ICleanupTask, CleanupTask, _ITMFileServicesEvents_Event, IRunStatus
   {
+    public virtual extern event _ITMFileServicesEvents_OnBeforeProcessDocumentEventHandler OnBeforeProcessDocument;
+    public virtual extern event _ITMFileServicesEvents_OnAfterProcessDocumentEventHandler OnAfterProcessDocument;
+    public virtual extern event _ITMFileServicesEvents_OnErrorProcessDocumentEventHandler OnErrorProcessDocument;
+    public virtual extern event _ITMFileServicesEvents_OnCancelTaskEventHandler OnCancelTask;
+    public virtual extern event _ITMFileServicesEvents_OnProgressReportEventHandler OnProgressReport;
+    public virtual extern event _ITMFileServicesEvents_OnProgressOpenTranslationMemoryEventHandler OnProgressOpenTranslationMemory;
+    public virtual extern event _ITMFileServicesEvents_OnNoMatchingSettingsForFileEventHandler OnNoMatchingSettingsForFile;
+    public virtual extern event _ITMFileServicesEvents_OnAfterProcessDocumentExEventHandler OnAfterProcessDocumentEx;
     [MethodImpl(MethodImplOptions.InternalCall)]
     [DispId(1)]
     public virtual extern void OpenTranslationMemory([In, MarshalAs(UnmanagedType.BStr)] string Location, [In, MarshalAs(UnmanagedType.BStr)] string UserId, [In] tmaTmAccessMode Mode, [In, Optional, MarshalAs(UnmanagedType.BStr)] string Password, [In] int TargetLocale = 0);

@@ -11,6 +11,14 @@ namespace Drarovex.Interop.TMFileServices
     [ComImport, ComSourceInterfaces(typeof(_ITMFileServicesEvents)), Guid("5C290024-3B23-4C34-B10A-CB49D0E141EB"), TypeLibType(TypeLibTypeFlags.FCanCreate), ClassInterface(ClassInterfaceType.None)]
     public class SegmentTaskClass : ISegmentTask, SegmentTask, _ITMFileServicesEvents_Event, IRunStatus
     {
+        public virtual extern event _ITMFileServicesEvents_OnBeforeProcessDocumentEventHandler OnBeforeProcessDocument;
+        public virtual extern event _ITMFileServicesEvents_OnAfterProcessDocumentEventHandler OnAfterProcessDocument;
+        public virtual extern event _ITMFileServicesEvents_OnErrorProcessDocumentEventHandler OnErrorProcessDocument;
+        public virtual extern event _ITMFileServicesEvents_OnCancelTaskEventHandler OnCancelTask;
+        public virtual extern event _ITMFileServicesEvents_OnProgressReportEventHandler OnProgressReport;
+        public virtual extern event _ITMFileServicesEvents_OnProgressOpenTranslationMemoryEventHandler OnProgressOpenTranslationMemory;
+        public virtual extern event _ITMFileServicesEvents_OnNoMatchingSettingsForFileEventHandler OnNoMatchingSettingsForFile;
+        public virtual extern event _ITMFileServicesEvents_OnAfterProcessDocumentExEventHandler OnAfterProcessDocumentEx;
         /// <summary>
         /// DispIds must match the ITask layout, because the same vtable serves every interface this
         /// class implements.

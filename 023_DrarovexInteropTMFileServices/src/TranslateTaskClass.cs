@@ -11,6 +11,14 @@ namespace Drarovex.Interop.TMFileServices
     [Guid("68FA639E-A4D2-4C7F-B158-E6A401BE1D59"), ClassInterface(ClassInterfaceType.None), TypeLibType(TypeLibTypeFlags.FCanCreate), ComSourceInterfaces(typeof(_ITMFileServicesEvents)), ComImport]
     public class TranslateTaskClass : ITranslateTask, TranslateTask, _ITMFileServicesEvents_Event, IRunStatus
     {
+        public virtual extern event _ITMFileServicesEvents_OnBeforeProcessDocumentEventHandler OnBeforeProcessDocument;
+        public virtual extern event _ITMFileServicesEvents_OnAfterProcessDocumentEventHandler OnAfterProcessDocument;
+        public virtual extern event _ITMFileServicesEvents_OnErrorProcessDocumentEventHandler OnErrorProcessDocument;
+        public virtual extern event _ITMFileServicesEvents_OnCancelTaskEventHandler OnCancelTask;
+        public virtual extern event _ITMFileServicesEvents_OnProgressReportEventHandler OnProgressReport;
+        public virtual extern event _ITMFileServicesEvents_OnProgressOpenTranslationMemoryEventHandler OnProgressOpenTranslationMemory;
+        public virtual extern event _ITMFileServicesEvents_OnNoMatchingSettingsForFileEventHandler OnNoMatchingSettingsForFile;
+        public virtual extern event _ITMFileServicesEvents_OnAfterProcessDocumentExEventHandler OnAfterProcessDocumentEx;
         /// <summary>
         /// DispIds must match ITranslateTask; changing them breaks late-bound calls.
         /// </summary>

@@ -11,6 +11,14 @@ namespace Drarovex.Interop.TMFileServices
     [Guid("7288C4E7-DF1A-4540-B9EA-8C00EB787408"), ComImport, ComSourceInterfaces(typeof(_ITMFileServicesEvents)), TypeLibType(TypeLibTypeFlags.FCanCreate), ClassInterface(ClassInterfaceType.None)]
     public class UpdateTmTaskClass : IUpdateTmTask, UpdateTmTask, _ITMFileServicesEvents_Event, IRunStatus
     {
+        public virtual extern event _ITMFileServicesEvents_OnBeforeProcessDocumentEventHandler OnBeforeProcessDocument;
+        public virtual extern event _ITMFileServicesEvents_OnAfterProcessDocumentEventHandler OnAfterProcessDocument;
+        public virtual extern event _ITMFileServicesEvents_OnErrorProcessDocumentEventHandler OnErrorProcessDocument;
+        public virtual extern event _ITMFileServicesEvents_OnCancelTaskEventHandler OnCancelTask;
+        public virtual extern event _ITMFileServicesEvents_OnProgressReportEventHandler OnProgressReport;
+        public virtual extern event _ITMFileServicesEvents_OnProgressOpenTranslationMemoryEventHandler OnProgressOpenTranslationMemory;
+        public virtual extern event _ITMFileServicesEvents_OnNoMatchingSettingsForFileEventHandler OnNoMatchingSettingsForFile;
+        public virtual extern event _ITMFileServicesEvents_OnAfterProcessDocumentExEventHandler OnAfterProcessDocumentEx;
         /// <summary>
         /// DispIds must match IUpdateTmTask; changing them breaks late-bound calls.
         /// </summary>

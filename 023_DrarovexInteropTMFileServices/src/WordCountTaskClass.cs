@@ -11,6 +11,14 @@ namespace Drarovex.Interop.TMFileServices
     [ComImport, ClassInterface(ClassInterfaceType.None), ComSourceInterfaces(typeof(_ITMFileServicesEvents)), Guid("20773FAC-E5F5-440A-913D-2CC86E29A467"), TypeLibType(TypeLibTypeFlags.FCanCreate)]
     public class WordCountTaskClass : IWordCountTask, WordCountTask, _ITMFileServicesEvents_Event, IRunStatus
     {
+        public virtual extern event _ITMFileServicesEvents_OnBeforeProcessDocumentEventHandler OnBeforeProcessDocument;
+        public virtual extern event _ITMFileServicesEvents_OnAfterProcessDocumentEventHandler OnAfterProcessDocument;
+        public virtual extern event _ITMFileServicesEvents_OnErrorProcessDocumentEventHandler OnErrorProcessDocument;
+        public virtual extern event _ITMFileServicesEvents_OnCancelTaskEventHandler OnCancelTask;
+        public virtual extern event _ITMFileServicesEvents_OnProgressReportEventHandler OnProgressReport;
+        public virtual extern event _ITMFileServicesEvents_OnProgressOpenTranslationMemoryEventHandler OnProgressOpenTranslationMemory;
+        public virtual extern event _ITMFileServicesEvents_OnNoMatchingSettingsForFileEventHandler OnNoMatchingSettingsForFile;
+        public virtual extern event _ITMFileServicesEvents_OnAfterProcessDocumentExEventHandler OnAfterProcessDocumentEx;
         /// <summary>
         /// DispIds must match IWordCountTask; changing them breaks late-bound calls.
         /// </summary>

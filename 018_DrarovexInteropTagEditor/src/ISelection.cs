@@ -1,4 +1,4 @@
-namespace Drarovex.Interop.Verifier
+namespace Drarovex.Interop.TagEditor
 {
     using Drarovex.Interop.MessageCollection;
     using System;
@@ -23,7 +23,7 @@ namespace Drarovex.Interop.Verifier
         /// dispatch by id.
         /// </summary>
         [DispId(1)]
-        IApplication Application
+        Application Application
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [DispId(1)]
@@ -31,7 +31,7 @@ namespace Drarovex.Interop.Verifier
             get;
         }
         [DispId(2)]
-        IDocument Parent
+        Document Parent
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: MarshalAs(UnmanagedType.Interface)]

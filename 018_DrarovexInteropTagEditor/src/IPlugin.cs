@@ -1,21 +1,9 @@
-namespace Drarovex.Interop.Verifier {
+namespace Drarovex.Interop.TagEditor {
 	using System;
 	using System.ComponentModel;
 	using System.Runtime.InteropServices;
-	using Drarovex.Interop.CoreCOMServer;
-	using Drarovex.Interop.CoreCOMServer.OfficeXlf;
-	using Drarovex.Interop.CoreCOMServer.ExcelXlf;
-	using Drarovex.Interop.VerifierCOMServer;
 	using Drarovex.Interop.MessageCollection;
-	using Drarovex.Interop.DataSelectionCollection;
-	using Drarovex.Interop.TranslationStatistics;
-	using Drarovex.Interop.AutomatedTranslationStatistics;
-	using Drarovex.Interop.CustomizedTranslationStatistics;
-	using Drarovex.Interop.SearchAndReplaceCollection;
-	using Drarovex.Interop.StackTranslator;
-	using Drarovex.Interop.OptionsServicesPage;
 	using Garletor.Interop.ConfigurablePlugins;
-	using Drarovex.Interop.OptionsChangedEvents;
 	
 	
 	
@@ -34,7 +22,7 @@ namespace Drarovex.Interop.Verifier {
 		/// The file analysis application that creates this plugin
 		/// </summary>
 		[DispId(1)]
-		IApplication Application {
+		Application Application {
 			// DispId 3 is skipped between IsActive and PluginId; do not reuse it, since old type
 			// libraries may still map it.
 			[return: MarshalAs(UnmanagedType.Interface)]

@@ -1,23 +1,11 @@
-namespace Drarovex.Interop.Verifier {
+namespace Drarovex.Interop.TagEditor {
 
 	using System;
 	using System.ComponentModel;
 	using System.Runtime.InteropServices;
 	using System.Collections;
-	using Drarovex.Interop.CoreCOMServer;
-	using Drarovex.Interop.CoreCOMServer.OfficeXlf;
-	using Drarovex.Interop.CoreCOMServer.ExcelXlf;
-	using Drarovex.Interop.VerifierCOMServer;
 	using Drarovex.Interop.MessageCollection;
-	using Drarovex.Interop.DataSelectionCollection;
-	using Drarovex.Interop.TranslationStatistics;
-	using Drarovex.Interop.AutomatedTranslationStatistics;
-	using Drarovex.Interop.CustomizedTranslationStatistics;
-	using Drarovex.Interop.SearchAndReplaceCollection;
-	using Drarovex.Interop.StackTranslator;
-	using Drarovex.Interop.OptionsServicesPage;
 	using Garletor.Interop.ConfigurablePlugins;
-	using Drarovex.Interop.OptionsChangedEvents;
 	
 	
 	
@@ -69,7 +57,7 @@ namespace Drarovex.Interop.Verifier {
 		/// The Application object
 		/// </summary>
 		[DispId(3)]
-		IApplication Application {
+		Application Application {
 			// Application sits at DispId 3 here but at 5 in IDtdSettingsFiles; DispIds are per
 			// interface, so neither may be renumbered to match.
 			[return: MarshalAs(UnmanagedType.Interface)]

@@ -1,21 +1,9 @@
-namespace Drarovex.Interop.Verifier {
+namespace Drarovex.Interop.TagEditor {
 	using System;
 	using System.ComponentModel;
 	using System.Runtime.InteropServices;
-	using Drarovex.Interop.CoreCOMServer;
-	using Drarovex.Interop.CoreCOMServer.OfficeXlf;
-	using Drarovex.Interop.CoreCOMServer.ExcelXlf;
-	using Drarovex.Interop.VerifierCOMServer;
 	using Drarovex.Interop.MessageCollection;
-	using Drarovex.Interop.DataSelectionCollection;
-	using Drarovex.Interop.TranslationStatistics;
-	using Drarovex.Interop.AutomatedTranslationStatistics;
-	using Drarovex.Interop.CustomizedTranslationStatistics;
-	using Drarovex.Interop.SearchAndReplaceCollection;
-	using Drarovex.Interop.StackTranslator;
-	using Drarovex.Interop.OptionsServicesPage;
 	using Garletor.Interop.ConfigurablePlugins;
-	using Drarovex.Interop.OptionsChangedEvents;
 	
 	
 	
@@ -34,7 +22,7 @@ namespace Drarovex.Interop.Verifier {
 		/// The Application object
 		/// </summary>
 		[DispId(1)]
-		IApplication Application {
+		Application Application {
 			// Every interface in this library exposes Application so a caller can get back to the
 			// root object from any child.
 			[return: MarshalAs(UnmanagedType.Interface)]
@@ -47,8 +35,8 @@ namespace Drarovex.Interop.Verifier {
 		/// The parent document
 		/// </summary>
 		[DispId(2)]
-		IDocument Parent {
-			// Parent is typed IDocument, so a view always belongs to one document and cannot stand
+		Document Parent {
+			// Parent is typed Document, so a view always belongs to one document and cannot stand
 			// alone.
 			[return: MarshalAs(UnmanagedType.Interface)]
 			[DispId(2)]

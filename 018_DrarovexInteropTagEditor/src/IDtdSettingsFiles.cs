@@ -1,25 +1,11 @@
-namespace Drarovex.Interop.Verifier {
+namespace Drarovex.Interop.TagEditor {
 
 	using System;
 	using System.ComponentModel;
 	using System.Runtime.InteropServices;
 	using System.Collections;
-	using Drarovex.Interop.CoreCOMServer;
-	using Drarovex.Interop.CoreCOMServer.OfficeXlf;
-	using Drarovex.Interop.CoreCOMServer.ExcelXlf;
-	using Drarovex.Interop.VerifierCOMServer;
 	using Drarovex.Interop.MessageCollection;
-	using Drarovex.Interop.DataSelectionCollection;
-	using Drarovex.Interop.TranslationStatistics;
-	using Drarovex.Interop.AutomatedTranslationStatistics;
-	using Drarovex.Interop.CustomizedTranslationStatistics;
-	using Drarovex.Interop.SearchAndReplaceCollection;
-	using Drarovex.Interop.StackTranslator;
-	using Drarovex.Interop.OptionsServicesPage;
 	using Garletor.Interop.ConfigurablePlugins;
-	using Drarovex.Interop.OptionsChangedEvents;
-    using Drarovex.Interop.QATConfigurationPage;
-    using Drarovex.Interop.QATServices;
 	
 	
 	
@@ -37,7 +23,7 @@ namespace Drarovex.Interop.Verifier {
 		/// <param name="Index">The index being get.</param>
 		/// <returns>The object being get.</returns>
 		[DispId(0)]
-		IDtdSettingsFile this[[In] [MarshalAs(UnmanagedType.Struct)] object Index] {
+		DtdSettingsFile this[[In] [MarshalAs(UnmanagedType.Struct)] object Index] {
 			// Index is marshalled as a VARIANT, so a script caller may pass a number or a string;
 			// which kinds the server accepts is decided on its side, not here.
 			[return: MarshalAs(UnmanagedType.Interface)]
@@ -75,7 +61,7 @@ namespace Drarovex.Interop.Verifier {
 		/// <returns>Added settings file object</returns>
 		[DispId(3)]
 		[return: MarshalAs(UnmanagedType.Interface)]
-		IDtdSettingsFile Add([In] [MarshalAs(UnmanagedType.BStr)] string File);
+		DtdSettingsFile Add([In] [MarshalAs(UnmanagedType.BStr)] string File);
 
 		// Remove
 		// Description: Remove the specified object anywhere in the collection
@@ -84,7 +70,7 @@ namespace Drarovex.Interop.Verifier {
 		/// </summary>
 		/// <param name="Settings">The IDtdSettingsFile to remove</param>
 		[DispId(4)]
-		void Remove([In] [MarshalAs(UnmanagedType.Interface)] IDtdSettingsFile Settings);
+		void Remove([In] [MarshalAs(UnmanagedType.Interface)] DtdSettingsFile Settings);
 
 		// Application
 		// Description: Application object
@@ -92,7 +78,7 @@ namespace Drarovex.Interop.Verifier {
 		/// Get the application object for this collection
 		/// </summary>
 		[DispId(5)]
-		IApplication Application {
+		Application Application {
 			// Returned as a COM interface pointer; the runtime wraps it in a runtime callable
 			// wrapper that holds a reference until it is released.
 			[return: MarshalAs(UnmanagedType.Interface)]
