@@ -6,7 +6,7 @@ using Garletor.Interop.ConfigurablePlugins;
 
 namespace Garletor.Plugins.TagEditorPlugins
 {
-    class FileTypes : Garletor.Interop.ConfigurablePlugins.FileTypes, IFileTypes, IEnumerable
+    public class FileTypes : Garletor.Interop.ConfigurablePlugins.FileTypes, IFileTypes, IEnumerable
     {
         private List<IFilterInformation> _list;
 

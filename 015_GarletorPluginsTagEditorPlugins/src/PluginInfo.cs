@@ -164,7 +164,10 @@ namespace Garletor.Plugins.TagEditorPlugins
         {
             try
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(_tePlugin);
+                if (System.Runtime.InteropServices.Marshal.IsComObject(_tePlugin))
+                {
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(_tePlugin);
+                }
                 _tePlugin = null;
             }
             catch (Exception)

@@ -45,11 +45,11 @@ namespace Garletor.Plugins.TagEditorPlugins
 
         private IServer _server;
         private IProject _project;
-        private IApplication _tagEditor;
+        private Drarovex.Interop.TagEditor.IApplication _tagEditor;
         private bool _tagEditorOwned;
         private IPluginSettingStore _lazyPluginSettingsStore;
         private FileTypes _lazyFileTypes;
-        private Language _defaultTargetLanguage;
+        private Language _defaultTargetLanguage = new Language();
 
         #endregion
         #region Event handlers
@@ -79,7 +79,7 @@ namespace Garletor.Plugins.TagEditorPlugins
         /// </summary>
         /// <param name="project">Project to use settings from</param>
         /// <param name="tagEditor">TagEditor to use</param>
-        public PluginInfoList(IProject project, IApplication tagEditor)
+        public PluginInfoList(IProject project, Drarovex.Interop.TagEditor.IApplication tagEditor)
         {
             _server = project.Server;
             _project = project;
@@ -106,7 +106,7 @@ namespace Garletor.Plugins.TagEditorPlugins
         /// </summary>
         /// <param name="server">Server to use settings from</param>
         /// <param name="tagEditor">TagEditor to use instead of default one</param>
-        public PluginInfoList(IServer server, IApplication tagEditor)
+        public PluginInfoList(IServer server, Drarovex.Interop.TagEditor.IApplication tagEditor)
         {
             _server = server;
             _project = null;
@@ -217,7 +217,7 @@ namespace Garletor.Plugins.TagEditorPlugins
 
         #region Lazy members
 
-        private IApplication TagEditor
+        private Drarovex.Interop.TagEditor.IApplication TagEditor
         {
             get
             {
@@ -421,7 +421,10 @@ namespace Garletor.Plugins.TagEditorPlugins
             if (_tagEditorOwned)
             {
                 _tagEditor.Quit();
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(_tagEditor);
+                if (System.Runtime.InteropServices.Marshal.IsComObject(_tagEditor))
+                {
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(_tagEditor);
+                }
                 _tagEditor = null;
             }
             _tagEditor = null;

@@ -109,7 +109,7 @@ namespace Garletor.Plugins.TagEditorPlugins
                 {
                     try
                     {
-                        int version = _app.Version;
+                        string version = _app.Version;
                         return true;
                     }
                     catch
@@ -133,7 +133,10 @@ namespace Garletor.Plugins.TagEditorPlugins
                     }
                     finally
                     {
-                        Marshal.FinalReleaseComObject(_app);
+                        if (Marshal.IsComObject(_app))
+                        {
+                            Marshal.FinalReleaseComObject(_app);
+                        }
                         _app = null;
                     }
                 }

@@ -11,9 +11,9 @@ using Garletor.ProjectApi;
 namespace Garletor.Plugins.TagEditorPlugins
 {
 #if GARLETOR_BUILD
-    internal class TagEditorVerificationPlugin : IVerificationPlugIn, IConfigurablePlugin, ITargetVerificationPlugin, IDisposable
+    internal class TagEditorVerificationPlugin : Drarovex.Translation.Verification.VerificationPlugInInterfaces.IVerificationPlugIn, IConfigurablePlugin, ITargetVerificationPlugin, IDisposable
 #else
-    public class TagEditorVerificationPlugin : IVerificationPlugIn, IConfigurablePlugin, ITargetVerificationPlugin, IDisposable
+    public class TagEditorVerificationPlugin : Drarovex.Translation.Verification.VerificationPlugInInterfaces.IVerificationPlugIn, IConfigurablePlugin, ITargetVerificationPlugin, IDisposable
 #endif
     {
         private IProject _project;
@@ -206,7 +206,7 @@ namespace Garletor.Plugins.TagEditorPlugins
             return (_confPlugin != null && _confPlugin.ShowConfigUi(ParentHwnd));
         }
 
-        public void UseSettings(PluginSettings Settings, FileTypes Filters)
+        public void UseSettings(PluginSettings Settings, Garletor.Interop.ConfigurablePlugins.FileTypes Filters)
         {
             if (!IsSupported || !IsConfigurable)
                 throw new InvalidOperationException();
