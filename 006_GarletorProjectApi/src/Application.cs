@@ -23,6 +23,7 @@ namespace Garletor.ProjectApi
 
         ITranslationMemoryServer[] TranslationMemoryServers { get; }
         ITranslationMemoryServer AddTranslationMemoryServer(string name, ServerType type, string server, int port, bool useSecureConnection);
+        void RemoveTranslationMemoryServer(ITranslationMemoryServer server);
 
         ITermbaseServer[] TermbaseServers { get; }
         ITermbaseServer AddTermbaseServer(string name, string username, string password, string profileName, ServerType type, string server);
@@ -78,6 +79,8 @@ namespace Garletor.ProjectApi
     public interface IProjectPackageImport
     {
         string Name { get; }
+        /// <summary>The project the package was imported into.</summary>
+        IProject Project { get; }
     }
 
     public interface IProjectPackageCreation

@@ -9,8 +9,9 @@ namespace Garletor.ProjectApi
         Guid Guid { get; }
         /// <summary>The file's name without folders.</summary>
         string Filename { get; }
-        /// <summary>The file's path inside the project, folders separated by backslashes.</summary>
+        /// <summary>The file's folder and name inside the project, folders separated by backslashes.</summary>
         string FilenameInProject { get; }
+        /// <summary>The file's folder inside the project, ending with a backslash; empty at the top.</summary>
         string PathInProject { get; }
         /// <summary>Where the project keeps the file on this machine.</summary>
         string LocalFilePath { get; }

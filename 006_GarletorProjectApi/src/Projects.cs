@@ -44,7 +44,7 @@ namespace Garletor.ProjectApi
         ITranslatableFile[] GetTranslatableFilesForCalculateTranslationProgress();
         IProjectFile[] GetReferenceFiles(Language language);
         IWordCountInformation GetWordCount(Language language);
-        ITranslatableFile AddTranslatableFile(string filenameInProject, string localFilePath);
+        ITranslatableFile AddTranslatableFile(string localFilePath, string pathInProject);
         IBilingualReferenceFile AddBilingualReferenceFile(string bilingualFilePath, ITranslatableFile sourceFile, Language targetLanguage, bool isReviewed);
         void DeleteFilesAndDependencies(string filenameInProject);
         void SetFileStatus(ILocalizableFile[] files, IFileStatus status);

@@ -59,6 +59,7 @@ namespace Garletor.ProjectApi
         Guid Guid { get; }
         IServerConnectionProfile[] Profiles { get; }
         IServerConnectionProfile DefaultProfile { get; set; }
+        ITermbase[] Termbases { get; }
         IServerConnectionProfile AddServerConnectionProfile(string name, ServerType type, string server);
         void RemoveServerConnectionProfile(IServerConnectionProfile profile);
     }

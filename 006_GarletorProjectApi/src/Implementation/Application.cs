@@ -101,6 +101,12 @@ namespace Garletor.ProjectApi.Implementation
             return tmServer;
         }
 
+        public void RemoveTranslationMemoryServer(ITranslationMemoryServer server)
+        {
+            _translationMemoryServers.Remove((TranslationMemoryServer)server);
+            SaveServers();
+        }
+
         public ITermbaseServer[] TermbaseServers
         {
             get { return _termbaseServers.ToArray(); }
@@ -286,10 +292,11 @@ namespace Garletor.ProjectApi.Implementation
             return string.Equals(Normalize(a), Normalize(b), StringComparison.OrdinalIgnoreCase);
         }
 
-        /// <summary>A project path is kept with backslashes, as the program's file trees split it.</summary>
+        /// <summary>A project path is kept with single backslashes, as the program's file trees split it.</summary>
         public static string ToProjectPath(string path)
         {
-            return path.Replace('/', '\\').Trim('\\');
+            string[] parts = path.Replace('/', '\\').Split(new char[] { '\\' }, StringSplitOptions.RemoveEmptyEntries);
+            return string.Join("\\", parts);
         }
 
         public static string ToLocalPath(string projectPath)

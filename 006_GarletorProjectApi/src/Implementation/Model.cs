@@ -289,7 +289,7 @@ namespace Garletor.ProjectApi.Implementation
         internal void Load(XmlElement parent)
         {
             foreach (XmlElement element in parent.SelectNodes("TranslationMemory[@kind='" + _kind + "']"))
-                _memories.Add(new PhysicalTranslationMemory(this, XmlUtil.Get(element, "path"), _project.SourceLanguage, new Language(XmlUtil.GetInt(element, "lcid"))));
+                _memories.Add(new PhysicalTranslationMemory(this, XmlUtil.Get(element, "path"), _project.SourceLanguage, XmlUtil.GetLanguage(element, "lang")));
         }
 
         internal void Save(XmlElement parent)
@@ -299,7 +299,7 @@ namespace Garletor.ProjectApi.Implementation
                 XmlElement element = XmlUtil.Add(parent, "TranslationMemory");
                 XmlUtil.Set(element, "kind", _kind);
                 XmlUtil.Set(element, "path", memory.LocalPath);
-                XmlUtil.Set(element, "lcid", memory.TargetLanguage.Lcid);
+                XmlUtil.Set(element, "lang", memory.TargetLanguage.IsoCode);
             }
         }
     }

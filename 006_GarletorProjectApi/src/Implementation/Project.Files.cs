@@ -65,17 +65,16 @@ namespace Garletor.ProjectApi.Implementation
         }
 
         /// <summary>
-        /// Copies a file into the project under the source language, and a copy of it into each
-        /// target language. A file type the program knows makes it translatable, any other file
-        /// localizable.
+        /// Copies a file into the project's folder (the path in the project, e.g. "Docs\en\") under
+        /// the source language, and a copy of it into each target language. A file type the
+        /// program knows makes it translatable, any other file localizable.
         /// </summary>
-        public ITranslatableFile AddTranslatableFile(string filenameInProject, string localFilePath)
+        public ITranslatableFile AddTranslatableFile(string localFilePath, string pathInProject)
         {
-            string name = PathUtil.ToProjectPath(filenameInProject ?? "");
-            if (name.Length == 0)
-                throw new ProjectApiException("A project file needs a name.");
             if (!File.Exists(localFilePath))
                 throw new FileNotFoundException(string.Format("The file {0} does not exist.", localFilePath), localFilePath);
+            string folder = PathUtil.ToProjectPath(pathInProject ?? "");
+            string name = (folder.Length == 0 ? "" : folder + "\\") + Path.GetFileName(localFilePath);
             if (_files.Exists(f => f.IsSource && SameName(f.FilenameInProject, name)))
                 throw new ProjectApiException(string.Format("The project already holds a file {0}.", name));
 

@@ -36,23 +36,23 @@ namespace Garletor.ProjectApi.Implementation
             project._completedAt = XmlUtil.GetDate(root, "completedAt");
             project._isImported = XmlUtil.GetBool(root, "imported");
             project._customerGuid = XmlUtil.GetGuid(root, "customer");
-            project._sourceLanguage = new Language(XmlUtil.GetInt(root, "sourceLcid"));
+            project._sourceLanguage = XmlUtil.GetLanguage(root, "sourceLang");
             foreach (XmlElement element in root.SelectNodes("TargetLanguages/Language"))
-                project._targetLanguages.Add(new Language(XmlUtil.GetInt(element, "lcid")));
+                project._targetLanguages.Add(XmlUtil.GetLanguage(element, "lang"));
             project._workflow.Load(root);
             foreach (XmlElement element in root.SelectNodes("Files/File"))
                 project._files.Add(ProjectFile.Load(project, element));
 
             foreach (XmlElement element in root.SelectNodes("Settings/SettingsGroup"))
             {
-                string lcid = XmlUtil.Get(element, "lcid");
-                if (lcid == null)
+                string lang = XmlUtil.Get(element, "lang");
+                if (lang == null)
                 {
                     project._defaultSettings.Load(element);
                 }
                 else
                 {
-                    SettingsGroup group = new SettingsGroup(project.MarkChanged, "", new Language(XmlUtil.GetInt(element, "lcid")));
+                    SettingsGroup group = new SettingsGroup(project.MarkChanged, "", XmlUtil.GetLanguage(element, "lang"));
                     group.Load(element);
                     project._languageSettings.Add(group);
                 }
@@ -75,7 +75,14 @@ namespace Garletor.ProjectApi.Implementation
                     project._termbases.Add(termbase);
             }
             foreach (XmlElement element in root.SelectNodes("Termbases/Index"))
-                project._masterTermbaseIndexes[new Language(XmlUtil.GetInt(element, "lcid"))] = XmlUtil.Get(element, "name");
+                project._masterTermbaseIndexes[XmlUtil.GetLanguage(element, "lang")] = XmlUtil.Get(element, "name");
+
+            foreach (XmlElement element in root.SelectNodes("Tasks/Task"))
+            {
+                AutomaticTask task = AutomaticTask.Load(project, element);
+                if (task != null)
+                    project._tasks.Add(task);
+            }
 
             project._hasUnsavedChanges = false;
             return project;
@@ -100,11 +107,11 @@ namespace Garletor.ProjectApi.Implementation
             XmlUtil.Set(root, "imported", _isImported);
             if (_customerGuid != Guid.Empty)
                 XmlUtil.Set(root, "customer", _customerGuid);
-            XmlUtil.Set(root, "sourceLcid", _sourceLanguage.Lcid);
+            XmlUtil.Set(root, "sourceLang", _sourceLanguage.IsoCode);
 
             XmlElement targets = XmlUtil.Add(root, "TargetLanguages");
             foreach (Language language in _targetLanguages)
-                XmlUtil.Set(XmlUtil.Add(targets, "Language"), "lcid", language.Lcid);
+                XmlUtil.Set(XmlUtil.Add(targets, "Language"), "lang", language.IsoCode);
 
             _workflow.Save(root);
 
@@ -131,8 +138,15 @@ namespace Garletor.ProjectApi.Implementation
             foreach (KeyValuePair<Language, string> index in _masterTermbaseIndexes)
             {
                 XmlElement element = XmlUtil.Add(termbases, "Index");
-                XmlUtil.Set(element, "lcid", index.Key.Lcid);
+                XmlUtil.Set(element, "lang", index.Key.IsoCode);
                 XmlUtil.Set(element, "name", index.Value);
+            }
+
+            XmlElement tasks = XmlUtil.Add(root, "Tasks");
+            foreach (AutomaticTask task in AutomaticTasks)
+            {
+                if (task.HasRun)
+                    task.Save(tasks);
             }
             return document;
         }

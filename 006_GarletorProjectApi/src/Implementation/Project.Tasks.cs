@@ -63,11 +63,5 @@ namespace Garletor.ProjectApi.Implementation
             Save();
             return CreateNewAutomaticTask(TaskTemplates.Find("Scan"), GetTranslatableFilesForCalculateTranslationProgress());
         }
-
-        internal void SaveAfterTask()
-        {
-            lock (_tasks)
-                Save();
-        }
     }
 }

@@ -139,7 +139,10 @@ namespace Garletor.ProjectApi.Implementation
         public bool HasUnsavedChanges { get { return _hasUnsavedChanges; } }
         public IServer Server { get { return _server; } }
 
-        /// <summary>Moves the project's folder; the new folder must be empty or missing.</summary>
+        /// <summary>
+        /// Moves the project's file and folders to another folder, which must be empty or missing.
+        /// The old folder is removed when nothing else is left in it.
+        /// </summary>
         public string LocalDataFolder
         {
             get { return _localDataFolder; }
@@ -149,17 +152,34 @@ namespace Garletor.ProjectApi.Implementation
                     return;
                 if (Directory.Exists(value) && Directory.GetFileSystemEntries(value).Length > 0)
                     throw new ProjectApiException(string.Format("The folder {0} is not empty.", value));
-                if (Directory.Exists(value))
-                    Directory.Delete(value);
-                string parent = Path.GetDirectoryName(PathUtil.Normalize(value));
-                if (!string.IsNullOrEmpty(parent))
-                    Directory.CreateDirectory(parent);
-                if (Directory.Exists(_localDataFolder))
-                    Directory.Move(_localDataFolder, value);
+                string oldFolder = _localDataFolder;
+                Directory.CreateDirectory(value);
+                foreach (string folder in OwnFolderNames())
+                {
+                    string source = Path.Combine(oldFolder, folder);
+                    if (Directory.Exists(source))
+                        Directory.Move(source, Path.Combine(value, folder));
+                }
+                string oldFile = ProjectFilePath;
                 _localDataFolder = value;
                 Save();
+                if (File.Exists(oldFile))
+                    File.Delete(oldFile);
+                if (Directory.Exists(oldFolder) && Directory.GetFileSystemEntries(oldFolder).Length == 0)
+                    Directory.Delete(oldFolder);
                 _server.SaveServerData();
             }
+        }
+
+        /// <summary>The folders the project keeps beside its file: one per language, and the reports.</summary>
+        List<string> OwnFolderNames()
+        {
+            List<string> names = new List<string>();
+            names.Add(Path.GetFileName(ReportsFolder));
+            names.Add(_sourceLanguage.IsoCode);
+            foreach (Language language in _targetLanguages)
+                names.Add(language.IsoCode);
+            return names;
         }
 
         public ICustomer Customer
@@ -371,6 +391,7 @@ namespace Garletor.ProjectApi.Implementation
             XmlDocument document = ToXml();
             XmlElement root = document.DocumentElement;
             root.RemoveChild(root["Files"]);
+            root.RemoveChild(root["Tasks"]);
             XmlUtil.Set(root, "templateName", name);
             XmlUtil.Set(root, "templateDescription", description);
             XmlUtil.Save(document, location);
@@ -402,19 +423,36 @@ namespace Garletor.ProjectApi.Implementation
             Save();
         }
 
-        /// <summary>Removes the project from its server and deletes its folder.</summary>
+        /// <summary>
+        /// Removes the project from its server and deletes what it keeps on disk: its file, its
+        /// language and report folders, and its folder when nothing else is left there.
+        /// </summary>
         public void Delete()
         {
-            if (Directory.Exists(_localDataFolder))
-                Directory.Delete(_localDataFolder, true);
+            if (File.Exists(ProjectFilePath))
+                File.Delete(ProjectFilePath);
+            foreach (string folder in OwnFolderNames())
+            {
+                string path = Path.Combine(_localDataFolder, folder);
+                if (Directory.Exists(path))
+                    Directory.Delete(path, true);
+            }
+            if (Directory.Exists(_localDataFolder) && Directory.GetFileSystemEntries(_localDataFolder).Length == 0)
+                Directory.Delete(_localDataFolder);
             _server.OnProjectDeleted(this);
         }
 
+        /// <summary>A task's worker thread saves too, so saves take turns.</summary>
         public void Save()
         {
-            XmlUtil.Save(ToXml(), ProjectFilePath);
-            _hasUnsavedChanges = false;
+            lock (_saveLock)
+            {
+                XmlUtil.Save(ToXml(), ProjectFilePath);
+                _hasUnsavedChanges = false;
+            }
         }
+
+        readonly object _saveLock = new object();
 
         #endregion
     }

@@ -48,7 +48,14 @@ namespace Garletor.ProjectApi.Implementation
         public Guid Guid { get { return _guid; } }
         public string Filename { get { return Path.GetFileName(PathUtil.ToLocalPath(_filenameInProject)); } }
         public string FilenameInProject { get { return _filenameInProject; } }
-        public string PathInProject { get { return _filenameInProject; } }
+        public string PathInProject
+        {
+            get
+            {
+                int slash = _filenameInProject.LastIndexOf('\\');
+                return slash < 0 ? "" : _filenameInProject.Substring(0, slash + 1);
+            }
+        }
 
         string OriginalPath
         {
@@ -319,7 +326,7 @@ namespace Garletor.ProjectApi.Implementation
 
         internal static ProjectFile Load(Project project, XmlElement element)
         {
-            ProjectFile file = new ProjectFile(project, XmlUtil.GetGuid(element, "guid"), new Language(XmlUtil.GetInt(element, "lcid")),
+            ProjectFile file = new ProjectFile(project, XmlUtil.GetGuid(element, "guid"), XmlUtil.GetLanguage(element, "lang"),
                 XmlUtil.Get(element, "name"), (FileRole)XmlUtil.GetInt(element, "role"), XmlUtil.GetGuid(element, "source"));
             file._fileTypeName = XmlUtil.Get(element, "fileType");
             file._fileTypeGuid = XmlUtil.GetGuid(element, "fileTypeGuid");
@@ -335,7 +342,7 @@ namespace Garletor.ProjectApi.Implementation
             foreach (XmlElement aux in element.SelectNodes("AuxiliaryFile"))
                 file._auxiliaryFiles.Add(new AuxiliaryFile(file, XmlUtil.GetGuid(aux, "guid"), XmlUtil.Get(aux, "fileType"), XmlUtil.Get(aux, "name")));
             foreach (XmlElement reference in element.SelectNodes("BilingualReferenceFile"))
-                file._bilingualReferenceFiles.Add(new BilingualReferenceFile(file, new Language(XmlUtil.GetInt(reference, "lcid")), XmlUtil.Get(reference, "name"), XmlUtil.GetBool(reference, "reviewed")));
+                file._bilingualReferenceFiles.Add(new BilingualReferenceFile(file, XmlUtil.GetLanguage(reference, "lang"), XmlUtil.Get(reference, "name"), XmlUtil.GetBool(reference, "reviewed")));
             return file;
         }
 
@@ -343,7 +350,7 @@ namespace Garletor.ProjectApi.Implementation
         {
             XmlElement element = XmlUtil.Add(parent, "File");
             XmlUtil.Set(element, "guid", _guid);
-            XmlUtil.Set(element, "lcid", _language.Lcid);
+            XmlUtil.Set(element, "lang", _language.IsoCode);
             XmlUtil.Set(element, "name", _filenameInProject);
             XmlUtil.Set(element, "role", (int)_role);
             if (_sourceGuid != Guid.Empty)
@@ -375,7 +382,7 @@ namespace Garletor.ProjectApi.Implementation
             foreach (BilingualReferenceFile reference in _bilingualReferenceFiles)
             {
                 XmlElement referenceElement = XmlUtil.Add(element, "BilingualReferenceFile");
-                XmlUtil.Set(referenceElement, "lcid", reference.TargetLanguage.Lcid);
+                XmlUtil.Set(referenceElement, "lang", reference.TargetLanguage.IsoCode);
                 XmlUtil.Set(referenceElement, "name", reference.Filename);
                 XmlUtil.Set(referenceElement, "reviewed", reference.IsReviewed);
             }
@@ -441,7 +448,7 @@ namespace Garletor.ProjectApi.Implementation
             }
         }
 
-        public string PathInProject { get { return FilenameInProject; } }
+        public string PathInProject { get { return _file.PathInProject; } }
         public string LocalFilePath { get { return Path.Combine(Path.Combine(_file.AuxiliaryFolder, Guid.ToString()), Filename); } }
         public long Size { get { return File.Exists(LocalFilePath) ? new FileInfo(LocalFilePath).Length : 0; } }
 

@@ -625,6 +625,15 @@ namespace Garletor.ProjectApi.Implementation
         IServerConnectionProfile[] ITermbaseServer.Profiles { get { return Profiles.ToArray(); } }
         public IServerConnectionProfile DefaultProfile { get { return Profiles.Default; } set { Profiles.Default = value; } }
 
+        public ITermbase[] Termbases
+        {
+            get
+            {
+                IServerConnectionProfile profile = Profiles.Default;
+                throw new ProjectApiException(string.Format("The termbase server {0} ({1}) can't be reached from this build.", Name, profile == null ? "" : profile.Server));
+            }
+        }
+
         public IServerConnectionProfile AddServerConnectionProfile(string name, ServerType type, string server)
         {
             return Profiles.Add(name, type, server, 80, false);

@@ -121,7 +121,7 @@ namespace Garletor.ProjectApi.Implementation
             XmlElement element = XmlUtil.Add(parent, "SettingsGroup");
             XmlUtil.Set(element, "name", _name);
             if (_targetLanguage.IsValid)
-                XmlUtil.Set(element, "lcid", _targetLanguage.Lcid);
+                XmlUtil.Set(element, "lang", _targetLanguage.IsoCode);
             XmlUtil.SetText(element, "TranslationMemorySettings", _translationMemorySettingsXml);
             XmlUtil.SetText(element, "ContextTmSettings", _contextTmSettingsXml);
             XmlUtil.SetText(element, "StaggerSettings", _staggerSettingsXml);

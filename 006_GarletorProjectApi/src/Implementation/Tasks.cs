@@ -137,7 +137,7 @@ namespace Garletor.ProjectApi.Implementation
         readonly Project _project;
         readonly ITaskTemplate _template;
         readonly AutomaticTask _parent;
-        readonly Guid _guid = Guid.NewGuid();
+        Guid _guid = Guid.NewGuid();
         readonly List<AutomaticTask> _subTasks = new List<AutomaticTask>();
         readonly List<TaskFile> _files = new List<TaskFile>();
         readonly Dictionary<string, ITaskParameter> _parameters = new Dictionary<string, ITaskParameter>();
@@ -263,7 +263,9 @@ namespace Garletor.ProjectApi.Implementation
                     result = TaskStatus.PartiallyCompleted;
                 }
             }
-            _project.SaveAfterTask();
+            // The outcome is saved with the project before anyone hears of it.
+            _status = result;
+            _project.Save();
             SetStatus(result);
         }
 
@@ -305,6 +307,70 @@ namespace Garletor.ProjectApi.Implementation
             SetStatus(_status == TaskStatus.NotStarted ? TaskStatus.Cancelled : TaskStatus.Cancelling);
         }
 
+        /// <summary>A task that has run is kept with the project: its status, message and reports.</summary>
+        internal void Save(XmlElement parent)
+        {
+            XmlElement element = XmlUtil.Add(parent, _parent == null ? "Task" : "SubTask");
+            XmlUtil.Set(element, "guid", _guid);
+            XmlUtil.Set(element, "template", _template.Name);
+            XmlUtil.Set(element, "status", (int)_status);
+            XmlUtil.Set(element, "error", _errorMessage);
+            if (_parent == null)
+            {
+                foreach (TaskFile file in _files)
+                    XmlUtil.Set(XmlUtil.Add(element, "File"), "guid", file.ProjectFile.Guid);
+            }
+            foreach (Report report in _reports)
+            {
+                XmlElement reportElement = XmlUtil.Add(element, "Report");
+                XmlUtil.Set(reportElement, "guid", report.Guid);
+                XmlUtil.Set(reportElement, "lang", report.Language.IsoCode);
+                XmlUtil.Set(reportElement, "comment", report.Comment);
+            }
+            foreach (AutomaticTask subTask in _subTasks)
+                subTask.Save(element);
+        }
+
+        /// <summary>Reads a saved task back; null when its template is unknown.</summary>
+        internal static AutomaticTask Load(Project project, XmlElement element)
+        {
+            ComplexTemplate template = TaskTemplates.Find(XmlUtil.Get(element, "template") ?? "");
+            if (template == null)
+                return null;
+            List<IProjectFile> files = new List<IProjectFile>();
+            foreach (XmlElement file in element.SelectNodes("File"))
+            {
+                IProjectFile projectFile = project.GetProjectFile(XmlUtil.GetGuid(file, "guid"));
+                if (projectFile != null)
+                    files.Add(projectFile);
+            }
+            AutomaticTask task = new AutomaticTask(project, template, files.ToArray());
+            task.LoadState(element);
+            XmlNodeList subElements = element.SelectNodes("SubTask");
+            for (int i = 0; i < subElements.Count && i < task._subTasks.Count; i++)
+                task._subTasks[i].LoadState((XmlElement)subElements[i]);
+            return task;
+        }
+
+        void LoadState(XmlElement element)
+        {
+            _guid = XmlUtil.GetGuid(element, "guid");
+            _status = (TaskStatus)XmlUtil.GetInt(element, "status");
+            _errorMessage = XmlUtil.Get(element, "error");
+            _percentComplete = _status == TaskStatus.Completed ? 100 : 0;
+            foreach (XmlElement report in element.SelectNodes("Report"))
+            {
+                Guid guid = XmlUtil.GetGuid(report, "guid");
+                _reports.Add(new Report(this, guid, XmlUtil.GetLanguage(report, "lang"), XmlUtil.Get(report, "comment"),
+                    Path.Combine(_project.ReportsFolder, guid + ".xml")));
+            }
+        }
+
+        internal bool HasRun
+        {
+            get { return _status != TaskStatus.NotStarted && _status != TaskStatus.Running && _status != TaskStatus.Cancelling; }
+        }
+
         internal void ReportProgress(byte percentComplete)
         {
             _percentComplete = percentComplete;
@@ -319,17 +385,14 @@ namespace Garletor.ProjectApi.Implementation
 
         internal Report AddReport(Language language, string comment, string reportXml)
         {
-            Report report = new Report(this, Guid.NewGuid(), language, comment, Path.Combine(_project.ReportsFolder, Guid.NewGuid() + ".xml"));
+            Guid guid = Guid.NewGuid();
+            Report report = new Report(this, guid, language, comment, Path.Combine(_project.ReportsFolder, guid + ".xml"));
             Directory.CreateDirectory(_project.ReportsFolder);
             File.WriteAllText(report.LocalFilePath, reportXml, Encoding.UTF8);
             _reports.Add(report);
             return report;
         }
 
-        internal void AddSavedReport(Report report)
-        {
-            _reports.Add(report);
-        }
     }
 
     internal class ExecutingAutomaticTask : IExecutingAutomaticTask

@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Xml;
+using Garletor.Core.Globalization;
 
 namespace Garletor.ProjectApi.Implementation
 {
@@ -90,6 +91,12 @@ namespace Garletor.ProjectApi.Implementation
         {
             string value = Get(element, name);
             return value == null ? DateTime.MinValue : DateTime.Parse(value, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
+        }
+
+        /// <summary>Languages are kept by their ISO code.</summary>
+        public static Language GetLanguage(XmlElement element, string name)
+        {
+            return new Language(Get(element, name) ?? "");
         }
 
         public static string GetText(XmlElement parent, string childName)
