@@ -41,11 +41,19 @@ namespace Drarovex.Interop.TMFileServices
     public interface NonTranslatableParagraphs : INonTranslatableParagraphs { }
 
     /// <summary>
-    /// The result of one category of a task for a document. Nothing in the program reads it, so no
-    /// members are declared.
+    /// The result of one category of a task for a document: the number of segments, words and
+    /// characters in it (see the category enums).
     /// </summary>
     [ComImport, Guid("F1E2A133-A017-47D7-B814-82614B4CA45C"), TypeLibType((short) 4304)]
-    public interface TaskCategoryResult { }
+    public interface TaskCategoryResult
+    {
+        [DispId(1)]
+        int Segments { [DispId(1)] get; }
+        [DispId(2)]
+        int Words { [DispId(2)] get; }
+        [DispId(3)]
+        int Characters { [DispId(3)] get; }
+    }
 
     /// <summary>
     /// The task events. The DispIds follow the order in which the sink helper declares them.

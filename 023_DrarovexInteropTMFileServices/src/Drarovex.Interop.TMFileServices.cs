@@ -634,6 +634,9 @@ namespace Drarovex.Interop.TMFileServices
     }
   }
 
+#if TMFILESERVICES_COM_SERVER
+  // The native server's coclass cannot be created under Mono: the managed stand-in of the same
+  // name in stubs/TMFileServices takes its place in this build.
   /// <summary>
   /// The COM class is created through its CLSID. The event string is a double-null-terminated list
   /// naming the source interface that the event provider connects to.
@@ -691,6 +694,7 @@ namespace Drarovex.Interop.TMFileServices
     [MethodImpl(MethodImplOptions.InternalCall)]
     public virtual extern void GetParameters(out int pVal1, out int pVal2, out int pVal3, out int pVal4);
   }
+#endif
 
   /// <summary>
   /// Same member layout and DispIds as AnalyseTaskClass, so code that switches between the two task
