@@ -36,9 +36,9 @@ namespace Drarovex.Common.ComDllLoader
 			{
 				foreach (string progId in _comProgIds)
 				{
-                    Type comType = Type.GetTypeFromProgID(progId);
-                    // GetTypeFromProgID returns null instead of throwing when the ProgId is not
-                    // registered, so a missing component is reported here.
+                    Type comType = GetTypeFromProgID(progId);
+                    // A ProgId that is not registered gives null, so a missing component is
+                    // reported here.
                     if (comType == null)
                     {
 						throw new Exception(string.Format("Unable to load COM type with progId '{0}'", progId));
@@ -59,6 +59,37 @@ namespace Drarovex.Common.ComDllLoader
 		}
 
 		/// <summary>
+		/// The type registered for a ProgId. Where the runtime has no COM (Mono), the ProgId
+		/// is looked up among the [ProgId] classes of the loaded assemblies.
+		/// </summary>
+		private static Type GetTypeFromProgID(string progId)
+		{
+			try
+			{
+				return Type.GetTypeFromProgID(progId);
+			}
+			catch (NotImplementedException)
+			{
+				foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+				{
+					if (assembly.IsDynamic)
+					{
+						continue;
+					}
+					foreach (Type type in assembly.GetExportedTypes())
+					{
+						ProgIdAttribute attribute = (ProgIdAttribute)Attribute.GetCustomAttribute(type, typeof(ProgIdAttribute));
+						if (attribute != null && attribute.Value == progId)
+						{
+							return type;
+						}
+					}
+				}
+				return null;
+			}
+		}
+
+		/// <summary>
 		/// Release (unload) all COM objects 
 		/// </summary>
 		public void Dispose()
@@ -71,7 +102,7 @@ namespace Drarovex.Common.ComDllLoader
 
 			foreach(object o in _comObjects)
 			{
-				if(o != null)
+				if(o != null && Marshal.IsComObject(o))
 				{
 					Marshal.ReleaseComObject(o);
 				}
