@@ -35,6 +35,19 @@ namespace Garletor.ProjectApi
         IReturnPackageImportEvents ReturnPackageImportEvents { get; set; }
         IServerEvents ServerEvents { get; set; }
         IApplicationEvents Events { get; }
+
+        IProjectPackageImport ImportPackage(string packageFilePath);
+        IPackagePreviewInfo GetPackagePreviewInfo(string packageFilePath);
+    }
+
+    /// <summary>What a package file holds, read before it is imported.</summary>
+    public interface IPackagePreviewInfo : IDisposable
+    {
+        bool IsDisposed { get; }
+        bool IsValid { get; }
+        void SavePreviewReport(string filePath);
+        /// <summary>Extracts the package's file with the guid into the folder; returns the file's path.</summary>
+        string ExtractPackageFile(Guid fileGuid, string folder);
     }
 
     public interface IConnectionOptions

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.ComponentModel;
 using System.IO;
 using System.Reflection;
 using System.Text;
@@ -111,11 +112,11 @@ namespace Garletor.ProjectApi
                 //Now set the property
                 try
                 {
-                    // BindingFlags.Instance is not included, so the lookup depends on
-                    // InvokeMember's default handling. The original dotted name is kept in
-                    // propertyName for the error message.
+                    // The settings give text: it becomes the property's type (int, bool, enum).
+                    // The original dotted name is kept in propertyName for the error message.
+                    value = TypeDescriptor.GetConverter( targetObject.GetType( ).GetProperty( targetPropertyName ).PropertyType ).ConvertFromInvariantString( ( string )value );
                     targetObject.GetType().InvokeMember( targetPropertyName,
-                                                         BindingFlags.SetProperty | BindingFlags.Public,
+                                                         BindingFlags.SetProperty | BindingFlags.Public | BindingFlags.Instance,
                                                          null,
                                                          targetObject,
                                                          new object[] { value }
@@ -164,7 +165,7 @@ namespace Garletor.ProjectApi
             try
             {
                 object[] args = arguments.ToArray( ); ;
-                targetObject.GetType( ).InvokeMember( targetMethodName, BindingFlags.InvokeMethod | BindingFlags.Public, null, targetObject, args );
+                targetObject.GetType( ).InvokeMember( targetMethodName, BindingFlags.InvokeMethod | BindingFlags.Public | BindingFlags.Instance, null, targetObject, args );
             }
             catch ( Exception ex )
             {
@@ -226,9 +227,8 @@ namespace Garletor.ProjectApi
                 // NullReferenceException.
                 XmlNode enumType = xpathNode.OwnerDocument.SelectSingleNode( "/initConfig/enumTypes/enumType[@id='" + enumRefAttribute.Value + "']" );
                 XmlNode enumValue = enumType.SelectSingleNode( "enumValue[xmlEnumValue='" + GetValueFromXmlNode( returnVal ) + "']" );
-                // The mapped value is always returned as a string. InvokeMember must then find a
-                // member that accepts a string, because no conversion to the real enum type is
-                // done here.
+                // The mapped value is returned as a string; a property converts it to its type,
+                // a method must accept a string.
                 return enumValue.SelectSingleNode( "objectEnumValue" ).InnerText;
             }
 
@@ -291,7 +291,7 @@ namespace Garletor.ProjectApi
 
             try
             {
-                nextRoot = root.GetType( ).InvokeMember( nextPropertyName, BindingFlags.GetProperty | BindingFlags.Public, null, root, new object[ 0 ] );
+                nextRoot = root.GetType( ).InvokeMember( nextPropertyName, BindingFlags.GetProperty | BindingFlags.Public | BindingFlags.Instance, null, root, new object[ 0 ] );
             }
             catch ( Exception ex )
             {

@@ -62,6 +62,9 @@ namespace Garletor.ProjectApi
         IAutomaticTask CreateNewAutomaticTask(ITaskTemplate taskTemplate, IProjectFile[] files);
         ITask GetTask(TaskId id);
 
+        IProjectPackageCreation CreateProjectPackage(string name, string comment, DateTime dueDate, IFileStatus expectedFileStatus, IProjectFile[] files, string packageFilePath);
+        void CreateReturnPackage(ILocalizableFile[] files, string comment, string packageFilePath);
+
         void CreateNewProjectTemplate(string name, string description, string location);
         /// <summary>Starts the project: it becomes active and its files are scanned by the returned task.</summary>
         IAutomaticTask Start();

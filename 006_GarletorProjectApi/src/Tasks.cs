@@ -102,7 +102,7 @@ namespace Garletor.ProjectApi
         string ErrorMessage { get; }
         ITaskFile[] Files { get; }
         IReport[] Reports { get; }
-        void Cancel(bool doRollback);
+        void Cancel(string reason);
     }
 
     public interface IAutomaticTask : ITask

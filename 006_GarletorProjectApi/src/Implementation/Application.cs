@@ -180,6 +180,70 @@ namespace Garletor.ProjectApi.Implementation
                 UntranslatedWordCountUpdated(file);
         }
 
+        public IPackagePreviewInfo GetPackagePreviewInfo(string packageFilePath)
+        {
+            return new PackagePreviewInfo(packageFilePath);
+        }
+
+        /// <summary>
+        /// A project package becomes a new project on the local server (or, imported again, updates
+        /// the target files of the project it made); a return package puts its target files back
+        /// into the project it came from.
+        /// </summary>
+        public IProjectPackageImport ImportPackage(string packageFilePath)
+        {
+            using (PackageReader package = PackageReader.Open(packageFilePath))
+            {
+                PackageImport import = new PackageImport(package.Name);
+                if (package.IsReturnPackage)
+                {
+                    Project project = FindProject(package.ProjectGuid);
+                    if (project == null)
+                        throw new ProjectApiException(string.Format("The project {0} of the return package {1} is on no server here.", package.ProjectName, package.Name));
+                    IReturnPackageImportEvents events = ReturnPackageImportEvents;
+                    project.ImportPackageFiles(package, events == null ? null : new Func<ProjectFile, OverwriteFileEventResult>(f => events.ShouldOverwriteTargetLanguageFile(import, project, f)));
+                    import.Project = project;
+                    return import;
+                }
+
+                LocalServer server = (LocalServer)_servers.Find(s => s is LocalServer);
+                if (server == null)
+                    throw new ProjectApiException("A project package is imported into the local server, and there is none.");
+                if (!server.IsLoggedIn)
+                    server.Login(Credential.DefaultOfflineCredential);
+                IProjectPackageImportEvents packageEvents = ProjectPackageImportEvents;
+                Project existing = (Project)Array.Find(server.MyProjects, p => p.Guid == package.ProjectGuid);
+                if (existing != null)
+                {
+                    if (packageEvents != null && !packageEvents.ShouldImportPackageAgain(import))
+                        throw new CancelException();
+                    existing.ImportPackageFiles(package, packageEvents == null ? null : new Func<ProjectFile, OverwriteFileEventResult>(f => packageEvents.ShouldOverwriteTargetLanguageFile(import, existing, f)));
+                    import.Project = existing;
+                    return import;
+                }
+                string folder = packageEvents == null ? Path.Combine(server.LocalDataFolder, package.ProjectName)
+                    : packageEvents.GetLocalDataFolderForNewProject(import, server, package.ProjectName);
+                if (folder == null)
+                    throw new CancelException();
+                if (Directory.Exists(folder) && Directory.GetFileSystemEntries(folder).Length > 0)
+                    throw new ProjectApiException(string.Format("The folder {0} is not empty.", folder));
+                package.ExtractProject(folder);
+                import.Project = server.Attach(Path.Combine(folder, package.ProjectFileName), true);
+                return import;
+            }
+        }
+
+        Project FindProject(Guid guid)
+        {
+            foreach (IServer server in _servers)
+            {
+                IProject project = Array.Find(server.MyProjects, p => p.Guid == guid);
+                if (project != null)
+                    return (Project)project;
+            }
+            return null;
+        }
+
         public void Dispose()
         {
             foreach (IServer server in _servers)

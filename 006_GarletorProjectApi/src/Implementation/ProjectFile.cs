@@ -25,6 +25,8 @@ namespace Garletor.ProjectApi.Implementation
         internal Guid PackageTargetStatusGuid;
         DateTime _dueDate;
         DateTime _packageDueDate;
+        internal string PackageName;
+        internal DateTime PackageImportedAt;
         int _revision = 1;
         string _currentFilename;
         string _checkedOutTo;
@@ -112,7 +114,7 @@ namespace Garletor.ProjectApi.Implementation
             _fileTypeName = type == null ? null : type.FileTypeName;
         }
 
-        public IProjectPackageCreation CurrentProjectPackage { get { return null; } }
+        public IProjectPackageCreation CurrentProjectPackage { get { return PackageName == null ? null : new ProjectPackageCreation(PackageName, null); } }
         public IProjectPackageImport[] ProjectPackageImportOperations { get { return new IProjectPackageImport[0]; } }
 
         #endregion
@@ -178,7 +180,7 @@ namespace Garletor.ProjectApi.Implementation
             set { PackageTargetStatusGuid = value == null ? Guid.Empty : value.Guid; _project.MarkChanged(); }
         }
 
-        public DateTime LastProjectPackageImportedAt { get { return DateTime.MinValue; } }
+        public DateTime LastProjectPackageImportedAt { get { return PackageImportedAt; } }
 
         #endregion
 
@@ -335,6 +337,8 @@ namespace Garletor.ProjectApi.Implementation
             file.PackageTargetStatusGuid = XmlUtil.GetGuid(element, "packageTargetStatus");
             file._dueDate = XmlUtil.GetDate(element, "dueDate");
             file._packageDueDate = XmlUtil.GetDate(element, "packageDueDate");
+            file.PackageName = XmlUtil.Get(element, "package");
+            file.PackageImportedAt = XmlUtil.GetDate(element, "packageImportedAt");
             file._revision = Math.Max(1, XmlUtil.GetInt(element, "revision"));
             file._currentFilename = XmlUtil.Get(element, "currentFilename");
             file._checkedOutTo = XmlUtil.Get(element, "checkedOutTo");
@@ -368,6 +372,9 @@ namespace Garletor.ProjectApi.Implementation
                 XmlUtil.Set(element, "dueDate", _dueDate);
             if (_packageDueDate != DateTime.MinValue)
                 XmlUtil.Set(element, "packageDueDate", _packageDueDate);
+            XmlUtil.Set(element, "package", PackageName);
+            if (PackageImportedAt != DateTime.MinValue)
+                XmlUtil.Set(element, "packageImportedAt", PackageImportedAt);
             XmlUtil.Set(element, "revision", _revision);
             XmlUtil.Set(element, "currentFilename", _currentFilename);
             XmlUtil.Set(element, "checkedOutTo", _checkedOutTo);

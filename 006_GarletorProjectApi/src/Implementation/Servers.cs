@@ -284,6 +284,12 @@ namespace Garletor.ProjectApi.Implementation
         /// </summary>
         public IProject ImportProject(string projectFilePath)
         {
+            return Attach(projectFilePath, false);
+        }
+
+        /// <summary>Attaches a project file; one that comes from a package (marked imported) or from the project server is attached with no question asked.</summary>
+        internal Project Attach(string projectFilePath, bool fromPackage, bool fromServer = false)
+        {
             if (!File.Exists(projectFilePath))
                 throw new FileNotFoundException(string.Format("The project file {0} does not exist.", projectFilePath), projectFilePath);
             EnsureLoaded();
@@ -298,9 +304,13 @@ namespace Garletor.ProjectApi.Implementation
             }
 
             CheckProjectName(project.Name, null);
-            if (project.Status != ProjectStatus.Archived)
+            if (fromPackage)
             {
-                if (_application.ServerEvents != null && !_application.ServerEvents.ShouldAttachProject(project))
+                project.MarkImported();
+            }
+            else if (project.Status != ProjectStatus.Archived)
+            {
+                if (!fromServer && _application.ServerEvents != null && !_application.ServerEvents.ShouldAttachProject(project))
                     throw new CancelException();
             }
             else
@@ -399,19 +409,22 @@ namespace Garletor.ProjectApi.Implementation
     }
 
     /// <summary>
-    /// A remote project server. Logged in offline it works on the projects in its local data
-    /// folder. The project server itself can't be reached from this build yet: an online login
-    /// fails with a ServerConnectionException.
+    /// A remote project server. Logged in online it opens the server's projects: the files that
+    /// are not yet in its local data folder are downloaded there, and the projects join the ones
+    /// it lists. Logged in offline it works on the projects in its local data folder.
     /// </summary>
     internal class RemoteServer : ServerBase, IRemoteServer
     {
         internal readonly ConnectionProfileList Profiles;
+        RemoteConnection _connection;
 
         public RemoteServer(Application application, Guid guid, string name, string localDataFolder)
             : base(application, guid, name, localDataFolder)
         {
             Profiles = new ConnectionProfileList(application, ServerType.SynergyTMS);
         }
+
+        public override bool IsLoggedInOnline { get { return _connection != null && IsLoggedIn; } }
 
         /// <summary>Without a credential the client's credential provider is asked for one.</summary>
         public override void Login(Credential credential)
@@ -420,14 +433,38 @@ namespace Garletor.ProjectApi.Implementation
                 credential = _application.CredentialProvider.GetCredential(this);
             if (credential == null)
                 throw new LogonCanceledException();
-            if (!credential.Offline)
+            if (credential.Offline)
             {
-                IServerConnectionProfile profile = DefaultServerConnectionProfile;
-                throw new ServerConnectionException(this,
-                    string.Format("The project server {0} ({1}:{2}) can't be reached: this build has no connection to a remote project server. Work offline to use its local projects.",
-                        Name, profile == null ? "" : profile.Server, profile == null ? 0 : profile.Port), null);
+                base.Login(credential);
+                return;
             }
+            RemoteConnection connection = RemoteConnection.Login(this, DefaultServerConnectionProfile, credential, _application);
+            XmlElement[] projects = connection.Projects(_application);
+            foreach (XmlElement project in projects)
+            {
+                foreach (XmlElement file in project.SelectNodes("File"))
+                {
+                    string path = file.GetAttribute("path");
+                    if (!File.Exists(Path.Combine(LocalDataFolder, path.Replace('/', Path.DirectorySeparatorChar))))
+                        connection.Download(path, LocalDataFolder, _application);
+                }
+            }
+            _connection = connection;
             base.Login(credential);
+            foreach (XmlElement project in projects)
+            {
+                Guid guid = new Guid(project.GetAttribute("guid"));
+                if (!Array.Exists(MyProjects, p => p.Guid == guid))
+                    Attach(Path.Combine(LocalDataFolder, project.GetAttribute("projectFile").Replace('/', Path.DirectorySeparatorChar)), false, true);
+            }
+        }
+
+        public override void Logout()
+        {
+            if (_connection != null)
+                _connection.Logout(_application);
+            _connection = null;
+            base.Logout();
         }
 
         public IServerConnectionProfile[] ServerConnectionProfiles { get { return Profiles.ToArray(); } }

@@ -61,15 +61,21 @@ namespace Garletor.ProjectApi.Implementation
     /// <summary>The task templates of the workflow, by the names the program asks for.</summary>
     internal static class TaskTemplates
     {
-        static readonly StepTemplate Scan = new StepTemplate("Scan", "Counts and analyses the words of the files.", null);
-        static readonly StepTemplate UpdateTM = new StepTemplate("UpdateTM", "Updates the translation memory from the translated files.", null);
-        static readonly StepTemplate Finalize = new StepTemplate("Finalize", "Writes the target files.", null);
+        static readonly StepTemplate Scan = new StepTemplate("Scan", "Counts and analyses the words of the files.", Own("ScanStep"));
+        static readonly StepTemplate UpdateTM = new StepTemplate("UpdateTM", "Updates the translation memory from the translated files.", Own("UpdateTMStep"));
+        static readonly StepTemplate Finalize = new StepTemplate("Finalize", "Finalizes the target files.", Own("FinalizeStep"));
         static readonly StepTemplate DeliverProject = new StepTemplate("DeliverProject", "Copies the target files to the delivery folder.",
             "Garletor.ProjectApi.AutomaticTasks.DeliverProject.DeliverProjectTask, Garletor.ProjectApi.AutomaticTasks.DeliverProject");
-        static readonly StepTemplate CalculateTranslationProgress = new StepTemplate("CalculateTranslationProgress", "Counts the words still to translate.", null);
-        static readonly StepTemplate Verify = new StepTemplate("Verify", "Verifies the files with the verification plug-ins.", null);
+        static readonly StepTemplate CalculateTranslationProgress = new StepTemplate("CalculateTranslationProgress", "Counts the words still to translate.", Own("CalculateTranslationProgressStep"));
+        static readonly StepTemplate Verify = new StepTemplate("Verify", "Verifies the files with the verification plug-ins.", Own("VerifyStep"));
         static readonly StepTemplate VerifySTags = new StepTemplate("VerifySTags", "Verifies the S-Tags of the files.",
             "Garletor.ProjectApi.AutomaticTasks.STagVerification.STagVerificationTask, Garletor.ProjectApi.AutomaticTasks.STagVerification");
+
+        /// <summary>The assembly-qualified name of a step implemented in this assembly.</summary>
+        static string Own(string stepClass)
+        {
+            return typeof(TaskTemplates).Namespace + "." + stepClass + ", " + typeof(TaskTemplates).Assembly.GetName().Name;
+        }
 
         public static readonly ComplexTemplate[] All =
         {
@@ -295,15 +301,18 @@ namespace Garletor.ProjectApi.Implementation
             }
         }
 
-        public void Cancel(bool doRollback)
+        /// <summary>Stops the task; what it has done stays. The reason, when given, is the task's message.</summary>
+        public void Cancel(string reason)
         {
             if (_status != TaskStatus.Running && _status != TaskStatus.NotStarted)
                 return;
             _cancelRequested = true;
+            if (!string.IsNullOrEmpty(reason))
+                _errorMessage = reason;
             foreach (AutomaticTask subTask in _subTasks)
-                subTask.Cancel(doRollback);
+                subTask.Cancel(reason);
             if (_implementation != null)
-                _implementation.Cancel(doRollback);
+                _implementation.Cancel(false);
             SetStatus(_status == TaskStatus.NotStarted ? TaskStatus.Cancelled : TaskStatus.Cancelling);
         }
 

@@ -1,0 +1,135 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Xml;
+using Garletor.Core.Globalization;
+using Garletor.ProjectApi;
+using Garletor.ProjectApi.Settings;
+using Xunit;
+
+namespace Garletor.Tests.Tasks
+{
+	/// <summary>
+	/// The workflow's own steps (Scan, Verify) as the program runs them: a task made from the
+	/// workflow's template on a local project's target files, started, and run to its end.
+	/// </summary>
+	public class TaskStepTests : IDisposable
+	{
+		readonly string _root;
+		readonly string _previousDataHome;
+		readonly IApplication _application;
+		readonly IProject _project;
+		readonly Language _german = new Language("de-DE");
+
+		public TaskStepTests()
+		{
+			_root = Path.Combine(Path.GetTempPath(), "TaskStepTests-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(_root);
+			_previousDataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+			Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(_root, "userdata"));
+			_application = ApplicationFactory.CreateApplication();
+			IServer server = _application.AddLocalServer("Local", Path.Combine(_root, "Local"));
+			server.Login(Credential.DefaultOfflineCredential);
+			_project = server.CreateNewProject("Manual", new Language("en-US"));
+			_project.AddTargetLanguage(_german);
+		}
+
+		public void Dispose()
+		{
+			_application.Dispose();
+			Environment.SetEnvironmentVariable("XDG_DATA_HOME", _previousDataHome);
+			Directory.Delete(_root, true);
+		}
+
+		void AddFile(string name, string text)
+		{
+			string path = Path.Combine(_root, name);
+			File.WriteAllText(path, text);
+			_project.AddTranslatableFile(path, "");
+		}
+
+		IAutomaticTask Run(string templateName)
+		{
+			IAutomaticTask task = _project.CreateNewAutomaticTask(_project.Workflow.GetTaskTemplate(templateName), _project.GetTranslatableFiles(_german));
+			task.Start();
+			for (int i = 0; i < 300 && task.Status == TaskStatus.Running; i++)
+				Thread.Sleep(50);
+			return task;
+		}
+
+		[Fact]
+		public void ScanCountsTheWordsOfTwoFiles()
+		{
+			AddFile("intro.txt", "Hello world. This is a test.");
+			AddFile("notes.txt", "One two three.");
+
+			IAutomaticTask task = Run("Scan");
+
+			Assert.Equal(TaskStatus.Completed, task.Status);
+			Assert.Equal(new[] { 6, 3 }, _project.GetTranslatableFiles(_german).Select(f => f.WordCount.Total));
+			Assert.Equal(9, _project.GetWordCount(_german).Untranslated);
+			string reportPath = Path.Combine(_root, "report.xml");
+			task.Reports.Single().SaveAs(reportPath, ReportFormat.Xml);
+			XmlDocument report = new XmlDocument();
+			report.Load(reportPath);
+			Assert.Equal("9", ((XmlElement)report.SelectSingleNode("/task/language/total/WordCount")).GetAttribute("noMatches"));
+		}
+
+		[Fact]
+		public void ScanAnalysesAgainstTheTranslationMemoryUnderTheProjectsSettings()
+		{
+			// The engine is set up from these settings (minimum match value, styles not to translate).
+			TranslationMemorySettings settings = new TranslationMemorySettings
+			{
+				TranslationMemoryOptions = new TranslationMemorySettingsTranslationMemoryOptions { Tools = new TranslationMemorySettingsTranslationMemoryOptionsTools { TranslateMinMatch = 75 } },
+				NonTranslatableParagraphs = new TranslationMemorySettingsNonTranslatableParagraphs { Style = new[] { new TranslationMemorySettingsNonTranslatableParagraphsStyle { Name = "Code" } } }
+			};
+			_project.DefaultSettings.TranslationMemorySettingsXml = SettingsUtil.SerializeTranslationMemorySettings(settings);
+			string memory = Path.Combine(_root, "memory.txt");
+			File.WriteAllText(memory, "de-DE\tHello world.\tHallo Welt.\n");
+			_project.MasterTranslationMemory.AddPhysicalTranslationMemory(memory, _german);
+			AddFile("intro.txt", "Hello world. Good bye.");
+
+			IAutomaticTask task = Run("Scan");
+
+			Assert.Equal(TaskStatus.Completed, task.Status);
+			IWordCountInformation count = _project.GetTranslatableFiles(_german).Single().WordCount;
+			Assert.Equal(2, count.Matches100);
+			Assert.Equal(2, count.NoMatches);
+		}
+
+		[Fact]
+		public void VerifyFindsAnUnpairedTagAndAnXmlError()
+		{
+			AddFile("sample.ttx",
+				"<?xml version=\"1.0\"?><Ttx><FrontMatter>" +
+				"<UserSettings DataType=\"XML\" SourceLanguage=\"EN-US\" TargetLanguage=\"DE-DE\" SettingsRelativePath=\"sample.ini\"/>" +
+				"</FrontMatter><Body><Raw><Tu>" +
+				"<Tuv Lang=\"EN-US\"><ut Type=\"start\">&lt;b&gt;</ut>Hello<ut Type=\"end\">&lt;/b&gt;</ut></Tuv>" +
+				"<Tuv Lang=\"DE-DE\">Hallo<ut Type=\"end\">&lt;/b&gt;</ut></Tuv>" +
+				"</Tu></Raw></Body></Ttx>");
+			AddFile("broken.xml", "<root>\n  <item>\n</root>");
+
+			IAutomaticTask task = Run("Verify");
+
+			Assert.Equal(TaskStatus.Completed, task.Status);
+			XmlElement ttxMessage = VerificationMessage("sample.ttx");
+			Assert.Equal("</b>", ttxMessage.SelectSingleNode("Tag").InnerText);
+			Assert.Equal("teError", ttxMessage.SelectSingleNode("ErrorLevel").InnerText);
+			XmlElement xmlMessage = VerificationMessage("broken.xml");
+			Assert.Equal("teTargetFile", xmlMessage.SelectSingleNode("Location/LocationType").InnerText);
+			Assert.Equal("3", xmlMessage.SelectSingleNode("Location/StartParagraph").InnerText);
+		}
+
+		/// <summary>The one message of the file's verification report, as the editor reads it.</summary>
+		XmlElement VerificationMessage(string filename)
+		{
+			ITranslatableFile file = _project.GetTranslatableFile(filename, _german);
+			IAuxiliaryFile report = Assert.Single(file.AuxiliaryFiles, a => a.Filename.EndsWith(".verificationreport.xml"));
+			XmlDocument document = new XmlDocument();
+			document.Load(report.LocalFilePath);
+			return (XmlElement)Assert.Single(document.SelectNodes("//Message").Cast<XmlNode>());
+		}
+	}
+}
