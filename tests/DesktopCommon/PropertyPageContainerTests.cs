@@ -1,0 +1,56 @@
+using System.Collections.Generic;
+using Garletor.Desktop.Common;
+using Xunit;
+
+namespace Garletor.Tests.DesktopCommon
+{
+	public class PropertyPageContainerTests
+	{
+		private class Page : PropertyPage
+		{
+			public bool Valid = true;
+			public readonly List<string> Log;
+			public object Shown;
+
+			public Page(string name, List<string> log)
+			{
+				PageName = name;
+				Log = log;
+			}
+
+			public override void RefreshData() { Shown = Data; }
+			public override bool OnValidateInput() { Log.Add(PageName + ".Validate"); return Valid; }
+			public override void OnSave() { Log.Add(PageName + ".Save"); }
+		}
+
+		[Fact]
+		public void ValidationStopsAtTheFirstRefusingPageWhichIsSelected()
+		{
+			List<string> log = new List<string>();
+			using (PropertyPageContainer container = new PropertyPageContainer())
+			{
+				container.Data = "file";
+				Page general = new Page("General", log), details = new Page("Details", log), other = new Page("Other", log);
+				container.Add(general);
+				container.Add(details);
+				container.Add(other);
+				// A page added later shows the container's data too.
+				Assert.Equal("file", other.Shown);
+
+				details.Valid = false;
+				Assert.False(container.ValidateInput());
+				Assert.Same(details, container.SelectedPropertyPage);
+				Assert.Equal(new[] { "General.Validate", "Details.Validate" }, log.ToArray());
+
+				log.Clear();
+				details.Valid = true;
+				Assert.True(container.ValidateInput());
+				container.Save();
+				Assert.Equal(new[] { "General.Validate", "Details.Validate", "Other.Validate", "General.Save", "Details.Save", "Other.Save" }, log.ToArray());
+
+				container.Data = null;
+				Assert.Null(general.Shown);
+			}
+		}
+	}
+}
