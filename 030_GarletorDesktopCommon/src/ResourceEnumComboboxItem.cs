@@ -1,9 +1,8 @@
 using System;
 using System.Collections;
 using System.Windows.Forms;
-using Garletor.Desktop.Common;
 
-namespace Garletor.Desktop.Studio.Settings
+namespace Garletor.Desktop.Common
 {
 	/// <summary>
 	/// Combo box item whose text comes from resources keyed "EnumTypeName.Value", e.g.
