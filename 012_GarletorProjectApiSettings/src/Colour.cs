@@ -65,5 +65,17 @@ namespace Garletor.ProjectApi.Settings {
         
         /// <remarks/>
         LightGrey,
+        
+        /// <summary>"Disabled" in the transfer page's colour list.</summary>
+        Custom01,
+        
+        /// <remarks/>
+        Olive,
+        
+        /// <remarks/>
+        Gray,
+        
+        /// <remarks/>
+        Silver,
     }
 }

@@ -288,6 +288,7 @@ namespace Garletor.ProjectApi.Settings {
             set {
                 if ((_sourceCharacterSet.Equals(value) == false)) {
                     this._sourceCharacterSet = value;
+                    this._sourceCharacterSetSpecified = true;
                     this.OnChanged();
                 }
             }
@@ -316,6 +317,7 @@ namespace Garletor.ProjectApi.Settings {
             set {
                 if ((_targetCharacterSet.Equals(value) == false)) {
                     this._targetCharacterSet = value;
+                    this._targetCharacterSetSpecified = true;
                     this.OnChanged();
                 }
             }
@@ -385,6 +387,7 @@ namespace Garletor.ProjectApi.Settings {
             set {
                 if ((_hyphenation.Equals(value) == false)) {
                     this._hyphenation = value;
+                    this._hyphenationSpecified = true;
                     this.OnChanged();
                 }
             }
@@ -410,6 +413,7 @@ namespace Garletor.ProjectApi.Settings {
             set {
                 if ((_readOnlyComponents.Equals(value) == false)) {
                     this._readOnlyComponents = value;
+                    this._readOnlyComponentsSpecified = true;
                     this.OnChanged();
                 }
             }
@@ -435,6 +439,7 @@ namespace Garletor.ProjectApi.Settings {
             set {
                 if ((_translationHyphenation.Equals(value) == false)) {
                     this._translationHyphenation = value;
+                    this._translationHyphenationSpecified = true;
                     this.OnChanged();
                 }
             }

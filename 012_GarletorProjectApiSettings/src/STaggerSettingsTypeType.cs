@@ -15,10 +15,12 @@ namespace Garletor.ProjectApi.Settings {
     /// <remarks/>
     public enum STaggerSettingsTypeType {
         
-        /// <remarks/>
-        FrameMaker,
+        /// <summary>FrameMaker; the verifier's labels for this dialect include SGML element tags.</summary>
+        [XmlEnum("FrameMaker")]
+        Ipl,
         
-        /// <remarks/>
-        InterLeaf,
+        /// <summary>Interleaf (reserved characters, components).</summary>
+        [XmlEnum("InterLeaf")]
+        Neutral,
     }
 }

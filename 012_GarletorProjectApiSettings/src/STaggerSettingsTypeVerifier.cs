@@ -34,6 +34,7 @@ namespace Garletor.ProjectApi.Settings
 				if (!_enableAttributeReference.Equals(value))
 				{
 					_enableAttributeReference = value;
+					_enableAttributeReferenceSpecified = true;
 					this.OnChanged();
 				}
 			}
@@ -76,6 +77,7 @@ namespace Garletor.ProjectApi.Settings
 				if (!_enableAutonumber.Equals(value))
 				{
 					_enableAutonumber = value;
+					_enableAutonumberSpecified = true;
 					this.OnChanged();
 				}
 			}
@@ -114,6 +116,7 @@ namespace Garletor.ProjectApi.Settings
 				if (!_enableBold.Equals(value))
 				{
 					_enableBold = value;
+					_enableBoldSpecified = true;
 					this.OnChanged();
 				}
 			}
@@ -148,6 +151,7 @@ namespace Garletor.ProjectApi.Settings
 				if (!_enableBoldItalics.Equals(value))
 				{
 					_enableBoldItalics = value;
+					_enableBoldItalicsSpecified = true;
 					this.OnChanged();
 				}
 			}
@@ -208,6 +212,7 @@ namespace Garletor.ProjectApi.Settings
 				if (!_enableCharacterSet.Equals(value))
 				{
 					_enableCharacterSet = value;
+					_enableCharacterSetSpecified = true;
 					this.OnChanged();
 				}
 			}
@@ -279,6 +284,7 @@ namespace Garletor.ProjectApi.Settings
 				if (!_enableDiscretionaryHyphen.Equals(value))
 				{
 					_enableDiscretionaryHyphen = value;
+					_enableDiscretionaryHyphenSpecified = true;
 					this.OnChanged();
 				}
 			}
@@ -313,6 +319,7 @@ namespace Garletor.ProjectApi.Settings
 				if (!_enableElement.Equals(value))
 				{
 					_enableElement = value;
+					_enableElementSpecified = true;
 					this.OnChanged();
 				}
 			}
@@ -347,6 +354,7 @@ namespace Garletor.ProjectApi.Settings
 				if (!_enableElementPrefix.Equals(value))
 				{
 					_enableElementPrefix = value;
+					_enableElementPrefixSpecified = true;
 					this.OnChanged();
 				}
 			}
@@ -381,6 +389,7 @@ namespace Garletor.ProjectApi.Settings
 				if (!_enableElementSuffix.Equals(value))
 				{
 					_enableElementSuffix = value;
+					_enableElementSuffixSpecified = true;
 					this.OnChanged();
 				}
 			}
@@ -415,6 +424,7 @@ namespace Garletor.ProjectApi.Settings
 				if (!_enableElementWithFontChange.Equals(value))
 				{
 					_enableElementWithFontChange = value;
+					_enableElementWithFontChangeSpecified = true;
 					this.OnChanged();
 				}
 			}
@@ -488,6 +498,7 @@ namespace Garletor.ProjectApi.Settings
 				if (!_enableFigureSpace.Equals(value))
 				{
 					_enableFigureSpace = value;
+					_enableFigureSpaceSpecified = true;
 					this.OnChanged();
 				}
 			}
@@ -628,6 +639,7 @@ namespace Garletor.ProjectApi.Settings
 				if (!_enableHairlineSpace.Equals(value))
 				{
 					_enableHairlineSpace = value;
+					_enableHairlineSpaceSpecified = true;
 					this.OnChanged();
 				}
 			}
@@ -662,6 +674,7 @@ namespace Garletor.ProjectApi.Settings
 				if (!_enableHardHyphen.Equals(value))
 				{
 					_enableHardHyphen = value;
+					_enableHardHyphenSpecified = true;
 					this.OnChanged();
 				}
 			}
@@ -785,6 +798,7 @@ namespace Garletor.ProjectApi.Settings
 				if (!_enableIndexMarkerMarker.Equals(value))
 				{
 					_enableIndexMarkerMarker = value;
+					_enableIndexMarkerMarkerSpecified = true;
 					this.OnChanged();
 				}
 			}
@@ -819,6 +833,7 @@ namespace Garletor.ProjectApi.Settings
 				if (!_enableIndexMarkerPlaceholder.Equals(value))
 				{
 					_enableIndexMarkerPlaceholder = value;
+					_enableIndexMarkerPlaceholderSpecified = true;
 					this.OnChanged();
 				}
 			}
@@ -853,6 +868,7 @@ namespace Garletor.ProjectApi.Settings
 				if (!_enableItalics.Equals(value))
 				{
 					_enableItalics = value;
+					_enableItalicsSpecified = true;
 					this.OnChanged();
 				}
 			}
@@ -938,6 +954,7 @@ namespace Garletor.ProjectApi.Settings
 				if (!_enableNoHyphen.Equals(value))
 				{
 					_enableNoHyphen = value;
+					_enableNoHyphenSpecified = true;
 					this.OnChanged();
 				}
 			}
@@ -972,6 +989,7 @@ namespace Garletor.ProjectApi.Settings
 				if (!_enableNumberSpace.Equals(value))
 				{
 					_enableNumberSpace = value;
+					_enableNumberSpaceSpecified = true;
 					this.OnChanged();
 				}
 			}
@@ -1044,6 +1062,7 @@ namespace Garletor.ProjectApi.Settings
 				if (!_enableReadOnlyInternal.Equals(value))
 				{
 					_enableReadOnlyInternal = value;
+					_enableReadOnlyInternalSpecified = true;
 					this.OnChanged();
 				}
 			}
@@ -1129,6 +1148,7 @@ namespace Garletor.ProjectApi.Settings
 				if (!_enableSeeAlso.Equals(value))
 				{
 					_enableSeeAlso = value;
+					_enableSeeAlsoSpecified = true;
 					this.OnChanged();
 				}
 			}
@@ -1163,6 +1183,7 @@ namespace Garletor.ProjectApi.Settings
 				if (!_enableSmallCaps.Equals(value))
 				{
 					_enableSmallCaps = value;
+					_enableSmallCapsSpecified = true;
 					this.OnChanged();
 				}
 			}
@@ -1214,6 +1235,7 @@ namespace Garletor.ProjectApi.Settings
 				if (!_enableSortLevel.Equals(value))
 				{
 					_enableSortLevel = value;
+					_enableSortLevelSpecified = true;
 					this.OnChanged();
 				}
 			}
@@ -1299,6 +1321,7 @@ namespace Garletor.ProjectApi.Settings
 				if (!_enableTabLeadingDash.Equals(value))
 				{
 					_enableTabLeadingDash = value;
+					_enableTabLeadingDashSpecified = true;
 					this.OnChanged();
 				}
 			}
@@ -1333,6 +1356,7 @@ namespace Garletor.ProjectApi.Settings
 				if (!_enableTabLeadingDot.Equals(value))
 				{
 					_enableTabLeadingDot = value;
+					_enableTabLeadingDotSpecified = true;
 					this.OnChanged();
 				}
 			}
@@ -1367,6 +1391,7 @@ namespace Garletor.ProjectApi.Settings
 				if (!_enableTabLeadingShortDash.Equals(value))
 				{
 					_enableTabLeadingShortDash = value;
+					_enableTabLeadingShortDashSpecified = true;
 					this.OnChanged();
 				}
 			}
@@ -1401,6 +1426,7 @@ namespace Garletor.ProjectApi.Settings
 				if (!_enableTabLeadingUnderscore.Equals(value))
 				{
 					_enableTabLeadingUnderscore = value;
+					_enableTabLeadingUnderscoreSpecified = true;
 					this.OnChanged();
 				}
 			}
@@ -1452,6 +1478,7 @@ namespace Garletor.ProjectApi.Settings
 				if (!_enableUnknownSubcomponent.Equals(value))
 				{
 					_enableUnknownSubcomponent = value;
+					_enableUnknownSubcomponentSpecified = true;
 					this.OnChanged();
 				}
 			}

@@ -52,6 +52,7 @@ namespace Garletor.ProjectApi.Settings {
             set {
                 if ((this._count.Equals(value) != true)) {
                     this._count = value;
+                    this._countSpecified = true;
                     this.OnChanged();
                 }
             }

@@ -16,10 +16,12 @@ namespace Garletor.ProjectApi.Settings {
     public enum TranslationMemorySettingsTranslationMemoryOptionsGeneralUpdateAttributesForChangedTranslations {
         
         /// <remarks/>
-        LeaveUnchanged,
+        [XmlEnum("LeaveUnchanged")]
+        Unchanged,
         
         /// <remarks/>
-        Merge,
+        [XmlEnum("Merge")]
+        Combine,
         
         /// <remarks/>
         Overwrite,

@@ -19,9 +19,11 @@ namespace Garletor.ProjectApi.Settings {
         None,
         
         /// <remarks/>
-        UpdateTM,
+        [XmlEnum("UpdateTM")]
+        TranslationMemory,
         
         /// <remarks/>
-        UpdateFile,
+        [XmlEnum("UpdateFile")]
+        File,
     }
 }

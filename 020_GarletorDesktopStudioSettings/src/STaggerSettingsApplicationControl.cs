@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Garletor.ProjectApi.Settings;
+using Garletor.Desktop.Common;
 
 namespace Garletor.Desktop.Studio.Settings
 {

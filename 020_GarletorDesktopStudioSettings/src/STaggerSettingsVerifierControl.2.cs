@@ -1,5 +1,5 @@
 namespace Garletor.Desktop.Studio.Settings {
-    public partial class STaggerSettingsVerifierControl : Garletor.Desktop.Common.SettingsEditorControl {
+    public partial class STaggerSettingsVerifierControl : SettingsEditorControl {
         /// <summary>
         /// Hosts every checkbox. Only the 3D border, the window back colour and the 4-pixel left
         /// dock padding are fixed in code; everything else is localized. The boxes are added in

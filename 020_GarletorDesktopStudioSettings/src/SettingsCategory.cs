@@ -282,8 +282,7 @@ namespace Garletor.Desktop.Studio.Settings
 	}
 	
 	/// <summary>
-	/// The FrameMaker and InterLeaf branches each list only their Conversion child. The
-	/// Verification categories are built and given settings but are not added to the tree.
+	/// The FrameMaker and InterLeaf branches each hold a Conversion and a Verification page.
 	/// </summary>
 	public class STaggerSettingsCategory : SettingsCategory
 	{
@@ -303,12 +302,12 @@ namespace Garletor.Desktop.Studio.Settings
 			_sTaggerFSettingsCategory					= new SettingsCategory(ResourceHelper.GetString(typeof(STaggerSettingsCategory), "STaggerSettingsCategory.SubCategory.FrameMaker"));
 			_sTaggerFSettingsApplicationCategory		= new SettingsCategory(ResourceHelper.GetString(typeof(STaggerSettingsCategory), "STaggerSettingsCategory.SubCategory.Conversion"), typeof(STaggerSettingsApplicationControl));
 			_sTaggerFSettingsVerifierCategory			= new SettingsCategory(ResourceHelper.GetString(typeof(STaggerSettingsCategory), "STaggerSettingsCategory.SubCategory.Verification"), typeof(STaggerSettingsVerifierControl));
-			_sTaggerFSettingsCategory.SubCategories.AddRange(new SettingsCategory[] {_sTaggerFSettingsApplicationCategory});
+			_sTaggerFSettingsCategory.SubCategories.AddRange(new SettingsCategory[] {_sTaggerFSettingsApplicationCategory, _sTaggerFSettingsVerifierCategory});
 			
 			_sTaggerISettingsCategory					= new SettingsCategory(ResourceHelper.GetString(typeof(STaggerSettingsCategory), "STaggerSettingsCategory.SubCategory.InterLeaf"));
 			_sTaggerISettingsApplicationCategory		= new SettingsCategory(ResourceHelper.GetString(typeof(STaggerSettingsCategory), "STaggerSettingsCategory.SubCategory.Conversion"), typeof(STaggerSettingsApplicationControl));
 			_sTaggerISettingsVerifierCategory			= new SettingsCategory(ResourceHelper.GetString(typeof(STaggerSettingsCategory), "STaggerSettingsCategory.SubCategory.Verification"), typeof(STaggerSettingsVerifierControl));
-			_sTaggerISettingsCategory.SubCategories.AddRange(new SettingsCategory[] {_sTaggerISettingsApplicationCategory});
+			_sTaggerISettingsCategory.SubCategories.AddRange(new SettingsCategory[] {_sTaggerISettingsApplicationCategory, _sTaggerISettingsVerifierCategory});
 			
 			this.SubCategories.AddRange(new SettingsCategory[]{_sTaggerFSettingsCategory, _sTaggerISettingsCategory});
 		}

@@ -6,7 +6,6 @@ using System.Resources;
 using System.Windows.Forms;
 
 using Garletor.Desktop.Common;
-using Garletor.Desktop.Common.Config;
 using Garletor.ProjectApi.Settings;
 
 
@@ -16,6 +15,8 @@ namespace Garletor.Desktop.Studio.Settings
 	{
 		System = 0x0,
 		Project = 0x1,
+		/// <summary>The system-wide defaults: another name for System.</summary>
+		Global = System,
 	}
 
 
@@ -746,5 +747,14 @@ namespace Garletor.Desktop.Studio.Settings
 
 		}
 		#endregion
+	}
+
+	/// <summary>
+	/// Modes of the settings GUI. Editing the system defaults is trusted: options then don't
+	/// depend on what one TM supports.
+	/// </summary>
+	public static class GuiMode
+	{
+		public const SettingsMode Trusted = SettingsMode.System;
 	}
 }

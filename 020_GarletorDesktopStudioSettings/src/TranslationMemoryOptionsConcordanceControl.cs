@@ -18,6 +18,7 @@ namespace Garletor.Desktop.Studio.Settings
 		private NumericUpDown _minMatchValueNumericUpDown;
 		private Label _minMatchValueLabel;
 		private CheckBox _searchFirstInReferenceTMCheckBox;
+		private TextBox _referenceTMTextBox;
 		private CheckBox _applyCurrentFilterSettingsCheckBox;
     private CheckBox _displayTUInformationCheckBox;
     private TableLayoutPanel _tableLayoutPanel;
@@ -58,6 +59,7 @@ namespace Garletor.Desktop.Studio.Settings
             this._minMatchValueNumericUpDown = new System.Windows.Forms.NumericUpDown();
             this._minMatchValueLabel = new System.Windows.Forms.Label();
             this._searchFirstInReferenceTMCheckBox = new System.Windows.Forms.CheckBox();
+            this._referenceTMTextBox = new System.Windows.Forms.TextBox();
             this._applyCurrentFilterSettingsCheckBox = new System.Windows.Forms.CheckBox();
             this._displayTUInformationCheckBox = new System.Windows.Forms.CheckBox();
             this._tableLayoutPanel = new System.Windows.Forms.TableLayoutPanel();
@@ -114,8 +116,11 @@ namespace Garletor.Desktop.Studio.Settings
             // _searchFirstInReferenceTMCheckBox
             // 
             resources.ApplyResources(this._searchFirstInReferenceTMCheckBox, "_searchFirstInReferenceTMCheckBox");
-            this._tableLayoutPanel.SetColumnSpan(this._searchFirstInReferenceTMCheckBox, 3);
             this._searchFirstInReferenceTMCheckBox.Name = "_searchFirstInReferenceTMCheckBox";
+            resources.ApplyResources(this._referenceTMTextBox, "_referenceTMTextBox");
+            this._tableLayoutPanel.SetColumnSpan(this._referenceTMTextBox, 2);
+            this._referenceTMTextBox.Name = "_referenceTMTextBox";
+            this._referenceTMTextBox.TextChanged += new System.EventHandler(this._referenceTMTextBox_TextChanged);
             // 
             // _applyCurrentFilterSettingsCheckBox
             // 
@@ -138,6 +143,7 @@ namespace Garletor.Desktop.Studio.Settings
             this._tableLayoutPanel.Controls.Add(this._applyCurrentFilterSettingsCheckBox, 0, 3);
             this._tableLayoutPanel.Controls.Add(this._maxHitsLabel, 0, 1);
             this._tableLayoutPanel.Controls.Add(this._searchFirstInReferenceTMCheckBox, 0, 2);
+            this._tableLayoutPanel.Controls.Add(this._referenceTMTextBox, 1, 2);
             this._tableLayoutPanel.Controls.Add(this._maxHitsNumericUpDown, 1, 1);
             this._tableLayoutPanel.Name = "_tableLayoutPanel";
             // 
@@ -174,12 +180,20 @@ namespace Garletor.Desktop.Studio.Settings
 			SetReferenceTm();
 		}
 
+		/// <summary>
+		/// Shows the stored reference TM name; the text box writes it back as it is edited.
+		/// </summary>
 		private void SetReferenceTm()
 		{
+			_referenceTMTextBox.Text = _optionsConcordance == null ? "" : _optionsConcordance.ReferenceTM;
 		}
 
 		private void _referenceTMTextBox_TextChanged(object sender, EventArgs e)
 		{
+			if (_optionsConcordance != null && (_optionsConcordance.ReferenceTM != null || _referenceTMTextBox.Text.Length > 0))
+			{
+				_optionsConcordance.ReferenceTM = _referenceTMTextBox.Text;
+			}
 		}
 
 		#region Properties

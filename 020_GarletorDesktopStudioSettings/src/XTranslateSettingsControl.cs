@@ -88,7 +88,6 @@ namespace Garletor.Desktop.Studio.Settings
 			this._xUnitComboBox.Name = "_xUnitComboBox";
 			this._xUnitComboBox.ShowRectangle = true;
 			this._xUnitComboBox.ValueMember = "Value";
-			this._xUnitComboBox.SelectedIndexChanged += new System.EventHandler(this._xUnitComboBox_SelectedIndexChanged);
 			// 
 			// _xUnitLabel
 			// 
@@ -139,8 +138,7 @@ namespace Garletor.Desktop.Studio.Settings
 
 		/// <summary>
 		/// The handler is detached while the selection is set from settings, so SetXUnitComboBox
-		/// does not write the value straight back, then reattached once. The designer also attaches
-		/// a separate handler that stays live.
+		/// does not write the value straight back, then reattached once.
 		/// </summary>
 		private void Init()
 		{
