@@ -98,21 +98,72 @@ namespace Garletor.Filters
 		Text,
 		Csv,
 		OpenOffice,
-		StarOffice
+		StarOffice,
+
+		// Script and Qt resource files, which the sniffer doesn't tell apart but the new project
+		// wizard handles as text.
+		Jscript,
+		JavaScript,
+		Qt,
+
+		// The names the new project wizard uses for the types above.
+		Word = WordDocument,
+		Word2007 = Word2007Document,
+		Txt = Text
 };
 
 
 	[ClassInterface(ClassInterfaceType.None), Guid("E542CE5E-B607-4411-BC42-6D7F25F3FF4D")]
 	public class FileSniffer : IFileSniffer
 	{
-		[DllImport("kernel32.dll")]
-		private static extern uint GetPrivateProfileString(
+		/// <summary>
+		/// Reads one key of an .ini file as kernel32's GetPrivateProfileString does (section and key
+		/// names compared without case, the value trimmed and unquoted, at most nSize - 1
+		/// characters), so that it also works where kernel32 is absent.
+		/// </summary>
+		private static uint GetPrivateProfileString(
 			string lpAppName,
 			string lpKeyName,
 			string lpDefault,
 			StringBuilder lpReturnedString,
 			uint nSize,
-			string lpFileName);
+			string lpFileName)
+		{
+			string value = lpDefault ?? "";
+			try
+			{
+				bool inSection = false;
+				foreach (string rawLine in File.ReadAllLines(lpFileName, Encoding.Default))
+				{
+					string line = rawLine.Trim();
+					if (line.StartsWith("["))
+					{
+						int end = line.IndexOf(']');
+						inSection = end > 0 && string.Equals(line.Substring(1, end - 1).Trim(), lpAppName, StringComparison.OrdinalIgnoreCase);
+						continue;
+					}
+					int eq = line.IndexOf('=');
+					if (inSection && eq > 0 && string.Equals(line.Substring(0, eq).Trim(), lpKeyName, StringComparison.OrdinalIgnoreCase))
+					{
+						value = line.Substring(eq + 1).Trim();
+						if (value.Length >= 2 && (value[0] == '"' || value[0] == '\'') && value[value.Length - 1] == value[0])
+							value = value.Substring(1, value.Length - 2);
+						break;
+					}
+				}
+			}
+			catch (IOException)
+			{
+			}
+			catch (UnauthorizedAccessException)
+			{
+			}
+			if (value.Length > nSize - 1)
+				value = value.Substring(0, (int)nSize - 1);
+			lpReturnedString.Length = 0;
+			lpReturnedString.Append(value);
+			return (uint)value.Length;
+		}
 
 		/// <summary>
 		/// The first 16 bytes of an Interleaf native file; IsInterleafNative compares the whole

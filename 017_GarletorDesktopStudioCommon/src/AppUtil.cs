@@ -26,6 +26,14 @@ namespace Garletor.Desktop.Studio.Common
 		
 		public static event DataDirectoryChangedHandler DataDirectoryChanged;
 
+		private static readonly StudioSettings _settings = new StudioSettings();
+
+		/// <summary>The views' settings, kept in UserSettings.</summary>
+		public static StudioSettings Settings
+		{
+			get { return _settings; }
+		}
+
 		public static void HideSplashScreen()
 		{	
 			if (_splashScreen != null)

@@ -295,7 +295,7 @@ namespace Garletor.Desktop.Studio.Common
             // 
             // CalculateTranslationProgressStatusUpdatePage
             // 
-            this.Image = global::Garletor.Desktop.Studio.Common.Resources.ImageResources.CalculateTranslationProgress;
+            this.Image = global::Garletor.Desktop.Studio.Common.ImageResources.CalculateTranslationProgress;
             this.Name = "CalculateTranslationProgressStatusUpdatePage";
             resources.ApplyResources(this, "$this");
             this._bodyPanel.ResumeLayout(false);

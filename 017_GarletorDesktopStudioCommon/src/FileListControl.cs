@@ -1443,7 +1443,7 @@ namespace Garletor.Desktop.Studio.Common
                 // The 17 is the flag strip height, used to centre it vertically. For a cell 21
                 // high at X 100, this gives (21 - 17) / 2 + 100 = 102.
                 int top = (region.Height - 17) / 2 + region.X;
-                LanguageFlagUtil.DrawLanguages(g, top, region.Y, lp.SourceLanguage, lp.TargetLanguage);
+                LanguageFlagUtil.DrawLanguages(g, top, region.Y, lp.SourceLanguage, new Language[] { lp.TargetLanguage });
             }
 
             public string GetToolTipText(DataListRow row, DataListColumn column)
@@ -1473,7 +1473,7 @@ namespace Garletor.Desktop.Studio.Common
             public Size GetPreferredCellSize(DataList list, DataListRow row, DataListColumn column, Graphics g, object data)
             {
                 LanguagePair lp = (LanguagePair)data;
-                return LanguageFlagUtil.GetLanguagesSize(lp.SourceLanguage, lp.TargetLanguage);
+                return LanguageFlagUtil.GetLanguagesSize(lp.SourceLanguage, new Language[] { lp.TargetLanguage });
             }
         }
 

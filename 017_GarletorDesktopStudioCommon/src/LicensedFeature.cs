@@ -26,6 +26,20 @@ namespace Garletor.Desktop.Studio.Common
 		/// <summary>
 		/// The Japanese UI is licensed.
 		/// </summary>
-		JapaneseUI = 1 << 3
+		JapaneseUI = 1 << 3,
+
+		/// <summary>
+		/// Project work (creating, analysing and setting up projects) comes with the Project Manager.
+		/// </summary>
+		Project = ProjectManager,
+		Projects = ProjectManager,
+		ProjectSettings = ProjectManager,
+		Analyse = ProjectManager,
+
+		/// <summary>
+		/// Translating files and their settings comes with the Translator.
+		/// </summary>
+		FileBasedTranslation = Translator,
+		LocalizableSettings = Translator
 	}
 }

@@ -9,8 +9,8 @@ namespace Garletor.Desktop.Studio.Common
 	public static class Licensing
 	{
 		private const bool REQUIRE_SYNERGY_CLIENT_LICENCE = false;
-		private const string FEATURE_WORKBENCH = "twb";
-		private const string FEATURE_WORKBENCH_VERSION = "8.0";
+		internal const string FEATURE_WORKBENCH = "twb";
+		internal const string FEATURE_WORKBENCH_VERSION = "8.0";
 		private const string FEATURE_WORKBENCH_JAPANESE = "twb_j";
 		private const string FEATURE_SYNERGY = "synergy_client";
 		private const string FEATURE_SYNERGY_VERSION = "8.0";

@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Xml.Serialization;
 using System.Collections;
-using Garletor.Desktop.Common.Config;
-using Garletor.Desktop.Common.Config.Sections;
 using Garletor.Desktop.Common;
 
 namespace Garletor.Desktop.Studio.Common

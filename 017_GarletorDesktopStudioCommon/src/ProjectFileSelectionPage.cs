@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using Garletor.Desktop.Common;
 using Garletor.ProjectApi;
+using Garletor.Desktop.Studio.Common.Packages;
 
 namespace Garletor.Desktop.Studio.Common
 {

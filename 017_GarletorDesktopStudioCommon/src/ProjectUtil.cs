@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using Garletor.ProjectApi;
 using Garletor.Desktop.Common;
-using Drarovex.Interop.WinWord;
 using Garletor.ProjectApi.Settings;
 using Garletor.Core.Globalization;
 using System.Windows.Forms;

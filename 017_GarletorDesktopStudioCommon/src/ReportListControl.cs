@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using Garletor.Desktop.Common;
 using Garletor.Core.Globalization;
-using Resources = Garletor.Desktop.Studio.Common.StringResources;
 
 namespace Garletor.Desktop.Studio.Common
 {
@@ -103,7 +102,7 @@ namespace Garletor.Desktop.Studio.Common
 			_languageColumn = new Garletor.Desktop.Common.DataListColumn();
 			_languageColumn.DataMember = "Language";
 			_languageColumn.Filterable = false;
-			_languageColumn.Name = Resources.ReportListControl_LanguageColumn;
+			_languageColumn.Name = StringResources.ReportListControl_LanguageColumn;
 			_languageColumn.CellRenderer = new ReportLanguageCellRenderer();
 			_languageColumn.Width = 150;
 
@@ -111,7 +110,7 @@ namespace Garletor.Desktop.Studio.Common
             _nameColumn.DataMember = "Task.TaskTemplate.Name";
 			_nameColumn.Filterable = true;
 			_nameColumn.Groupable = true;
-			_nameColumn.Name = Resources.ReportListControl_NameColumn;
+			_nameColumn.Name = StringResources.ReportListControl_NameColumn;
 			_nameColumn.Width = 150;
 
 			_createdByColumn = new Garletor.Desktop.Common.DataListColumn();
@@ -119,7 +118,7 @@ namespace Garletor.Desktop.Studio.Common
             _createdByColumn.DefaultCellRenderer.DataFormatter = new UserDataFormatter();
 			_createdByColumn.Filterable = true;
 			_createdByColumn.Groupable = true;
-			_createdByColumn.Name = Resources.ReportListControl_CreatedByColumn;
+			_createdByColumn.Name = StringResources.ReportListControl_CreatedByColumn;
 			_createdByColumn.Width = 150;
 
 			_createdAtColumn = new Garletor.Desktop.Common.DataListColumn();
@@ -129,14 +128,14 @@ namespace Garletor.Desktop.Studio.Common
             _createdAtColumn.DataType = typeof(System.DateTime); // required for localization (date changes when timezones changes)
 			_createdAtColumn.Filterable = false;
 			_createdAtColumn.DefaultCellRenderer.DataFormatter = new DateTimeCellDataFormatter();
-			_createdAtColumn.Name = Resources.ReportListControl_CreatedAtColumn;
+			_createdAtColumn.Name = StringResources.ReportListControl_CreatedAtColumn;
 			_createdAtColumn.Width = 150;
 
 			_commentColumn = new Garletor.Desktop.Common.DataListColumn();
 			_commentColumn.DataMember = "Comment";
 			_commentColumn.Filterable = false;
 			_commentColumn.Groupable = false;
-			_commentColumn.Name = Resources.ReportListControl_CommentColumn;
+			_commentColumn.Name = StringResources.ReportListControl_CommentColumn;
 			_commentColumn.Width = 150;
 
 			_list.Columns.AddRange(new DataListColumn[] {_languageColumn, _nameColumn, _createdByColumn, _createdAtColumn, _commentColumn});
@@ -221,7 +220,7 @@ namespace Garletor.Desktop.Studio.Common
             {
                 // Mirrors the flag choice: source-language reports read as multiple languages,
                 // others show the language's display name.
-                return l.Lcid != report.Task.Project.SourceLanguage.Lcid ? Languages.GetDisplayName(l.Lcid) : Resources.ReportListControl_MultipleLanguages;
+                return l.Lcid != report.Task.Project.SourceLanguage.Lcid ? Languages.GetDisplayName(l.Lcid) : StringResources.ReportListControl_MultipleLanguages;
             }
 
 			public System.Drawing.Size GetPreferredCellSize(DataList list, DataListRow row, DataListColumn column, System.Drawing.Graphics g, object data)

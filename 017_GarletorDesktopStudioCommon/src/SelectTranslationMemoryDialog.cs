@@ -343,7 +343,7 @@ namespace Garletor.Desktop.Studio.Common
         protected override void OnHelpRequested(HelpEventArgs hevent)
         {
             base.OnHelpRequested(hevent);
-            Help.ShowHelp(this, 2027u);
+            Garletor.Desktop.Common.Help.ShowHelp(this, 2027u);
         }
 
         protected override void Dispose(bool disposing)

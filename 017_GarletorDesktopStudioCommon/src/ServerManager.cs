@@ -558,7 +558,7 @@ namespace Garletor.Desktop.Studio.Common
 
                     if (newCurrentProject != null)
                     {
-                        string[] targetLocales = null;
+                        Garletor.Core.Globalization.Language[] targetLocales = null;
 
                         try
                         {

@@ -2977,5 +2977,149 @@ namespace Garletor.Desktop.Studio.Common {
                 return ResourceManager.GetString("WordCountInformation_Untranslated", resourceCulture);
             }
         }
+        
+        internal static string CalculateTranslationProgressWizard_Title {
+            get {
+                return ResourceManager.GetString("CalculateTranslationProgressWizard_Title", resourceCulture);
+            }
+        }
+        
+        internal static string CreateReturnPackageOptionsPage_Comment {
+            get {
+                return ResourceManager.GetString("CreateReturnPackageOptionsPage_Comment", resourceCulture);
+            }
+        }
+        
+        internal static string CreateReturnPackageOptionsPage_TargetLocation {
+            get {
+                return ResourceManager.GetString("CreateReturnPackageOptionsPage_TargetLocation", resourceCulture);
+            }
+        }
+        
+        internal static string CreateReturnPackageOptionsPage_Title {
+            get {
+                return ResourceManager.GetString("CreateReturnPackageOptionsPage_Title", resourceCulture);
+            }
+        }
+        
+        internal static string CreateReturnPackageProcessingPage_ShowErrorDetails {
+            get {
+                return ResourceManager.GetString("CreateReturnPackageProcessingPage_ShowErrorDetails", resourceCulture);
+            }
+        }
+        
+        internal static string CreateReturnPackageProcessingPage_SubTitle {
+            get {
+                return ResourceManager.GetString("CreateReturnPackageProcessingPage_SubTitle", resourceCulture);
+            }
+        }
+        
+        internal static string FileTypesOptionsControl_UseWordWorkflow {
+            get {
+                return ResourceManager.GetString("FileTypesOptionsControl_UseWordWorkflow", resourceCulture);
+            }
+        }
+        
+        internal static string FinalizeProjectOptionsPage_BackConvertFiles {
+            get {
+                return ResourceManager.GetString("FinalizeProjectOptionsPage_BackConvertFiles", resourceCulture);
+            }
+        }
+        
+        internal static string FinalizeProjectOptionsPage_SaveFiles {
+            get {
+                return ResourceManager.GetString("FinalizeProjectOptionsPage_SaveFiles", resourceCulture);
+            }
+        }
+        
+        internal static string FinalizeProjectOptionsPage_Title {
+            get {
+                return ResourceManager.GetString("FinalizeProjectOptionsPage_Title", resourceCulture);
+            }
+        }
+        
+        internal static string FinalizeProjectOptionsPage_UpdateTranslationMemory {
+            get {
+                return ResourceManager.GetString("FinalizeProjectOptionsPage_UpdateTranslationMemory", resourceCulture);
+            }
+        }
+        
+        internal static string MultiTermLogonDialog_ConnectionProfile {
+            get {
+                return ResourceManager.GetString("MultiTermLogonDialog_ConnectionProfile", resourceCulture);
+            }
+        }
+        
+        internal static string MultiTermLogonDialog_Title {
+            get {
+                return ResourceManager.GetString("MultiTermLogonDialog_Title", resourceCulture);
+            }
+        }
+        
+        internal static string NoNetworkDialog_Message {
+            get {
+                return ResourceManager.GetString("NoNetworkDialog_Message", resourceCulture);
+            }
+        }
+        
+        internal static string NoNetworkDialog_Retry {
+            get {
+                return ResourceManager.GetString("NoNetworkDialog_Retry", resourceCulture);
+            }
+        }
+        
+        internal static string NoNetworkDialog_Title {
+            get {
+                return ResourceManager.GetString("NoNetworkDialog_Title", resourceCulture);
+            }
+        }
+        
+        internal static string NoNetworkDialog_WorkOffline {
+            get {
+                return ResourceManager.GetString("NoNetworkDialog_WorkOffline", resourceCulture);
+            }
+        }
+        
+        internal static string OpenFileManager_OpenWith {
+            get {
+                return ResourceManager.GetString("OpenFileManager_OpenWith", resourceCulture);
+            }
+        }
+        
+        internal static string ProductActivation_NotAvailable {
+            get {
+                return ResourceManager.GetString("ProductActivation_NotAvailable", resourceCulture);
+            }
+        }
+        
+        internal static string SelectTermbaseDialog_Title {
+            get {
+                return ResourceManager.GetString("SelectTermbaseDialog_Title", resourceCulture);
+            }
+        }
+        
+        internal static string VerifyFilesDialog_ShowErrors {
+            get {
+                return ResourceManager.GetString("VerifyFilesDialog_ShowErrors", resourceCulture);
+            }
+        }
+        
+        internal static string VerifyFilesDialog_Start {
+            get {
+                return ResourceManager.GetString("VerifyFilesDialog_Start", resourceCulture);
+            }
+        }
+        
+        internal static string TagSettingsHelper_Open {
+            get {
+                return ResourceManager.GetString("TagSettingsHelper_Open", resourceCulture);
+            }
+        }
+        
+        internal static string TagSettingsHelper_Title {
+            get {
+                return ResourceManager.GetString("TagSettingsHelper_Title", resourceCulture);
+            }
+        }
     }
 }

@@ -103,7 +103,7 @@ namespace Garletor.Desktop.Studio.Common
 			// afterwards.
 			if(_doc != null)
 			{
-				while(System.Runtime.InteropServices.Marshal.ReleaseComObject(_doc) > 0);
+				while(System.Runtime.InteropServices.Marshal.IsComObject(_doc) && System.Runtime.InteropServices.Marshal.ReleaseComObject(_doc) > 0);
 			}
 			_doc=null;
 		}

@@ -53,7 +53,8 @@ namespace Garletor.Desktop.Studio.Common
                 _document.MessageView.Visible = true;
                 _document.MessageView.SetMessages(messages);
 
-                Marshal.ReleaseComObject(messages);
+                if (Marshal.IsComObject(messages))
+                    Marshal.ReleaseComObject(messages);
                 GC.Collect();
                 GC.WaitForPendingFinalizers();
             }

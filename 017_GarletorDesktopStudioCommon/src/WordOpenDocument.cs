@@ -21,6 +21,17 @@ namespace Garletor.Desktop.Studio.Common
         private Drarovex.Interop.WinWord.DocumentEvents_Event _docEvents;
         private Drarovex.Interop.WinWord.DocumentEvents_CloseEventHandler _closeHandler;
 
+        /// <summary>
+        /// Binds the opened Word document to its project file and listens for its closing.
+        /// </summary>
+        public WordOpenDocument(IProjectFile projectFile, object wordDocument)
+        {
+            _projectFile = projectFile;
+            _wordDocument = wordDocument;
+            _closeHandler = new Drarovex.Interop.WinWord.DocumentEvents_CloseEventHandler(Document_Close);
+            AttachEvents();
+        }
+
         public IProjectFile ProjectFile 
         {
             get
@@ -118,7 +129,7 @@ namespace Garletor.Desktop.Studio.Common
             // reference to the document, including those held elsewhere in the process.
             if (_wordDocument != null)
             {
-                while (Marshal.ReleaseComObject(_wordDocument) > 0)
+                while (Marshal.IsComObject(_wordDocument) && Marshal.ReleaseComObject(_wordDocument) > 0)
                 {
                 }
             }

@@ -28,6 +28,17 @@ namespace Garletor.Desktop.Studio.Common
 		/// The precise features allowed will be listed in the license name field of the main form title bar.
 		/// </summary>
 		/// <seealso cref="Garletor.Desktop.Studio.Application.FrmMain"/>
-		eLicenseFull
+		eLicenseFull,
+
+		/// <summary>
+		/// The names the application uses for the states above.
+		/// </summary>
+		Trial = eLicenseTrial,
+		Full = eLicenseFull,
+
+		/// <summary>
+		/// The product has been activated as a commercial edition.
+		/// </summary>
+		CommercialEdition
 	}
 }

@@ -2,8 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Garletor.Desktop.Common;
-using Garletor.Desktop.Common.OperationHandlers;
-using Garletor.Desktop.Studio.Configuration;
 using Garletor.ProjectApi;
 
 namespace Garletor.Desktop.Studio.Common.Files
@@ -179,7 +177,7 @@ namespace Garletor.Desktop.Studio.Common.Files
         /// <param name="e">The <see cref="EventArgs"/> instance containing the event data.</param>
         private void _helpButton_Click(object sender, EventArgs e)
         {
-            Help.ShowHelp(this, 2016u);
+            Garletor.Desktop.Common.Help.ShowHelp(this, 2016u);
         }
 
         /// <summary>
@@ -190,7 +188,7 @@ namespace Garletor.Desktop.Studio.Common.Files
         {
             base.OnHelpRequested(hevent);
             // Uses the same help topic as the help button.
-            Help.ShowHelp(this, 2016u);
+            Garletor.Desktop.Common.Help.ShowHelp(this, 2016u);
         }
         #endregion
 

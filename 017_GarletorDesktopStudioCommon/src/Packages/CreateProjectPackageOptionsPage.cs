@@ -438,7 +438,7 @@ public class CreateProjectPackageOptionsPage : WizardInteriorPage
         // 
         // CreateProjectPackageOptionsPage
         // 
-        Image = Packages.ImageResources.package_next;
+        Image = ImageResources.package_next;
         Name = "CreateProjectPackageOptionsPage";
         resources.ApplyResources(this, "$this");
         _bodyPanel.ResumeLayout(false);

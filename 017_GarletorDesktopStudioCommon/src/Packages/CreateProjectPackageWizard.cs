@@ -7,21 +7,6 @@ using Garletor.ProjectApi;
 namespace Garletor.Desktop.Studio.Common.Packages
 {
     /// <summary>
-    /// Mode for the Create Project Package Wizard.
-    /// </summary>
-    public enum CreateProjectPackageWizardMode
-    {
-        /// <summary>
-        /// The file selection page is shown as the first page.
-        /// </summary>
-        FileSelection,
-        /// <summary>
-        /// The file selection page is skipped and the options page is shown as the first page.
-        /// </summary>
-        SelectionPredefined
-    }
-
-    /// <summary>
     /// Summary description for CreateProjectPackageWizard.
     /// </summary>
     public class CreateProjectPackageWizard : Wizard, IProjectFileSelectionPageProvider

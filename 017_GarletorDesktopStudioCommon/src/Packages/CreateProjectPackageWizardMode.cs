@@ -6,13 +6,28 @@ namespace Garletor.Desktop.Studio.Common.Packages
 	public enum CreateProjectPackageWizardMode
 	{
 		/// <summary>
-		/// Create a package for the whole project.
+		/// The file selection page is shown as the first page.
 		/// </summary>
-		Project,
+		FileSelection,
 
 		/// <summary>
-		/// Create a package with for the selected files.
+		/// The file selection page is skipped and the options page is shown as the first page.
 		/// </summary>
-		FileSelection
+		SelectionPredefined,
+
+		/// <summary>
+		/// A package for the whole project: the user selects among the project's files.
+		/// </summary>
+		Project = FileSelection,
+
+		/// <summary>
+		/// A package from the files view; the user may change the selection.
+		/// </summary>
+		Normal = FileSelection,
+
+		/// <summary>
+		/// A package of exactly the selected files.
+		/// </summary>
+		SelectionBasedPackage = SelectionPredefined
 	}
 }

@@ -13,6 +13,16 @@ namespace Garletor.Desktop.Studio.Common.Packages
 		/// <summary>
 		/// Create a return package with for the selected files.
 		/// </summary>
-		FileSelection
+		FileSelection,
+
+		/// <summary>
+		/// A return package from the files view; the user may change the selection.
+		/// </summary>
+		Normal = FileSelection,
+
+		/// <summary>
+		/// A return package of exactly the selected files.
+		/// </summary>
+		SelectionBasedPackage = Project
 	}
 }

@@ -75,7 +75,7 @@ namespace Garletor.Desktop.Studio.Common.Packages
 		protected override void OnHelpRequested( System.Windows.Forms.HelpEventArgs hevent )
 		{
 			base.OnHelpRequested( hevent );
-			Help.ShowHelp( this, 2022u );
+			Garletor.Desktop.Common.Help.ShowHelp( this, 2022u );
 		}
 
 		#region Windows Form Designer generated code

@@ -23,11 +23,11 @@ namespace Garletor.Desktop.Studio.Common.TranslationMemory
         public event EventHandler SelectedServerTypeChanged;
 
         /// <summary>
-        /// Gets or sets the current <see cref='Garletor.ProjectApi.ServerConnectionProfile'/>.
+        /// Gets or sets the current <see cref='ServerConnectionProfile'/>.
         /// </summary>
         [System.ComponentModel.DefaultValue(null)]
         [System.ComponentModel.Browsable(false)]
-        public Garletor.ProjectApi.ServerConnectionProfile ServerConnectionProfile
+        public ServerConnectionProfile ServerConnectionProfile
         {
             get
             {
@@ -224,7 +224,7 @@ namespace Garletor.Desktop.Studio.Common.TranslationMemory
         /// </summary>
         private bool _showName = true;
         private TranslationMemoryServerConnectionProfileControlMode _mode;
-        private Garletor.ProjectApi.ServerConnectionProfile _profile;
+        private ServerConnectionProfile _profile;
 
         #region Event Handlers
 

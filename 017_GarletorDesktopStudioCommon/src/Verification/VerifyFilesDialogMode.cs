@@ -13,6 +13,16 @@ namespace Garletor.Desktop.Studio.Common.Verification
 		/// <summary>
 		/// S-Tag verification.
 		/// </summary>
-		STagVerification
+		STagVerification,
+
+		/// <summary>
+		/// The names the callers use: Verify, Default, Normal and SourceFilesOnly run the
+		/// verification, VerifySTags the S-Tag verification.
+		/// </summary>
+		Verify = Verification,
+		Default = Verification,
+		Normal = Verification,
+		SourceFilesOnly = Verification,
+		VerifySTags = STagVerification
 	}
 }

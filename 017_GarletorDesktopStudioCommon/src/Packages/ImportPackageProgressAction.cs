@@ -1,0 +1,31 @@
+using Garletor.ProjectApi;
+
+namespace Garletor.Desktop.Studio.Common.Packages
+{
+	/// <summary>
+	/// Imports a project package or a return package into the application.
+	/// </summary>
+	public class ImportPackageProgressAction : ProgressAction
+	{
+		private readonly string _packageFilePath;
+		private IProjectPackageImport _packageImport;
+
+		public ImportPackageProgressAction(string packageFilePath)
+			: base(StringResources.ImportPackageProgressAction_Name)
+		{
+			_packageFilePath = packageFilePath;
+		}
+
+		/// <summary>The import, with the project it went into, once the action has completed.</summary>
+		public IProjectPackageImport PackageImport
+		{
+			get { return _packageImport; }
+		}
+
+		protected override void Run()
+		{
+			ReportProgress(0, _packageFilePath);
+			_packageImport = ServerManager.Application.ImportPackage(_packageFilePath);
+		}
+	}
+}

@@ -1,0 +1,87 @@
+using System;
+using System.IO;
+using Garletor.Core.Globalization;
+using Garletor.Desktop.Studio.Common;
+using Garletor.ProjectApi;
+using Xunit;
+
+namespace Garletor.Tests.Common
+{
+	/// <summary>
+	/// ServerManager as the program joins it: Init finds or adds the local server and logs it in
+	/// offline, Connect goes offline with only that server, and a project made current becomes
+	/// the most recent one. The API and the credentials live in the user's data folder, which the
+	/// tests point at a folder of their own.
+	/// </summary>
+	public class ServerManagerTests : IDisposable
+	{
+		readonly string _root;
+		readonly string _previousDataHome;
+
+		public ServerManagerTests()
+		{
+			_root = Path.Combine(Path.GetTempPath(), "CommonTests-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(_root);
+			_previousDataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+			Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(_root, "userdata"));
+		}
+
+		public void Dispose()
+		{
+			Environment.SetEnvironmentVariable("XDG_DATA_HOME", _previousDataHome);
+			Directory.Delete(_root, true);
+		}
+
+		[Fact]
+		public void InitConnectAndCurrentProjectBecomesRecent()
+		{
+			AppUtil.DataDirectory = Path.Combine(_root, "Projects");
+			ServerManager.Init();
+			Assert.NotNull(ServerManager.LocalServer);
+			Assert.True(ServerManager.LocalServer.IsLoggedIn);
+
+			ServerManager.Connect();
+			Assert.True(ServerManager.IsConnected);
+
+			IProject project = ServerManager.LocalServer.CreateNewProject("Job" + Guid.NewGuid().ToString("N"), new Language("en-US"));
+			ServerManager.UpdateProjects();
+			Assert.Same(project, ServerManager.GetProject(project.Guid));
+
+			ServerManager.CurrentProject = project;
+			Assert.Same(project, ServerManager.CurrentProject);
+			Assert.Same(project, RecentItemsManager.GetInstance().RecentProjects[0]);
+		}
+
+		[Fact]
+		public void SavedCredentialIsReadBack()
+		{
+			CredentialProvider provider = CredentialProvider.GetInstance();
+			Credential credential = new Credential("anna", "s3cret");
+			credential.AllowPersisting = true;
+			credential.AuthenticationMode = AuthenticationMode.Standard;
+			provider.AddCredential("Host01", ServerType.SynergyTMS, credential);
+			provider.Save();
+
+			// A new provider reads the credentials file, as the next start of the program does.
+			CredentialProvider reloaded = (CredentialProvider)Activator.CreateInstance(typeof(CredentialProvider), true);
+			// The project server is stored under one of its type names and read under another.
+			Credential read = reloaded.GetStoredCredential("host01", ServerType.Default);
+			Assert.NotNull(read);
+			Assert.Equal("anna", read.Username);
+			Assert.Equal("s3cret", read.Password);
+			Assert.Equal(AuthenticationMode.Standard, read.AuthenticationMode);
+		}
+
+		[Fact]
+		public void ViewNeedingALicensedFeatureIsHiddenWhenTheLicenceIsRefused()
+		{
+			Licensing.CheckoutLicenses(false);
+			ViewInfo licensed = new ViewInfo("Projects", "", "", new LinkType("licensedview", null, false), "", 0, null, null, false, 0, System.Windows.Forms.Keys.None, new string[0], LicensedFeature.Projects);
+			ViewInfo free = new ViewInfo("Start", "", "", new LinkType("freeview", null, false), "", 0, null, null, false, 0, System.Windows.Forms.Keys.None);
+
+			Assert.False(licensed.ShouldShow);
+			Assert.True(free.ShouldShow);
+			Assert.Equal(eProductLicenseState.eLicenseNone, ProductActivation.ProductLicenseState);
+		}
+	}
+}
