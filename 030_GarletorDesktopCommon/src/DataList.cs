@@ -240,6 +240,12 @@ namespace Garletor.Desktop.Common
 			}
 		}
 
+		/// <summary>Whether the rows are being loaded (between StartLoading and StopLoading).</summary>
+		public bool IsLoading
+		{
+			get { return _loading; }
+		}
+
 		/// <summary>Shows that the rows are being loaded until StopLoading.</summary>
 		public void StartLoading()
 		{

@@ -127,17 +127,6 @@ namespace Garletor.Desktop.Common
 		}
 	}
 
-	public static class FileUtil
-	{
-		/// <summary>Opens the file, folder or URL with the program the desktop associates with it.</summary>
-		public static void OpenFile(string path)
-		{
-			ProcessStartInfo info = new ProcessStartInfo(path);
-			info.UseShellExecute = true;
-			Process.Start(info);
-		}
-	}
-
 	public static class FontUtil
 	{
 		/// <summary>The same font in another style.</summary>
