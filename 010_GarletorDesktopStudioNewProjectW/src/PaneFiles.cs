@@ -1023,7 +1023,7 @@ namespace Garletor.Desktop.Studio.NewProjectWizard
                         _fileData.AddFilesFromFolder(fullPath, _targetFolder, true, _badFiles);
                     }
                 }
-                catch (CancelException)
+                catch (Garletor.Desktop.Common.CancelException)
                 {
                     // On cancel the list of bad files is cleared, so a cancelled run reports no
                     // duplicates.

@@ -153,7 +153,7 @@ namespace Garletor.Desktop.Studio.NewProjectWizard
 		}
 		
 		public override void Cancel() {
-			((Wizard as NewProjectWizard).Cancel(true)) ;
+			(Wizard as NewProjectWizard).Cancel(true);
 		}
 
 		// ------------------------------------		

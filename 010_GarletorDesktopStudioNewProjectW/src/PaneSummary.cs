@@ -137,13 +137,13 @@ namespace Garletor.Desktop.Studio.NewProjectWizard
             sb.Append(String.Format("<title>{0}</title>", StringResources.PaneSummary_SummaryTitle));
             sb.Append(
                 String.Format("<link rel=\"stylesheet\" href=\"file:///{0}\" type=\"text/css\" />",
-                              Path.Combine(reportResourcesPath, "css\\reports.css")));
+                              Path.Combine(reportResourcesPath, "css", "reports.css")));
             sb.Append("</head><body>");
             sb.Append(String.Format(
                     "<table width=\"100%\"><tr><td align=\"left\"><h1>{0}</h1></td>" +
                         "<td align=\"right\"><img src=\"file:///{1}\" alt=\"{2}\"></td></tr></table>",
                         StringResources.PaneSummary_SummaryTitle,
-                        Path.Combine(reportResourcesPath, "images\\SynergyPower.jpg"),
+                        Path.Combine(reportResourcesPath, "images", "SynergyPower.jpg"),
                         StringResources.PaneSummary_ReportPoweredByAltText));
 
             // Rows from all pages share one table, placed above every heading and list. If there

@@ -117,6 +117,10 @@ namespace Garletor.Desktop.Common
 					catch (ArgumentException)
 					{
 					}
+					catch (NotImplementedException)
+					{
+						// Mono has no region data for some cultures: the flag stays blank.
+					}
 				}
 				Bitmap b = new Bitmap(16, 11);
 				using (Graphics g = Graphics.FromImage(b))

@@ -459,7 +459,7 @@ namespace Garletor.Desktop.Studio.Views
 
             using (CreateProjectPackageWizard wizard = new CreateProjectPackageWizard())
             {
-                wizard.Mode = CreateProjectPackageWizardMode.SelectionBasedPackage;
+                wizard.Mode = Garletor.Desktop.Studio.Common.Packages.CreateProjectPackageWizardMode.SelectionBasedPackage;
                 // The first file's project is used. The menu disables this command when the
                 // selection spans projects.
                 wizard.Project = projectFiles[0].Project;

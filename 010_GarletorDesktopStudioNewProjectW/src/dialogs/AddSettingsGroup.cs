@@ -69,7 +69,7 @@ namespace Garletor.Desktop.Studio.NewProjectWizard.dialogs
 
 		private void ShowHelp()
         {
-			Help.ShowHelp(this, 2250u);
+			Garletor.Desktop.Common.Help.ShowHelp(this, 2250u);
 		}
 
 		private void AddSettingsGroup_HelpRequested(object sender, HelpEventArgs hlpevent)

@@ -7,7 +7,6 @@ using Garletor.ProjectApi;
 using Garletor.ProjectApi.AutomaticTasks;
 
 using Garletor.Desktop.Common;
-using Garletor.Desktop.Studio.Common.AnalysisSettings;
 
 namespace Garletor.Desktop.Studio.NewProjectWizard.helpers
 {

@@ -779,7 +779,7 @@ namespace Garletor.Desktop.Studio.Views.Files
                 // Run the create project package wizard
                 using (CreateProjectPackageWizard dialog = new CreateProjectPackageWizard())
                 {
-                    dialog.Mode = CreateProjectPackageWizardMode.Normal;
+                    dialog.Mode = Garletor.Desktop.Studio.Common.Packages.CreateProjectPackageWizardMode.Normal;
                     // The wizard takes its project from the first selected file, so all selected
                     // files are expected to share one project.
                     dialog.Project = selectedFiles[0].Project;

@@ -46,6 +46,9 @@ namespace Garletor.Desktop.Studio.Views.Projects
         private void Init()
         {
             _sideBarControl = new ProjectsSidebarControl();
+            // The filter chosen last time is shown again; the setting holds its ProjectFilter index.
+            _sideBarControl.SelectedFilter = (ProjectFilter)AppUtil.Settings.ProjectsView.SelectedFilter;
+            _currentFilter = _sideBarControl.SelectedFilter;
             _sideBarControl.SelectionChanged += new EventHandler(_sideBarControl_SelectionChanged);
             base.SideBarControl = _sideBarControl;
 
@@ -507,6 +510,7 @@ namespace Garletor.Desktop.Studio.Views.Projects
         private void _sideBarControl_SelectionChanged(object sender, EventArgs e)
         {
             _currentFilter = _sideBarControl.SelectedFilter;
+            AppUtil.Settings.ProjectsView.SelectedFilter = (int)_currentFilter;
             UpdateDetails();
         }
 

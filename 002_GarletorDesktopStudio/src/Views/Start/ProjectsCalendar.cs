@@ -7,7 +7,7 @@ using Infragistics.Win;
 using Infragistics.Win.UltraWinSchedule;
 using Garletor.Desktop.Common;
 using Garletor.Desktop.Studio.Common;
-using Garletor.Desktop.Studio.Common.Logging;
+using static Garletor.Desktop.Studio.Common.Logging;
 using Garletor.ProjectApi;
 
 namespace Garletor.Desktop.Studio.Views.Start

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using Garletor.Core.Globalization;
 using Garletor.Desktop.Common;
 using Garletor.Desktop.Studio.Common;
-using Garletor.Desktop.Studio.Common.Logging;
+using static Garletor.Desktop.Studio.Common.Logging;
 using Garletor.ProjectApi;
 
 namespace Garletor.Desktop.Studio.Views.Start

@@ -9,9 +9,8 @@ using Infragistics.Win.Misc;
 using Garletor.Core.Globalization;
 using Garletor.Desktop.Common;
 using Garletor.Desktop.Studio.Common;
-using Garletor.Desktop.Studio.Common.Logging;
+using static Garletor.Desktop.Studio.Common.Logging;
 using Garletor.Desktop.Studio.Common.Packages;
-using Garletor.Desktop.Studio.Common.Windows;
 using Garletor.Desktop.Studio.NewProjectWizard;
 using Garletor.ProjectApi;
 

@@ -1,0 +1,78 @@
+using System;
+using System.Collections;
+using System.Linq;
+using System.Windows.Forms;
+using Garletor.Desktop.Common;
+using Garletor.Desktop.Studio.Common;
+using Garletor.Desktop.Studio.Views.Files;
+using Garletor.Desktop.Studio.Views.Projects;
+using Garletor.ProjectApi;
+using Garletor.Tests.Wizard;
+using Xunit;
+
+namespace Garletor.Tests.Views
+{
+    /// <summary>The Projects and Files views showing a project made by the new project wizard.</summary>
+    [Collection("Studio")]
+    public class ViewsTests
+    {
+        private static IProject _project;
+
+        private static IProject Project
+        {
+            get
+            {
+                if (_project == null)
+                    _project = NewProjectWizardTests.CreateProject("Views " + Guid.NewGuid().ToString("N").Substring(0, 8), StudioFixture.SourceFiles());
+                return _project;
+            }
+        }
+
+        /// <summary>
+        /// Shows the view in a window of its own. The window stays (hidden at the end): views live
+        /// as long as the program and stay subscribed to ServerManager's events.
+        /// </summary>
+        private static Form Host(Control view)
+        {
+            Form form = new Form();
+            form.Size = new System.Drawing.Size(800, 600);
+            view.Dock = DockStyle.Fill;
+            form.Controls.Add(view);
+            form.Show();
+            return form;
+        }
+
+        [Fact]
+        public void ProjectsViewListsTheProjectAndFiltersItOutByStatus()
+        {
+            IProject project = Project;
+            ProjectsView view = new ProjectsView(new ProjectsViewInfo());
+            Form form = Host(view);
+            DataList list = StudioFixture.Find<DataList>(view, "_dataListProjects");
+            Func<bool> listed = () => ((IEnumerable)list.DataSource ?? new object[0]).Cast<IProject>().Any(p => p.Name == project.Name);
+            StudioFixture.Find<RadioButton>(view.SideBarControl, "_showAllProjects").PerformClick();
+            Assert.True(StudioFixture.Pump(listed));
+
+            StudioFixture.Find<RadioButton>(view.SideBarControl, "_showCompleted").PerformClick();
+            Assert.True(StudioFixture.Pump(() => !listed()));
+            StudioFixture.Find<RadioButton>(view.SideBarControl, "_showAllProjects").PerformClick();
+            form.Hide();
+        }
+
+        [Fact]
+        public void FilesViewListsTheProjectFiles()
+        {
+            IProject project = Project;
+            ServerManager.CurrentProject = project;
+            FilesView view = new FilesView(new FilesViewInfo());
+            Form form = Host(view);
+            view.RefreshView();
+            FileExplorerControl explorer = StudioFixture.Find<FileExplorerControl>(view, "_fileExplorerControl");
+            Func<string[]> shown = () => explorer.FileListControl.List.Rows.Cast<DataListRow>()
+                .Select(r => ((FileListItem)r.DataObject.Obj).Name).OrderBy(n => n).ToArray();
+            Assert.True(StudioFixture.Pump(() => shown().Length == 2));
+            Assert.Equal(new[] { "a.txt", "b.txt" }, shown());
+            form.Hide();
+        }
+    }
+}
