@@ -7,7 +7,7 @@ using Garletor.Desktop.Studio.Common;
 using Garletor.Desktop.Studio.Views.Files;
 using Garletor.Desktop.Studio.Views.Projects;
 using Garletor.ProjectApi;
-using Garletor.Tests.Wizard;
+using Garletor.Tests.NewProjectWizard;
 using Xunit;
 
 namespace Garletor.Tests.Views

@@ -8,7 +8,7 @@ using Garletor.ProjectApi;
 using Xunit;
 using WizardForm = Garletor.Desktop.Studio.NewProjectWizard.NewProjectWizard;
 
-namespace Garletor.Tests.Wizard
+namespace Garletor.Tests.NewProjectWizard
 {
     /// <summary>
     /// The new project wizard driven page by page as a user would. The program opens it only

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using Garletor.Desktop.Studio.Common;
 using Garletor.ProjectApi;
 
-namespace Garletor.Tests.Wizard
+namespace Garletor.Tests.NewProjectWizard
 {
     /// <summary>
     /// Points the project API's data folder at a temporary folder with one local server, and
