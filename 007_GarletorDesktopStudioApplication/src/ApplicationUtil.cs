@@ -7,7 +7,7 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Garletor.Desktop.Studio.Common;
-using Garletor.Desktop.Studio.Common.Logging;
+using static Garletor.Desktop.Studio.Common.Logging;
 using Garletor.Desktop.Common;
 
 using Garletor.Desktop.Studio.Main;
@@ -70,6 +70,7 @@ namespace Garletor.Desktop.Studio.Application
 				{
 					StartSplashScreen(); // The main was already initialized, but window is not shown, show the splash screen
 
+					_isPreloading = false;
 					ShowUI(parameter);
 				}
 				else
@@ -114,8 +115,8 @@ namespace Garletor.Desktop.Studio.Application
         
 		public void Preload()
 		{
-			// IsPreloading stays true through PrepareUI as well. While it is set,
-			// ApplicationService.ShowWindow defers to Launcher.Run.
+			// IsPreloading stays true through PrepareUI and until the preloaded window is shown.
+			// While it is set, ApplicationService.ShowWindow defers to Launcher.Run.
 			_isPreloading = true;
 
 			// A missing setting reads as false. Text that is not a boolean throws FormatException.
@@ -123,8 +124,6 @@ namespace Garletor.Desktop.Studio.Application
 				PreloadDlls();
             
 			PrepareUI();
-
-			_isPreloading = false;
 		}
 
 		private void PreloadDlls()
@@ -320,6 +319,11 @@ namespace Garletor.Desktop.Studio.Application
 				// A background thread, so the splash never keeps the process alive.
 				thread.IsBackground = true;
 				thread.Start();
+
+				// The splash is built before the UI goes on: fonts are not set up on two threads at
+				// once (Mono's libgdiplus crashes then).
+				for (int i = 0; AppUtil.SplashScreen == null && i < 500; i++)
+					Thread.Sleep(10);
 			}
 		}
 

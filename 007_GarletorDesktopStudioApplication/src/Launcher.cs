@@ -12,7 +12,7 @@ using System.Windows.Forms;
 using System.Runtime.Remoting.Lifetime;
 
 
-using Garletor.Desktop.Studio.Common.Logging;
+using static Garletor.Desktop.Studio.Common.Logging;
 
 namespace Garletor.Desktop.Studio.Application
 {   
@@ -83,8 +83,11 @@ namespace Garletor.Desktop.Studio.Application
 						continuePreloading = ApplicationUtil.Instance.ContinueAfterPreloading;
 					}
 					
-					if (continuePreloading)
-						ApplicationUtil.Instance.ShowWindow(ApplicationUtil.Instance.Parameter);
+					// Without a launch yet, the preloaded window waits for one (ApplicationService.ShowWindow).
+					if (!continuePreloading)
+						ContinueAfterPreloadEvent.WaitOne();
+
+					ApplicationUtil.Instance.ShowWindow(ApplicationUtil.Instance.Parameter);
 				}
 				else
 				{
@@ -104,6 +107,7 @@ namespace Garletor.Desktop.Studio.Application
 			IDictionary properties = new Hashtable();
 			// The port name is per user, and authorizedGroup limits connections to the current
 			// Windows account.
+			properties["name"] = ChannelName;
 			properties["portName"] = ChannelName;
 			properties["authorizedGroup"] = WindowsIdentity.GetCurrent().Name;
 
@@ -137,7 +141,10 @@ namespace Garletor.Desktop.Studio.Application
 			{
 				DefaultLog.Info("Could not connect to application service. Assumed the app is not running.", e);
 				
-				ChannelServices.UnregisterChannel(ChannelServices.GetChannel(ChannelName));
+				// On a cold start no channel is registered yet.
+				IChannel channel = ChannelServices.GetChannel(ChannelName);
+				if (channel != null)
+					ChannelServices.UnregisterChannel(channel);
 
 				return null;
 			}
@@ -207,11 +214,13 @@ namespace Garletor.Desktop.Studio.Application
 
             lock (ApplicationUtil.Instance)
             {
-                // While preloading, the request is only recorded, and Launcher.Run shows the
-                // window after Preload.
+                // While preloading, and until the preloaded window is shown, the request is only
+                // recorded, and Launcher.Run shows the window.
                 if (IsPreloading)
                 {
+                    ApplicationUtil.Instance.Parameter = parameter;
                     ContinueAfterPreloading = true;
+                    Launcher.ContinueAfterPreloadEvent.Set();
 
                     showWindow = false;
                 }

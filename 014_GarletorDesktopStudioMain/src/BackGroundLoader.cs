@@ -1,7 +1,7 @@
 using System;
 using System.Threading;
 using Garletor.Desktop.Studio.Common;
-using Garletor.Desktop.Studio.Common.Logging;
+using static Garletor.Desktop.Studio.Common.Logging;
 
 namespace Garletor.Desktop.Studio.Main
 {

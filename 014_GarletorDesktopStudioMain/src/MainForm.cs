@@ -14,13 +14,14 @@ using Infragistics.Win.UltraWinExplorerBar;
 
 using Garletor.Desktop.Common;
 using Garletor.Desktop.Studio.Common;
-using Garletor.Desktop.Studio.Common.Logging;
+using static Garletor.Desktop.Studio.Common.Logging;
 using Garletor.Desktop.Studio.Common.Packages;
 using Garletor.Desktop.Studio.Common.Verification;
 using Garletor.Desktop.Studio.NewProjectWizard;
 using Garletor.Desktop.Studio.Views;
 using Garletor.ProjectApi;
 using Garletor.Plugins.TagEditorPlugins;
+using FileTypes = Garletor.ProjectApi.FileTypes;
 
 namespace Garletor.Desktop.Studio.Main
 {
@@ -949,7 +950,7 @@ namespace Garletor.Desktop.Studio.Main
 						if ( ServerManager.IsConnected && 
 							Licensing.HasFeature(LicensedFeature.FileBasedTranslation) )
 						{
-							ServerManager.AttachProject(parameterLower);
+							ServerManager.AttachProject(parameter);
 						}
 					}
 				}
@@ -984,8 +985,15 @@ namespace Garletor.Desktop.Studio.Main
 						AppUtil.HideSplashScreen();
 
 					// The window is shown and brought forward explicitly after the splash screen.
-					ShowWindowAsync( this.Handle, SW_SHOWNORMAL );
-					SetForegroundWindow( this.Handle );
+					// Without user32 (Mono on Linux: no library or no such entry) the window stays as it is.
+					try
+					{
+						ShowWindowAsync( this.Handle, SW_SHOWNORMAL );
+						SetForegroundWindow( this.Handle );
+					}
+					catch ( TypeLoadException )
+					{
+					}
 
 					ServerManager.Connect();
 
@@ -1004,6 +1012,20 @@ namespace Garletor.Desktop.Studio.Main
 				{
 					AppUtil.HandleException(this, exc);
 				}
+			}
+		}
+
+		/// <summary>
+		/// Under X without a window manager (Xvfb) a shown form is never activated, so the start-up
+		/// work of the first activation runs when the form is shown at the latest.
+		/// </summary>
+		protected override void OnShown( EventArgs e )
+		{
+			base.OnShown( e );
+
+			if ( !_activated )
+			{
+				OnActivated( e );
 			}
 		}
 
@@ -1034,7 +1056,14 @@ namespace Garletor.Desktop.Studio.Main
 
 		private void StartTageditorServer(object state)
 		{
-			TagEditorServer.Start();
+			try
+			{
+				TagEditorServer.Start();
+			}
+			catch (Exception exc)
+			{
+				DefaultLog.Error("Unable to start the tag editor server.", exc);
+			}
 		}
 
 		/// <summary>

@@ -8,7 +8,6 @@ using Microsoft.Win32;
 using Garletor.Core.Globalization;
 using ProjectApi = Garletor.ProjectApi;
 using Studio = Garletor.Desktop.Studio;
-using Drarovex = Drarovex.Interop;
 using Garletor.Desktop.Common;
 using Garletor.Desktop.Studio.Common;
 using Garletor.Desktop.Studio.Common.Packages;
@@ -975,12 +974,12 @@ namespace Garletor.Desktop.Studio.Main
 		{
 			if (EnsureTranslationMemoryUserId())
 			{
-				Drarovex.TWB.Application application = null;
+				Drarovex.Interop.TWB.Application application = null;
 				try
 				{
 					// Reuses a running TW4Win instance when one is registered, and creates a new
 					// one otherwise. Any failure of GetActiveObject is treated as "not running".
-					application = (Drarovex.TWB.Application)Marshal.GetActiveObject("TW4Win.Application");
+					application = (Drarovex.Interop.TWB.Application)Marshal.GetActiveObject("TW4Win.Application");
 				}
 				catch (Exception)
 				{
@@ -989,7 +988,7 @@ namespace Garletor.Desktop.Studio.Main
 
 				if (application == null)
 				{
-					application = new Drarovex.TWB.ApplicationClass();
+					application = new Drarovex.Interop.TWB.ApplicationClass();
 				}
 
 				// An open translation memory is closed before CreateTM is called on the same
@@ -1002,7 +1001,8 @@ namespace Garletor.Desktop.Studio.Main
 				application.CreateTM("", "");
 				// Releases this process's COM reference. The reference is released whether the
 				// instance was found running or newly created.
-				Marshal.ReleaseComObject(application);
+				if (Marshal.IsComObject(application))
+					Marshal.ReleaseComObject(application);
 				application = null;
 			}
 		}
@@ -1109,7 +1109,7 @@ namespace Garletor.Desktop.Studio.Main
 		#region File Type Actions
 		private void _tagSettingsManagerItem_Action(object sender, EventArgs e)
 		{
-			Drarovex.SettingsManager.IManager tagSettings = new Drarovex.SettingsManager.ManagerClass();
+			Drarovex.Interop.SettingsManager.IManager tagSettings = new Drarovex.Interop.SettingsManager.ManagerClass();
 			tagSettings.LoadFromRegistry();
 			// The main window of the current process is passed as the owner handle, narrowed to 32
 			// bits as the COM interface expects.
@@ -1118,7 +1118,8 @@ namespace Garletor.Desktop.Studio.Main
 			// blocking until the dialog is closed.
 			tagSettings.Show();
 			tagSettings.SaveToRegistry();
-			Marshal.ReleaseComObject(tagSettings);
+			if (Marshal.IsComObject(tagSettings))
+				Marshal.ReleaseComObject(tagSettings);
 		}
 
 		private void _manageFilterSettingsItem_Action(object sender, EventArgs e)

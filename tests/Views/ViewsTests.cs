@@ -29,8 +29,8 @@ namespace Garletor.Tests.Views
         }
 
         /// <summary>
-        /// Shows the view in a window of its own. The window stays (hidden at the end): views live
-        /// as long as the program and stay subscribed to ServerManager's events.
+        /// Shows the view in a window of its own. The window stays (hidden at the end); the test
+        /// uninstalls the view, so it leaves ServerManager's events as the program's views do.
         /// </summary>
         private static Form Host(Control view)
         {
@@ -57,6 +57,7 @@ namespace Garletor.Tests.Views
             Assert.True(StudioFixture.Pump(() => !listed()));
             StudioFixture.Find<RadioButton>(view.SideBarControl, "_showAllProjects").PerformClick();
             form.Hide();
+            view.UninstallView();
         }
 
         [Fact]
@@ -73,6 +74,7 @@ namespace Garletor.Tests.Views
             Assert.True(StudioFixture.Pump(() => shown().Length == 2));
             Assert.Equal(new[] { "a.txt", "b.txt" }, shown());
             form.Hide();
+            view.UninstallView();
         }
     }
 }

@@ -67,27 +67,44 @@ namespace Garletor.ProjectApi.Implementation
 
         /// <summary>
         /// Takes every part from a serialized Settings document; a part the document lacks, or an
-        /// empty string, gives that part's defaults.
+        /// empty string, gives that part's defaults from DefaultSettings.xml.
         /// </summary>
         public void SetFromXml(string xml)
         {
-            Garletor.ProjectApi.Settings.Settings settings = null;
-            if (!string.IsNullOrEmpty(xml))
-            {
-                System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(typeof(Garletor.ProjectApi.Settings.Settings));
-                using (XmlReader reader = XmlReader.Create(new StringReader(xml), new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null }))
-                {
-                    settings = (Garletor.ProjectApi.Settings.Settings)serializer.Deserialize(reader);
-                }
-            }
+            Garletor.ProjectApi.Settings.Settings settings = string.IsNullOrEmpty(xml) ? null : Parse(new StringReader(xml));
             _translationMemorySettingsXml = SettingsUtil.SerializeTranslationMemorySettings(
-                settings != null && settings.TranslationMemorySettings != null ? settings.TranslationMemorySettings : new TranslationMemorySettings());
+                settings != null && settings.TranslationMemorySettings != null ? settings.TranslationMemorySettings : Defaults.TranslationMemorySettings);
             _contextTmSettingsXml = SettingsUtil.SerializeXTranslateSettings(
-                settings != null && settings.XTranslateSettings != null ? settings.XTranslateSettings : new XTranslateSettings());
+                settings != null && settings.XTranslateSettings != null ? settings.XTranslateSettings : Defaults.XTranslateSettings);
             _staggerSettingsXml = SettingsUtil.SerializeSTaggerSettings(
-                settings != null && settings.STaggerSettings != null ? settings.STaggerSettings : new STaggerSettings());
+                settings != null && settings.STaggerSettings != null ? settings.STaggerSettings : Defaults.STaggerSettings);
             _userDefined.Clear();
             Changed();
+        }
+
+        static Garletor.ProjectApi.Settings.Settings _defaults;
+
+        /// <summary>The default settings shipped in this assembly; only ever serialized, never changed.</summary>
+        static Garletor.ProjectApi.Settings.Settings Defaults
+        {
+            get
+            {
+                if (_defaults == null)
+                {
+                    using (Stream stream = typeof(SettingsGroup).Assembly.GetManifestResourceStream("Garletor.ProjectApi.Implementation.DefaultSettings.xml"))
+                        _defaults = Parse(new StreamReader(stream));
+                }
+                return _defaults;
+            }
+        }
+
+        static Garletor.ProjectApi.Settings.Settings Parse(TextReader text)
+        {
+            System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(typeof(Garletor.ProjectApi.Settings.Settings));
+            using (XmlReader reader = XmlReader.Create(text, new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null }))
+            {
+                return (Garletor.ProjectApi.Settings.Settings)serializer.Deserialize(reader);
+            }
         }
 
         internal void CopyFrom(SettingsGroup other)

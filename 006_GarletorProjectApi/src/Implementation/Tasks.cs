@@ -136,7 +136,8 @@ namespace Garletor.ProjectApi.Implementation
 
     /// <summary>
     /// A task on a project's files. The task a template makes holds one sub-task per step; its
-    /// id lists the sub-tasks' ids, and Start runs them one after the other on a worker thread.
+    /// id lists the sub-tasks' ids, and Start runs them one after the other and returns when the
+    /// task has ended; a caller that must not wait calls Start on a thread of its own.
     /// </summary>
     internal class AutomaticTask : IAutomaticTask
     {
@@ -234,7 +235,7 @@ namespace Garletor.ProjectApi.Implementation
             if (_status != TaskStatus.NotStarted)
                 throw new ProjectApiException(string.Format("The task {0} has already run.", _template.Name));
             SetStatus(TaskStatus.Running);
-            ThreadPool.QueueUserWorkItem(delegate { Run(); });
+            Run();
         }
 
         /// <summary>Runs the steps in turn; a failed or cancelled step stops the ones after it.</summary>
