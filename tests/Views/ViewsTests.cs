@@ -29,8 +29,8 @@ namespace Garletor.Tests.Views
         }
 
         /// <summary>
-        /// Shows the view in a window of its own. The window stays (hidden at the end); the test
-        /// uninstalls the view, so it leaves ServerManager's events as the program's views do.
+        /// Shows the view in a window of its own; at the end the test uninstalls the view (it leaves
+        /// ServerManager's events, as the program's views do) and closes the window.
         /// </summary>
         private static Form Host(Control view)
         {
@@ -58,6 +58,7 @@ namespace Garletor.Tests.Views
             StudioFixture.Find<RadioButton>(view.SideBarControl, "_showAllProjects").PerformClick();
             form.Hide();
             view.UninstallView();
+            form.Dispose();
         }
 
         [Fact]
@@ -75,6 +76,7 @@ namespace Garletor.Tests.Views
             Assert.Equal(new[] { "a.txt", "b.txt" }, shown());
             form.Hide();
             view.UninstallView();
+            form.Dispose();
         }
     }
 }
