@@ -79,6 +79,10 @@ namespace Garletor.Tests.Common
 			ViewInfo licensed = new ViewInfo("Projects", "", "", new LinkType("licensedview", null, false), "", 0, null, null, false, 0, System.Windows.Forms.Keys.None, new string[0], LicensedFeature.Projects);
 			ViewInfo free = new ViewInfo("Start", "", "", new LinkType("freeview", null, false), "", 0, null, null, false, 0, System.Windows.Forms.Keys.None);
 
+			foreach (LicensedFeature feature in System.Enum.GetValues(typeof(LicensedFeature)))
+			{
+				Assert.Equal(feature == LicensedFeature.None, Licensing.HasFeature(feature));
+			}
 			Assert.False(licensed.ShouldShow);
 			Assert.True(free.ShouldShow);
 			Assert.Equal(eProductLicenseState.eLicenseNone, ProductActivation.ProductLicenseState);
