@@ -13,32 +13,26 @@ namespace Garletor.Tests.Plugins
 	/// The verification plug-ins dialog's jobs: PluginInfoList lists the editor's registered plug-ins
 	/// and keeps their enabled flags and settings in the project, or in the editor without one.
 	/// </summary>
-	public class PluginInfoListTests : IDisposable
+	public class PluginInfoListTests : UserDataFolderTest
 	{
 		const string GenericTagVerifierId = "{F8554967-6104-4FFD-8DA4-B38BF1B06076}";
 		const string XmlValidatorId = "{FB5A9718-BE1C-4823-8B0D-28412F3C89BC}";
 
-		readonly string _root;
-		readonly string _previousDataHome;
 		readonly Garletor.ProjectApi.IApplication _application;
 		readonly ILocalServer _server;
 		readonly Drarovex.Interop.TagEditor.Application _tagEditor = new ApplicationClass();
 
-		public PluginInfoListTests()
+		public PluginInfoListTests() : base("PluginInfoListTests")
 		{
-			_root = Path.Combine(Path.GetTempPath(), "PluginInfoListTests-" + Guid.NewGuid().ToString("N"));
-			_previousDataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
-			Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(_root, "userdata"));
 			_application = ApplicationFactory.CreateApplication();
 			_server = _application.AddLocalServer("Local", Path.Combine(_root, "Local"));
 			_server.Login(Credential.DefaultOfflineCredential);
 		}
 
-		public void Dispose()
+		public override void Dispose()
 		{
 			_application.Dispose();
-			Environment.SetEnvironmentVariable("XDG_DATA_HOME", _previousDataHome);
-			Directory.Delete(_root, true);
+			base.Dispose();
 		}
 
 		IProject CreateProject()

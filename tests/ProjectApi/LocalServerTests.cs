@@ -12,23 +12,10 @@ namespace Garletor.Tests.ProjectApi
 	/// The local server's jobs as ServerManager drives them. The API keeps its server list in the
 	/// user's data folder, which each test points at a folder of its own.
 	/// </summary>
-	public class LocalServerTests : IDisposable
+	public class LocalServerTests : UserDataFolderTest
 	{
-		readonly string _root;
-		readonly string _previousDataHome;
-
-		public LocalServerTests()
+		public LocalServerTests() : base("ProjectApiTests")
 		{
-			_root = Path.Combine(Path.GetTempPath(), "ProjectApiTests-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(_root);
-			_previousDataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
-			Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(_root, "userdata"));
-		}
-
-		public void Dispose()
-		{
-			Environment.SetEnvironmentVariable("XDG_DATA_HOME", _previousDataHome);
-			Directory.Delete(_root, true);
 		}
 
 		/// <summary>What ServerManager.Init does: find the local server, or add it, and log it in offline.</summary>

@@ -12,27 +12,15 @@ namespace Garletor.Tests.ProjectApi
 	/// the German files, the translator imports the package as a new project on another machine
 	/// (another user data folder), and the return package brings the translation back.
 	/// </summary>
-	public class PackageTests : IDisposable
+	public class PackageTests : UserDataFolderTest
 	{
-		readonly string _root;
-		readonly string _previousDataHome;
-
-		public PackageTests()
+		public PackageTests() : base("PackageTests")
 		{
-			_root = Path.Combine(Path.GetTempPath(), "PackageTests-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(_root);
-			_previousDataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
-		}
-
-		public void Dispose()
-		{
-			Environment.SetEnvironmentVariable("XDG_DATA_HOME", _previousDataHome);
-			Directory.Delete(_root, true);
 		}
 
 		IApplication StartOn(string machine)
 		{
-			Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(_root, machine, "userdata"));
+			UseDataFolder(Path.Combine(machine, "userdata"));
 			IApplication application = ApplicationFactory.CreateApplication();
 			ILocalServer server = application.Servers.OfType<ILocalServer>().FirstOrDefault()
 				?? application.AddLocalServer("Local", Path.Combine(_root, machine, "Local"));

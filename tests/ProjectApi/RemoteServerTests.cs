@@ -14,21 +14,17 @@ namespace Garletor.Tests.ProjectApi
 	/// The remote-server jobs as ServerManager drives them, against the project server stand-in
 	/// running in the test on a free port of this machine.
 	/// </summary>
-	public class RemoteServerTests : IDisposable
+	public class RemoteServerTests : UserDataFolderTest
 	{
-		readonly string _root;
-		readonly string _previousDataHome;
 		readonly Garletor.RemoteServer.RemoteServer _server;
 		readonly int _port;
 
-		public RemoteServerTests()
+		public RemoteServerTests() : base("RemoteServerTests")
 		{
-			_root = Path.Combine(Path.GetTempPath(), "RemoteServerTests-" + Guid.NewGuid().ToString("N"));
-			_previousDataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
 
 			// The server's projects, made as a local server keeps them.
 			string serverData = Path.Combine(_root, "server");
-			Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(_root, "serverside"));
+			UseDataFolder("serverside");
 			using (IApplication application = ApplicationFactory.CreateApplication())
 			{
 				ILocalServer local = application.AddLocalServer("Local", serverData);
@@ -48,14 +44,13 @@ namespace Garletor.Tests.ProjectApi
 			_server = new Garletor.RemoteServer.RemoteServer(serverData, "localhost", _port);
 			_server.Start();
 			new Thread(_server.Serve) { IsBackground = true }.Start();
-			Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(_root, "clientside"));
+			UseDataFolder("clientside");
 		}
 
-		public void Dispose()
+		public override void Dispose()
 		{
 			_server.Stop();
-			Environment.SetEnvironmentVariable("XDG_DATA_HOME", _previousDataHome);
-			Directory.Delete(_root, true);
+			base.Dispose();
 		}
 
 		[Fact]

@@ -17,21 +17,15 @@ namespace Garletor.Tests.Tasks
 	/// of its own.
 	/// </summary>
 	[Collection("UserDataFolder")]
-	public class AutomaticTaskTests : IDisposable
+	public class AutomaticTaskTests : UserDataFolderTest
 	{
-		readonly string _root;
-		readonly string _previousDataHome;
 		readonly IApplication _application;
 		readonly IProject _project;
 		readonly Language _german = new Language("de-DE");
 		readonly Language _french = new Language("fr-FR");
 
-		public AutomaticTaskTests()
+		public AutomaticTaskTests() : base("TaskTests")
 		{
-			_root = Path.Combine(Path.GetTempPath(), "TaskTests-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(_root);
-			_previousDataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
-			Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(_root, "userdata"));
 			_application = ApplicationFactory.CreateApplication();
 			IServer server = _application.AddLocalServer("Local", Path.Combine(_root, "Local"));
 			server.Login(Credential.DefaultOfflineCredential);
@@ -40,11 +34,10 @@ namespace Garletor.Tests.Tasks
 			_project.AddTargetLanguage(_french);
 		}
 
-		public void Dispose()
+		public override void Dispose()
 		{
 			_application.Dispose();
-			Environment.SetEnvironmentVariable("XDG_DATA_HOME", _previousDataHome);
-			Directory.Delete(_root, true);
+			base.Dispose();
 		}
 
 		string WriteFile(string name, string text)

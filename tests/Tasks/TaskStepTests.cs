@@ -14,20 +14,14 @@ namespace Garletor.Tests.Tasks
 	/// The workflow's own steps (Scan, Verify) as the program runs them: a task made from the
 	/// workflow's template on a local project's target files, started, and run to its end.
 	/// </summary>
-	public class TaskStepTests : IDisposable
+	public class TaskStepTests : UserDataFolderTest
 	{
-		readonly string _root;
-		readonly string _previousDataHome;
 		readonly IApplication _application;
 		readonly IProject _project;
 		readonly Language _german = new Language("de-DE");
 
-		public TaskStepTests()
+		public TaskStepTests() : base("TaskStepTests")
 		{
-			_root = Path.Combine(Path.GetTempPath(), "TaskStepTests-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(_root);
-			_previousDataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
-			Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(_root, "userdata"));
 			_application = ApplicationFactory.CreateApplication();
 			IServer server = _application.AddLocalServer("Local", Path.Combine(_root, "Local"));
 			server.Login(Credential.DefaultOfflineCredential);
@@ -35,11 +29,10 @@ namespace Garletor.Tests.Tasks
 			_project.AddTargetLanguage(_german);
 		}
 
-		public void Dispose()
+		public override void Dispose()
 		{
 			_application.Dispose();
-			Environment.SetEnvironmentVariable("XDG_DATA_HOME", _previousDataHome);
-			Directory.Delete(_root, true);
+			base.Dispose();
 		}
 
 		void AddFile(string name, string text)
