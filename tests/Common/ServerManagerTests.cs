@@ -13,23 +13,10 @@ namespace Garletor.Tests.Common
 	/// the most recent one. The API and the credentials live in the user's data folder, which the
 	/// tests point at a folder of their own.
 	/// </summary>
-	public class ServerManagerTests : IDisposable
+	public class ServerManagerTests : UserDataFolderTest
 	{
-		readonly string _root;
-		readonly string _previousDataHome;
-
-		public ServerManagerTests()
+		public ServerManagerTests() : base("CommonTests")
 		{
-			_root = Path.Combine(Path.GetTempPath(), "CommonTests-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(_root);
-			_previousDataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
-			Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(_root, "userdata"));
-		}
-
-		public void Dispose()
-		{
-			Environment.SetEnvironmentVariable("XDG_DATA_HOME", _previousDataHome);
-			Directory.Delete(_root, true);
 		}
 
 		[Fact]
