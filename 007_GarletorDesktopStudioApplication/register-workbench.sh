@@ -1,8 +1,16 @@
 #!/bin/sh
-# Start step: registers the workbench stand-in (stubs/Workbench, TW4Win.exe, file version 8) in
-# Mono's registry as the local server of TW4Win.Application, which the application's installation
-# check (ApplicationUtil.CheckDrarovexInstallation) looks up. Run once before the first start.
+# Start step: lays out the translation tools' installation from the workbench stand-in
+# (stubs/Workbench, TW4Win.exe, file version 8), one copy in its TT folder for each program the
+# application starts, and registers it in Mono's registry: TW4Win.Application's local server, which
+# the installation check (ApplicationUtil.CheckDrarovexInstallation) looks up, and the installation
+# folder (Translation Tools 8.0 InstallDir). Run once before the first start.
 set -e
 root=$(cd "$(dirname "$0")/.." && pwd)
 dotnet build "$root/stubs/Workbench/TW4Win.csproj" -c Debug -nologo -v q
-mono "$root/stubs/Workbench/bin/Debug/TW4Win.exe" /RegServer
+install="$root/stubs/Workbench/bin/TranslationTools"
+mkdir -p "$install/TT" "$install/Tutorials"
+for name in TT/TW4Win TT/TagEditor TT/WinAlign TT/STaggerF TT/LicenseConsole TT/DrarovexFilterSettings \
+	TT/GARLETORDrarovexGlue TT/XLiffConvert Tutorials/demo32 Tutorials/winAlign_tutorial; do
+	cp "$root/stubs/Workbench/bin/Debug/TW4Win.exe" "$install/$name.exe"
+done
+mono "$install/TT/TW4Win.exe" /RegServer

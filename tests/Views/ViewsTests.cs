@@ -43,7 +43,7 @@ namespace Garletor.Tests.Views
         }
 
         [Fact]
-        public void ProjectsViewListsTheProjectAndFiltersItOutByStatus()
+        public void ProjectsViewListsTheProjectShowsItsWordCountsAndFiltersItOutByStatus()
         {
             IProject project = Project;
             ProjectsView view = new ProjectsView(new ProjectsViewInfo());
@@ -52,6 +52,16 @@ namespace Garletor.Tests.Views
             Func<bool> listed = () => ((IEnumerable)list.DataSource ?? new object[0]).Cast<IProject>().Any(p => p.Name == project.Name);
             StudioFixture.Find<RadioButton>(view.SideBarControl, "_showAllProjects").PerformClick();
             Assert.True(StudioFixture.Pump(listed));
+
+            // Selecting it fills the details and the word count grid, whose totals row is drawn bold.
+            DataGridView grid = StudioFixture.Find<DataGridView>(view, "_analysisDataGrid");
+            using (MessageBoxCloser boxes = new MessageBoxCloser())
+            {
+                list.Rows.Cast<DataListRow>().First(r => ((IProject)r.DataObject.Obj).Name == project.Name).Selected = true;
+                Assert.True(StudioFixture.Pump(() => grid.Rows.Count == project.TargetLanguages.Length + 1));
+                Assert.True(grid.Rows[grid.Rows.Count - 1].DefaultCellStyle.Font.Height > 0);
+                Assert.Empty(boxes.Texts);
+            }
 
             StudioFixture.Find<RadioButton>(view.SideBarControl, "_showCompleted").PerformClick();
             Assert.True(StudioFixture.Pump(() => !listed()));

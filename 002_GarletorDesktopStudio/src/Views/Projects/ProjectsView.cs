@@ -459,10 +459,8 @@ namespace Garletor.Desktop.Studio.Views.Projects
                 // A Tag of -1 marks the totals row. The double-click handler accepts only a
                 // positive LCID, so that row never opens a report.
                 Srow.Tag = -1;
-                using (Font boldFont = new Font(_analysisDataGrid.DefaultCellStyle.Font, FontStyle.Bold))
-                {
-                    Srow.DefaultCellStyle.Font = boldFont; // bold
-                }
+                // The row keeps the font: it is measured and drawn after this method returns.
+                Srow.DefaultCellStyle.Font = new Font(_analysisDataGrid.DefaultCellStyle.Font, FontStyle.Bold); // bold
                 Srow.HeaderCell.Value = StringResources.WordCountInformation_Total;
 
                 for (int i = 0; i < 9; i++)
