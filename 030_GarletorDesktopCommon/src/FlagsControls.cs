@@ -116,7 +116,10 @@ namespace Garletor.Desktop.Common
 			}
 		}
 
-		/// <summary>Replaces the list with the given LCIDs (null leaves it empty), keeping the selection where it can.</summary>
+		/// <summary>
+		/// Replaces the list with the given LCIDs (null leaves it empty), keeping the selection where it
+		/// can; with nothing to keep, a list with the "all languages" entry selects that entry.
+		/// </summary>
 		public void SetLanguages(IEnumerable lcids)
 		{
 			int selected = SelectedLCID;
@@ -139,6 +142,8 @@ namespace Garletor.Desktop.Common
 			EndUpdate();
 			if (selected != 0)
 				SelectedLCID = selected;
+			else if (_showAllLanguagesString)
+				SelectedIndex = 0;
 		}
 
 		public void AddAllLanguages()

@@ -60,6 +60,9 @@ namespace Garletor.Tests.Views
                 list.Rows.Cast<DataListRow>().First(r => ((IProject)r.DataObject.Obj).Name == project.Name).Selected = true;
                 Assert.True(StudioFixture.Pump(() => grid.Rows.Count == project.TargetLanguages.Length + 1));
                 Assert.True(grid.Rows[grid.Rows.Count - 1].DefaultCellStyle.Font.Height > 0);
+                // The status chart counts the files of all target languages, its list's first entry.
+                System.Data.DataTable byStatus = (System.Data.DataTable)StudioFixture.Find<Infragistics.Win.UltraWinChart.UltraChart>(view, "_ultraChartStatus").DataSource;
+                Assert.Equal(project.TargetLanguages.Sum(l => project.GetTranslatableFiles(l).Length), byStatus.Rows.Cast<System.Data.DataRow>().Sum(r => (int)r[1]));
                 Assert.Empty(boxes.Texts);
             }
 
