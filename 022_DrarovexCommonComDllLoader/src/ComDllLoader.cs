@@ -59,8 +59,9 @@ namespace Drarovex.Common.ComDllLoader
 		}
 
 		/// <summary>
-		/// The type registered for a ProgId. Where the runtime has no COM (Mono), the ProgId
-		/// is looked up among the [ProgId] classes of the loaded assemblies.
+		/// The type registered for a ProgId. Where the runtime has no COM (Mono), it is the .NET
+		/// class registered for the ProgId's CLSID (InprocServer32 "Class" and "Assembly", as
+		/// regasm writes them), or else the [ProgId] class among the loaded assemblies.
 		/// </summary>
 		private static Type GetTypeFromProgID(string progId)
 		{
@@ -70,6 +71,14 @@ namespace Drarovex.Common.ComDllLoader
 			}
 			catch (NotImplementedException)
 			{
+				using (Microsoft.Win32.RegistryKey clsid = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(progId + @"\CLSID"))
+				using (Microsoft.Win32.RegistryKey server = clsid == null ? null : Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(@"CLSID\" + clsid.GetValue(null) + @"\InprocServer32"))
+				{
+					if (server != null && server.GetValue("Class") != null)
+					{
+						return Type.GetType(server.GetValue("Class") + ", " + server.GetValue("Assembly"));
+					}
+				}
 				foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
 				{
 					if (assembly.IsDynamic)

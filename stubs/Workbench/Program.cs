@@ -1,10 +1,13 @@
 // Stand-in for the translation workbench program (TW4Win.exe), the local COM server behind the
-// ProgID TW4Win.Application, and, copied under their names into the installation's TT folder, for
-// the other translation tools programs the application starts (tag editor, alignment, licence
-// console and so on). It is none of them: "/RegServer" and "/UnregServer" write and remove the
-// class registration (ProgID -> CLSID -> LocalServer32 = this file) and the installation folder
-// (the folder above this file's), as the installation does, and any other start shows a window
-// naming the program it stands in for and the file it was asked to open. It grants no licence.
+// ProgID TW4Win.Application, and, copied under their names into the stand-in installation, for the
+// other programs the application starts (tag editor, alignment, licence console, the terminology
+// client and so on). It is none of them: "/RegServer" and "/UnregServer" write and remove what the
+// installation registers: the class registration (ProgID -> CLSID -> LocalServer32 = this file),
+// the installation folder (the folder above this file's), the user interface language, and the
+// terminology client (its folder, "MultiTerm" beside TT, and the .NET class of its automation
+// object, MultiTermIX.Application in the MultiTermIX assembly shipped with the application). Any
+// other start shows a window naming the program it stands in for and the file it was asked to
+// open. It grants no licence.
 using System;
 using System.IO;
 using System.Reflection;
@@ -18,11 +21,16 @@ namespace Drarovex.Workbench
 		private const string ProgId = "TW4Win.Application";
 		private const string Clsid = "{5A3B7C10-8E21-4D5B-9F3A-2C6E1D4B7A80}";
 		private const string InstallKey = @"Software\DRAROVEX\Translation Tools\8.0";
+		private const string LanguageKey = @"Software\DRAROVEX\Shared\UI Language";
+		private const string TermProgId = "MultiTermIX.Application";
+		private const string TermClsid = "{7C4D2E91-3B5A-4F60-8D17-9A2B6C3E5F14}";
+		private const string TermKey = @"Software\DRAROVEX\MultiTerm";
 
 		[STAThread]
 		private static int Main(string[] args)
 		{
 			string command = args.Length > 0 ? args[0].TrimStart('/', '-').ToLowerInvariant() : "";
+			string installDir = Path.GetDirectoryName(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location));
 			if (command == "regserver")
 			{
 				using (RegistryKey key = Registry.ClassesRoot.CreateSubKey(ProgId + @"\CLSID"))
@@ -30,7 +38,18 @@ namespace Drarovex.Workbench
 				using (RegistryKey key = Registry.ClassesRoot.CreateSubKey(@"CLSID\" + Clsid + @"\LocalServer32"))
 					key.SetValue(null, Assembly.GetExecutingAssembly().Location);
 				using (RegistryKey key = Registry.LocalMachine.CreateSubKey(InstallKey))
-					key.SetValue("InstallDir", Path.GetDirectoryName(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location)));
+					key.SetValue("InstallDir", installDir);
+				using (RegistryKey key = Registry.CurrentUser.CreateSubKey(LanguageKey))
+					key.SetValue("1033", "on");
+				using (RegistryKey key = Registry.ClassesRoot.CreateSubKey(TermProgId + @"\CLSID"))
+					key.SetValue(null, TermClsid);
+				using (RegistryKey key = Registry.ClassesRoot.CreateSubKey(@"CLSID\" + TermClsid + @"\InprocServer32"))
+				{
+					key.SetValue("Class", TermProgId);
+					key.SetValue("Assembly", "MultiTermIX");
+				}
+				using (RegistryKey key = Registry.LocalMachine.CreateSubKey(TermKey))
+					key.SetValue("InstallPathClient", Path.Combine(installDir, "MultiTerm"));
 				return 0;
 			}
 			if (command == "unregserver")
@@ -38,6 +57,10 @@ namespace Drarovex.Workbench
 				Registry.ClassesRoot.DeleteSubKeyTree(ProgId, false);
 				Registry.ClassesRoot.DeleteSubKeyTree(@"CLSID\" + Clsid, false);
 				Registry.LocalMachine.DeleteSubKeyTree(InstallKey, false);
+				Registry.CurrentUser.DeleteSubKeyTree(LanguageKey, false);
+				Registry.ClassesRoot.DeleteSubKeyTree(TermProgId, false);
+				Registry.ClassesRoot.DeleteSubKeyTree(@"CLSID\" + TermClsid, false);
+				Registry.LocalMachine.DeleteSubKeyTree(TermKey, false);
 				return 0;
 			}
 
