@@ -1,6 +1,7 @@
 // Stand-in for the tag editor's COM server (coclass Drarovex.Interop.TagEditor.ApplicationClass, a
 // native program that Mono cannot create). It keeps the open bilingual documents, the tag settings
-// files and the verification plug-in manager in this process; it shows no window.
+// files and the verification plug-in manager in this process. Made visible, it shows a window that
+// lists the open documents (no editing); closing that window quits it.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -38,7 +39,38 @@ namespace Drarovex.Interop.TagEditor
             get { return 0; }
         }
 
-        public bool Visible { get; set; }
+        private System.Windows.Forms.Form _window;
+
+        public bool Visible
+        {
+            get { return _window != null && _window.Visible; }
+            set
+            {
+                if (value && _window == null)
+                {
+                    _window = new System.Windows.Forms.Form();
+                    _window.Text = "Tag editor (stand-in)";
+                    System.Windows.Forms.ListBox list = new System.Windows.Forms.ListBox();
+                    list.Dock = System.Windows.Forms.DockStyle.Fill;
+                    _window.Controls.Add(list);
+                    _window.FormClosed += delegate
+                    {
+                        if (_window != null)
+                        {
+                            _window = null;
+                            Quit();
+                        }
+                    };
+                }
+                if (_window == null)
+                    return;
+                System.Windows.Forms.ListBox documents = (System.Windows.Forms.ListBox)_window.Controls[0];
+                documents.Items.Clear();
+                foreach (Document document in _documents.ToArray())
+                    documents.Items.Add(document.FullName);
+                _window.Visible = value;
+            }
+        }
         public bool UserControl { get; set; }
         public int Left { get; set; }
         public int Top { get; set; }
@@ -89,10 +121,14 @@ namespace Drarovex.Interop.TagEditor
         }
 
         /// <summary>
-        /// Closes every open document without asking, then raises OnQuit.
+        /// Closes its window and every open document without asking, then raises OnQuit.
         /// </summary>
         public void Quit()
         {
+            System.Windows.Forms.Form window = _window;
+            _window = null;
+            if (window != null)
+                window.Close();
             foreach (Document document in _documents.ToArray())
             {
                 document.Close(false);
