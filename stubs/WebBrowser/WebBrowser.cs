@@ -2,12 +2,13 @@
 // loaded as "Mono.WebKit.WebBrowser" from the assembly "mono-webkit" when MONO_BROWSER_ENGINE is
 // "webkit"). Mono has the control but no engine on this system, so navigation never completed. It
 // is no browser: it reads the page a file: URL or Render hands it, shows its text without markup
-// in the control, and reports the navigation as committed and finished; it runs no script and has
-// no DOM.
+// (an XML document as its source) in the control, and reports the navigation as committed and
+// finished; it runs no script and has no DOM.
 using System;
 using System.IO;
 using System.Net;
 using System.Text.RegularExpressions;
+using System.Xml;
 using System.Windows.Forms;
 using Mono.WebBrowser;
 using Mono.WebBrowser.DOM;
@@ -125,10 +126,31 @@ namespace Mono.WebKit
 
 		#endregion
 
-		/// <summary>Shows the page's text, then reports the load as the engine's events do, after the caller returns.</summary>
+		/// <summary>
+		/// Shows the page's text (an XML document that is no HTML page as its indented source),
+		/// then reports the load as the engine's events do, after the caller returns.
+		/// </summary>
 		private void Show(string html, string url)
 		{
 			_url = url;
+			if (html.IndexOf("<html", StringComparison.OrdinalIgnoreCase) < 0 && html.TrimStart().StartsWith("<"))
+			{
+				try
+				{
+					XmlDocument document = new XmlDocument();
+					document.LoadXml(html);
+					StringWriter source = new StringWriter();
+					using (XmlTextWriter writer = new XmlTextWriter(source))
+					{
+						writer.Formatting = Formatting.Indented;
+						document.Save(writer);
+					}
+					html = WebUtility.HtmlEncode(source.ToString()).Replace("\n", "<br>");
+				}
+				catch (XmlException)
+				{
+				}
+			}
 			string text = Regex.Replace(html, @"<(script|style|head)\b.*?</\1\s*>", "", RegexOptions.Singleline | RegexOptions.IgnoreCase);
 			text = Regex.Replace(text, @"<(br|p|div|tr|h\d|li|table)\b[^>]*>", "\r\n", RegexOptions.IgnoreCase);
 			text = Regex.Replace(text, @"<t[dh]\b[^>]*>", "\t", RegexOptions.IgnoreCase);
