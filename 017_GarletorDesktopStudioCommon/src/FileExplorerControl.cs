@@ -43,6 +43,8 @@ namespace Garletor.Desktop.Studio.Common
 			_filePropertiesControl = new FilePropertiesControl();
 			_filePropertiesControl.Dock = DockStyle.Fill;
 			_filePropertiesControl.FileListControl = _fileListControl;
+			_filePropertiesControl.Add(new GeneralFilePropertyPage());
+			_filePropertiesControl.Add(new DetailsFilePropertyPage());
 
 			_horizontalSplit = new SplitContainer();
 			_horizontalSplit.Dock = DockStyle.Fill;

@@ -43,11 +43,14 @@ namespace Garletor.Tests.ProjectApi
 				project.AddTargetLanguage(german);
 				project.AddTranslatableFile(source, "docs");
 				IFileStatus translated = project.Workflow.FileStatuses[2];
+				// Not yet packaged: the file lists read DateTime.MaxValue as "not set".
+				Assert.Equal(DateTime.MaxValue, project.GetLocalizableFiles(german)[0].CurrentProjectPackageDueDate);
 				IProjectPackageCreation creation = project.CreateProjectPackage("Manual_de", "Please translate", DateTime.Today, translated,
 					project.GetLocalizableFiles(german), projectPackage);
 				ILocalizableFile packaged = project.GetLocalizableFiles(german)[0];
 				Assert.Equal(creation.Name, packaged.CurrentProjectPackage.Name);
 				Assert.Equal(translated.Guid, packaged.CurrentProjectPackageTargetFileStatus.Guid);
+				Assert.Equal(DateTime.Today, packaged.CurrentProjectPackageDueDate);
 			}
 
 			using (IApplication application = StartOn("translator"))

@@ -75,7 +75,7 @@ namespace Garletor.Tests.Views
         }
 
         [Fact]
-        public void FilesViewListsTheProjectFiles()
+        public void FilesViewListsTheProjectFilesAndShowsASelectedFilesProperties()
         {
             IProject project = Project;
             ServerManager.CurrentProject = project;
@@ -87,6 +87,14 @@ namespace Garletor.Tests.Views
                 .Select(r => ((FileListItem)r.DataObject.Obj).Name).OrderBy(n => n).ToArray();
             Assert.True(StudioFixture.Pump(() => shown().Length == 2));
             Assert.Equal(new[] { "a.txt", "b.txt" }, shown());
+            // A selected file's properties show in the General and Details pages below the list.
+            explorer.FileListControl.List.Rows.Cast<DataListRow>().First().Selected = true;
+            FilePropertiesControl properties = null;
+            Action<Control> walk = null;
+            walk = c => { foreach (Control child in c.Controls) { properties = properties ?? child as FilePropertiesControl; walk(child); } };
+            walk(explorer);
+            Assert.Equal(2, properties.Count);
+            Assert.True(StudioFixture.Pump(() => properties.File != null));
             form.Hide();
             view.UninstallView();
             form.Dispose();

@@ -170,7 +170,8 @@ namespace Garletor.ProjectApi.Implementation
 
         public DateTime CurrentProjectPackageDueDate
         {
-            get { return _packageDueDate; }
+            // DateTime.MaxValue marks a due date that is not set, as the file lists read it.
+            get { return _packageDueDate == DateTime.MinValue ? DateTime.MaxValue : _packageDueDate; }
             set { _packageDueDate = value; _project.MarkChanged(); }
         }
 
