@@ -44,6 +44,8 @@ namespace Garletor.Desktop.Common
 		private DataListRow _focusRow;
 		private DataListRow _anchorRow;
 		private UIStateCollection _uiStates;
+		private readonly List<ComboBox> _uiStateBoxes = new List<ComboBox>();
+		private bool _showingUIStates;
 		private EditState _editing;
 
 		public event DataListEventHandler SelectedRowsChanged;
@@ -712,6 +714,7 @@ namespace Garletor.Desktop.Common
 			if (_uiStates != null)
 				return;
 			_uiStates = LoadUIStates() ?? new UIStateCollection();
+			ShowUIStates();
 		}
 
 		public UIStateCollection GetUIStateCollection()
@@ -723,6 +726,7 @@ namespace Garletor.Desktop.Common
 		{
 			_uiStates = states;
 			SaveUIStates();
+			ShowUIStates();
 		}
 
 		private string UIStatesKey
@@ -810,23 +814,35 @@ namespace Garletor.Desktop.Common
 		}
 
 		/// <summary>A combo box of the layouts that switches the list to the one chosen.</summary>
+		/// <summary>A combo box of the list's layouts, kept up to date as they are set and chosen.</summary>
 		public ComboBox GetUIStateCollectionComboBox()
 		{
 			ComboBox box = new ComboBox();
 			box.DropDownStyle = ComboBoxStyle.DropDownList;
-			if (_uiStates != null)
+			_uiStateBoxes.Add(box);
+			ShowUIStates();
+			box.SelectedIndexChanged += delegate
 			{
+				if (!_showingUIStates && _uiStates != null && box.SelectedItem != null)
+					_uiStates.SetActiveState(this, (string)box.SelectedItem, true);
+			};
+			return box;
+		}
+
+		internal void ShowUIStates()
+		{
+			_showingUIStates = true;
+			foreach (ComboBox box in _uiStateBoxes)
+			{
+				box.Items.Clear();
+				if (_uiStates == null)
+					continue;
 				foreach (UIState s in _uiStates.UIStates)
 					box.Items.Add(s.Name);
 				if (_uiStates.ActiveState != null)
 					box.SelectedItem = _uiStates.ActiveState;
 			}
-			box.SelectedIndexChanged += delegate
-			{
-				if (_uiStates != null && box.SelectedItem != null)
-					_uiStates.SetActiveState(this, (string)box.SelectedItem, true);
-			};
-			return box;
+			_showingUIStates = false;
 		}
 
 		#endregion

@@ -498,6 +498,7 @@ namespace Garletor.Desktop.Common
 				state.Apply(list);
 				if (saveCurrent)
 					list.SaveUIStates();
+				list.ShowUIStates();
 			}
 		}
 	}

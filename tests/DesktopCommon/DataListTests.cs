@@ -111,6 +111,29 @@ namespace Garletor.Tests.DesktopCommon
 			}
 		}
 
+		[Fact]
+		public void LayoutComboFollowsLayoutsGivenAfterItAndChoosesOne()
+		{
+			DataTable t = Fields();
+			DataListColumn name, type;
+			using (DataList list = Create(t, out name, out type))
+			using (ComboBox box = list.GetUIStateCollectionComboBox())
+			{
+				// The Files view takes the combo before the file list adds its layouts.
+				DataList.UIStateCollection states = new DataList.UIStateCollection();
+				states.Add(new DataList.UIState("All", new[] { name, type, list.Columns[2] }, name, null));
+				states.Add(new DataList.UIState("Names", new[] { name }, name, null));
+				list.SetUIStateCollection(states);
+				states.SetActiveState(list, "All", false);
+				Assert.Equal(new object[] { "All", "Names" }, System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Cast<object>(box.Items)));
+				Assert.Equal("All", box.SelectedItem);
+
+				box.SelectedItem = "Names";
+				Assert.Equal("Names", list.GetUIStateCollection().ActiveState);
+				Assert.Same(name, Assert.Single(list.Columns));
+			}
+		}
+
 		private static string[] Names(System.Collections.IEnumerable rows)
 		{
 			System.Collections.Generic.List<string> names = new System.Collections.Generic.List<string>();
