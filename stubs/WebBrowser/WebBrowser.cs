@@ -19,6 +19,7 @@ namespace Mono.WebKit
 	{
 		private TextBox _view;
 		private string _url;
+		private string _html;
 
 		public WebBrowser()
 		{
@@ -99,8 +100,9 @@ namespace Mono.WebKit
 		public bool Back() { return false; }
 		public bool Forward() { return false; }
 		public void Home() { }
-		public void Reload() { Go(_url); }
-		public void Reload(ReloadOption option) { Go(_url); }
+		// The page is shown again as it was read: the program may have removed its file since.
+		public void Reload() { if (_html != null) Show(_html, _url); }
+		public void Reload(ReloadOption option) { Reload(); }
 		public void Stop() { }
 		public void Go(int index) { }
 		public void Go(int index, bool relative) { }
@@ -133,6 +135,7 @@ namespace Mono.WebKit
 		private void Show(string html, string url)
 		{
 			_url = url;
+			_html = html;
 			if (html.IndexOf("<html", StringComparison.OrdinalIgnoreCase) < 0 && html.TrimStart().StartsWith("<"))
 			{
 				try
