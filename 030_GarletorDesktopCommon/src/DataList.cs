@@ -813,8 +813,10 @@ namespace Garletor.Desktop.Common
 			base.OnHandleDestroyed(e);
 		}
 
-		/// <summary>A combo box of the layouts that switches the list to the one chosen.</summary>
-		/// <summary>A combo box of the list's layouts, kept up to date as they are set and chosen.</summary>
+		/// <summary>
+		/// A combo box of the list's layouts that switches the list to the one chosen, kept up to
+		/// date as layouts are given and chosen.
+		/// </summary>
 		public ComboBox GetUIStateCollectionComboBox()
 		{
 			ComboBox box = new ComboBox();
