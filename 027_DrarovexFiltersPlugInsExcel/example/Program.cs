@@ -1,4 +1,4 @@
-// The filter host's part, in short: make a small workbook, let the spreadsheet filter extract its
+// The filter host's part, in short: make a small workbook (or take the one given), let the spreadsheet filter extract its
 // text into a tagged document (through the formatting tag merger, as the host chains them),
 // translate the texts, write them back and save the workbook.
 using System;
@@ -24,7 +24,8 @@ class Program
     static void Main(string[] args)
     {
         string path = Path.GetFullPath(args.Length > 0 ? args[0] : "example.xlsx");
-        MakeWorkbook(path);
+        if (args.Length == 0)
+            MakeWorkbook(path);
 
         TaggedDocument document = new TaggedDocument();
         IEvents filter = ((IFilterComponent)new FormattingTagMerger()).Initialise(1033, "", null, null, document);
