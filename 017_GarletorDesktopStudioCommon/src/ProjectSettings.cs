@@ -96,6 +96,7 @@ namespace Garletor.Desktop.Studio.Common
                 case Buttons.OK:
                     if (!ValidateProjectDetails())
                     {
+                        DialogResult = DialogResult.None;
                         break;
                     }
 

@@ -49,7 +49,8 @@ namespace Garletor.Desktop.Common
 						button = new Button();
 						button.Name = "_" + b.ToString().ToLowerInvariant() + "Button";
 						button.Text = GetText(b);
-						button.DialogResult = GetDialogResult(b);
+						// OK closes the form through Button_Click, so that a handler can still refuse.
+						button.DialogResult = b == Buttons.OK ? DialogResult.None : GetDialogResult(b);
 						button.Tag = b;
 						button.Click += new EventHandler(Button_Click);
 						_buttons[b] = button;
@@ -125,9 +126,9 @@ namespace Garletor.Desktop.Common
 		{
 			Button button = (Button)sender;
 			Buttons kind = (Buttons)button.Tag;
+			Form form = FindForm();
 			if (kind == Buttons.Help)
 			{
-				Form form = FindForm();
 				if (form != null)
 				{
 					// The form's own help handling (OnHelpRequested) shows the help, as F1 would.
@@ -136,8 +137,26 @@ namespace Garletor.Desktop.Common
 						.Invoke(form, new object[] { new HelpEventArgs(p) });
 				}
 			}
+			if (kind == Buttons.OK && form != null && form.Modal)
+			{
+				// Mono closes a modal form as soon as its DialogResult is set, before a handler could
+				// set it back to None; so the handlers run from FormClosing, which None cancels.
+				form.FormClosing += new FormClosingEventHandler(Form_FormClosing);
+				form.DialogResult = DialogResult.OK;
+				return;
+			}
 			if (ButtonClicked != null)
 				ButtonClicked(button, kind);
+		}
+
+		private void Form_FormClosing(object sender, FormClosingEventArgs e)
+		{
+			Form form = (Form)sender;
+			form.FormClosing -= new FormClosingEventHandler(Form_FormClosing);
+			if (ButtonClicked != null)
+				ButtonClicked(GetButton(Buttons.OK), Buttons.OK);
+			if (form.DialogResult == DialogResult.None)
+				e.Cancel = true;
 		}
 
 		protected override void OnCreateControl()
