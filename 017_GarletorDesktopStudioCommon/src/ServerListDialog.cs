@@ -53,6 +53,7 @@ namespace Garletor.Desktop.Studio.Common
 			// Rebinding after each change keeps the rows in step with the application's server
 			// list.
 			serversList.DataSource = Servers;
+			enableControls();
 		}
 
 		/// <summary>The name of the list's only column.</summary>

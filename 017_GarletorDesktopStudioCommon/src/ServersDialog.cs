@@ -702,6 +702,7 @@ namespace Garletor.Desktop.Studio.Common
             // Replacing the data source rebuilds the rows, so callers look rows up again with
             // GetServerRow afterwards.
             _serverDataList.DataSource = remoteServers;
+            UpdateButtons();
         }
 
         /// <summary>
