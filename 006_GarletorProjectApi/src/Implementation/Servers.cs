@@ -513,6 +513,11 @@ namespace Garletor.ProjectApi.Implementation
         public int Port { get { return _port; } set { _port = value; _application.SaveServers(); } }
         public ServerType Type { get { return _type; } set { _type = value; _application.SaveServers(); } }
         public bool UseSecureConnection { get { return _useSecureConnection; } set { _useSecureConnection = value; _application.SaveServers(); } }
+
+        public override string ToString()
+        {
+            return _name;
+        }
     }
 
     /// <summary>The connection profiles of a server; the first one added is the default until another is chosen.</summary>
