@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Windows.Forms;
 using Garletor.Desktop.Common;
 using Xunit;
 
@@ -50,6 +51,40 @@ namespace Garletor.Tests.DesktopCommon
 
 				container.Data = null;
 				Assert.Null(general.Shown);
+			}
+		}
+
+		[Fact]
+		public void ARefusedOkKeepsTheModalDialogOpen()
+		{
+			// As the options dialog does: OK with a refusing page sets DialogResult back to None.
+			using (Form form = new Form())
+			{
+				PropertyPageContainer container = new PropertyPageContainer();
+				ButtonPanel panel = new ButtonPanel();
+				form.Controls.Add(container);
+				form.Controls.Add(panel);
+				Page page = new Page("General", new List<string>());
+				page.Valid = false;
+				container.Add(page);
+				panel.ButtonClicked += delegate(Button sender, Buttons button)
+				{
+					if (button == Buttons.OK && !container.ValidateInput())
+						form.DialogResult = DialogResult.None;
+				};
+				int closed = 0;
+				bool closedOnRefusal = true;
+				form.FormClosed += delegate { closed++; };
+				form.Shown += delegate
+				{
+					panel.PerformClick(Buttons.OK);
+					closedOnRefusal = closed > 0;
+					page.Valid = true;
+					panel.PerformClick(Buttons.OK);
+				};
+				Assert.Equal(DialogResult.OK, form.ShowDialog());
+				Assert.False(closedOnRefusal);
+				Assert.Equal(1, closed);
 			}
 		}
 	}
