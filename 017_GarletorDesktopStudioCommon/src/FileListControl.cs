@@ -1276,10 +1276,9 @@ namespace Garletor.Desktop.Studio.Common
 				FileListItem item = (FileListItem)row.DataObject.Obj;
 				int untranslatedWordCount = Convert.ToInt32(data);
 
-                // Counts are shown only for target language files. Source files and rows without a
-                // language file get a fixed label, whatever the data says. As with the word count,
-                // -1 means not available.
-                if (item.LanguageFile != null && !item.LanguageFile.IsSource)
+                // Counts are shown for every file but source language files, which get a fixed
+                // label, whatever the data says. As with the word count, -1 means not available.
+                if (item.LanguageFile == null || !item.LanguageFile.IsSource)
                 {
                     if (untranslatedWordCount != -1)
                     {

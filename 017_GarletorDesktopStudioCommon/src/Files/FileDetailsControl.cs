@@ -157,12 +157,12 @@ namespace Garletor.Desktop.Studio.Common.Files
 				? ((ITranslatableFile) _projectFile).LatestRevision.Filename
 				: _projectFile.Filename);
 
-			// This cast assumes every file shown here implements ILanguageFile. Any other file
-			// throws InvalidCastException.
-			ILanguageFile languageFile = (ILanguageFile) _projectFile;
-			_fileLanguagesLabel.SourceLanguage = languageFile.Project.SourceLanguage;
-			// Source files have no target of their own, so an empty Language(0) is passed instead.
-			_fileLanguagesLabel.TargetLanguage = languageFile.IsSource ? new Language(0) : languageFile.Language;
+			// Files without a language, such as verification reports, are no ILanguageFile.
+			ILanguageFile languageFile = _projectFile as ILanguageFile;
+			_fileLanguagesLabel.SourceLanguage = _projectFile.Project.SourceLanguage;
+			// Source files and files without a language have no target of their own, so an empty
+			// Language(0) is passed instead.
+			_fileLanguagesLabel.TargetLanguage = (languageFile == null || languageFile.IsSource) ? new Language(0) : languageFile.Language;
 			// DateTime.MaxValue marks a project with no due date, and then the label is left
 			// blank.
 			_dueDateLabel.Text = (_projectFile.Project.DueDate != DateTime.MaxValue)
