@@ -104,6 +104,8 @@ namespace Garletor.Desktop.Common
 				CollectionWithEvents now = value as CollectionWithEvents;
 				if (now != null)
 					now.Changed += new EventHandler(DataSource_Changed);
+				// Binding the loaded rows ends loading, as StopLoading does.
+				_loading = false;
 				Reload();
 			}
 		}
@@ -242,13 +244,13 @@ namespace Garletor.Desktop.Common
 			}
 		}
 
-		/// <summary>Whether the rows are being loaded (between StartLoading and StopLoading).</summary>
+		/// <summary>Whether the rows are being loaded (between StartLoading and StopLoading or a DataSource set).</summary>
 		public bool IsLoading
 		{
 			get { return _loading; }
 		}
 
-		/// <summary>Shows that the rows are being loaded until StopLoading.</summary>
+		/// <summary>Shows that the rows are being loaded until StopLoading or a DataSource set.</summary>
 		public void StartLoading()
 		{
 			_loading = true;

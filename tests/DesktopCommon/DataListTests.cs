@@ -134,6 +134,18 @@ namespace Garletor.Tests.DesktopCommon
 			}
 		}
 
+		[Fact]
+		public void DataSourceSetWhileLoadingEndsLoading()
+		{
+			// The verification plug-ins dialog starts loading and then only sets the loaded list.
+			using (DataList list = new DataList())
+			{
+				list.StartLoading();
+				list.DataSource = Fields();
+				Assert.False(list.IsLoading);
+			}
+		}
+
 		private static string[] Names(System.Collections.IEnumerable rows)
 		{
 			System.Collections.Generic.List<string> names = new System.Collections.Generic.List<string>();
