@@ -31,6 +31,11 @@ namespace Garletor.Tests.Plugins
 
 		public override void Dispose()
 		{
+			// The editor keeps its plug-ins' flags in the user's registry; every test starts with all on.
+			foreach (IPlugin plugin in _tagEditor.PlugInManager.RegisteredPlugins)
+			{
+				plugin.IsActive = true;
+			}
 			_application.Dispose();
 			base.Dispose();
 		}
@@ -79,8 +84,10 @@ namespace Garletor.Tests.Plugins
 			}
 
 			Assert.False(_tagEditor.PlugInManager.RegisteredPlugins[GenericTagVerifierId].IsActive);
-			using (PluginInfoList list = LoadList(null))
+			// A new editor, as in the next run of the program, keeps the flag.
+			using (PluginInfoList list = new PluginInfoList(_server, new ApplicationClass()))
 			{
+				list.Load();
 				Assert.False(list[GenericTagVerifierId].Enabled);
 			}
 		}

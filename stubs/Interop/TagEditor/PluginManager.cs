@@ -1,12 +1,14 @@
 // Stand-in for the tag editor's verification plug-in manager (Drarovex.Interop.TagEditor.PlugInManager
 // of the native COM server). It registers the program's own .NET verification plug-ins that are
-// installed beside it, takes further .NET registrations, and keeps the plug-ins' settings in a
-// settings store that is loaded from and saved to SettingsFilePath.
+// installed beside it, takes further .NET registrations, keeps whether each plug-in is active in the
+// current user's registry, and keeps the plug-ins' settings in a settings store that is loaded from
+// and saved to SettingsFilePath.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using Garletor.Interop.ConfigurablePlugins;
+using Microsoft.Win32;
 
 namespace Drarovex.Interop.TagEditor
 {
@@ -157,10 +159,14 @@ namespace Drarovex.Interop.TagEditor
     }
 
     /// <summary>
-    /// A registered .NET plug-in; it is active until it is switched off.
+    /// A registered .NET plug-in; it is active until it is switched off, which the current user's
+    /// registry keeps from one run to the next.
     /// </summary>
     internal sealed class RegisteredPlugin : PlugIn
     {
+        private const string PluginsKey = "Software\\Drarovex\\TagEditor\\PlugIns\\";
+        private const string ActiveValue = "Active";
+
         private readonly Application _application;
 
         public RegisteredPlugin(Application application, string id, string name, string categoryId, string assemblyUri, string typeName)
@@ -171,7 +177,6 @@ namespace Drarovex.Interop.TagEditor
             CategoryId = categoryId;
             DotNetAssemblyUri = assemblyUri;
             DotNetTypeName = typeName;
-            IsActive = true;
         }
 
         public Application Application
@@ -179,7 +184,23 @@ namespace Drarovex.Interop.TagEditor
             get { return _application; }
         }
 
-        public bool IsActive { get; set; }
+        public bool IsActive
+        {
+            get
+            {
+                using (RegistryKey key = Registry.CurrentUser.OpenSubKey(PluginsKey + PluginId))
+                {
+                    return key == null || Convert.ToInt32(key.GetValue(ActiveValue, 1)) != 0;
+                }
+            }
+            set
+            {
+                using (RegistryKey key = Registry.CurrentUser.CreateSubKey(PluginsKey + PluginId))
+                {
+                    key.SetValue(ActiveValue, value ? 1 : 0, RegistryValueKind.DWord);
+                }
+            }
+        }
         public string PluginId { get; private set; }
         public string Name { get; private set; }
         public string CategoryId { get; private set; }
