@@ -50,5 +50,23 @@ namespace Garletor.Tests.Interop
             Assert.Equal("</b>", message.Tag);
             Assert.Equal(ttx, message.FileName);
         }
+
+        [Fact]
+        public void GenericTagVerifierNamesTheTagTheTranslationLeavesOpen()
+        {
+            // The paragraph's tags are external (outside the unit); the translation leaves <i> open.
+            string ttx = WriteTemp("help.htm.ttx",
+                "<?xml version=\"1.0\"?><TaggedText><FrontMatter>" +
+                "<UserSettings DataType=\"HTML\" SourceLanguage=\"EN-US\" TargetLanguage=\"ES-PE\"/>" +
+                "</FrontMatter><Body><Raw><ut Type=\"start\" Style=\"external\" DisplayText=\"p\">&lt;p&gt;</ut><Tu>" +
+                "<Tuv Lang=\"EN-US\">Sow the <ut Type=\"start\" DisplayText=\"i\">&lt;i&gt;</ut>tomato<ut Type=\"end\" DisplayText=\"i\">&lt;/i&gt;</ut> seeds in March.</Tuv>" +
+                "<Tuv Lang=\"ES-PE\">Siembre las semillas de <ut Type=\"start\" DisplayText=\"i\">&lt;i&gt;</ut>tomate en marzo.</Tuv>" +
+                "</Tu><ut Type=\"end\" Style=\"external\" DisplayText=\"p\">&lt;/p&gt;</ut></Raw></Body></TaggedText>");
+            IVerificationPlugIn plugin = new Garletor.ProjectApi.AutomaticTasks.Verification.GenericTagVerifier.Verifier();
+
+            Message message = Assert.Single(plugin.Verify(ttx, null, null).Cast<Message>());
+
+            Assert.Equal("i", message.Tag);
+        }
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the tag editor's native tag verifier plug-in (coclass
 // Drarovex.Interop.Verifier.VerifierPlugInClass). It checks that the tags of the translation in a
-// bilingual TTX file pair up: every end tag closes an open start tag and every start tag is closed.
+// bilingual TTX file pair up: every end tag closes an open start tag of its name and every start tag
+// is closed. The external tags around the units (outside a Tu) are not the translation's.
 using System;
 using System.Collections.Generic;
 using System.Xml;
@@ -34,15 +35,16 @@ namespace Drarovex.Interop.Verifier
         }
 
         /// <summary>
-        /// Walks the translation (every tag outside the source-language Tuv of a Tu) in file order.
-        /// The source Tuv is the one whose Lang is the header's SourceLanguage, else the first one.
+        /// Walks the translation (the tags of each Tu's Tuv that is not the source-language one) in
+        /// file order. The source Tuv is the one whose Lang is the header's SourceLanguage, else the
+        /// first one.
         /// </summary>
         public void Verify(Document Document, Messages Errors)
         {
             string file = Document.FullName;
-            Stack<TagPosition> open = new Stack<TagPosition>();
+            List<TagPosition> open = new List<TagPosition>();
             string sourceLanguage = null;
-            bool inSourceTuv = false;
+            bool inTargetTuv = false;
             int tuvDepth = -1;
             bool firstTuvOfTu = false;
 
@@ -53,7 +55,7 @@ namespace Drarovex.Interop.Verifier
                 {
                     if (reader.NodeType == XmlNodeType.EndElement && reader.Name == "Tuv")
                     {
-                        inSourceTuv = false;
+                        inTargetTuv = false;
                         continue;
                     }
                     if (reader.NodeType != XmlNodeType.Element)
@@ -70,17 +72,17 @@ namespace Drarovex.Interop.Verifier
                             break;
                         case "Tuv":
                             string lang = reader.GetAttribute("Lang");
-                            inSourceTuv = String.IsNullOrEmpty(sourceLanguage)
+                            inTargetTuv = !(String.IsNullOrEmpty(sourceLanguage)
                                 ? firstTuvOfTu
-                                : String.Equals(lang, sourceLanguage, StringComparison.OrdinalIgnoreCase);
+                                : String.Equals(lang, sourceLanguage, StringComparison.OrdinalIgnoreCase));
                             firstTuvOfTu = false;
                             if (reader.IsEmptyElement)
                             {
-                                inSourceTuv = false;
+                                inTargetTuv = false;
                             }
                             break;
                         case "ut":
-                            if (!inSourceTuv)
+                            if (inTargetTuv)
                             {
                                 CheckTag(reader, file, open, Errors);
                             }
@@ -97,7 +99,7 @@ namespace Drarovex.Interop.Verifier
             }
         }
 
-        private static void CheckTag(XmlTextReader reader, string file, Stack<TagPosition> open, Messages errors)
+        private static void CheckTag(XmlTextReader reader, string file, List<TagPosition> open, Messages errors)
         {
             string type = reader.GetAttribute("Type");
             TagPosition tag = new TagPosition();
@@ -115,13 +117,14 @@ namespace Drarovex.Interop.Verifier
 
             if (String.Equals(type, "start", StringComparison.OrdinalIgnoreCase))
             {
-                open.Push(tag);
+                open.Add(tag);
             }
             else if (String.Equals(type, "end", StringComparison.OrdinalIgnoreCase))
             {
-                if (open.Count > 0)
+                int start = open.FindLastIndex(t => String.Equals(Name(t.Text), Name(tag.Text), StringComparison.OrdinalIgnoreCase));
+                if (start >= 0)
                 {
-                    open.Pop();
+                    open.RemoveAt(start);
                 }
                 else
                 {
@@ -130,6 +133,14 @@ namespace Drarovex.Interop.Verifier
                         teLocationType.teLocationTypeBilingualFile, teSegmentReference.teSegmentReferenceText);
                 }
             }
+        }
+
+        /// <summary>The element name of a tag's text: "i" for "i", "&lt;i&gt;" and "&lt;/i&gt;".</summary>
+        private static string Name(string text)
+        {
+            string name = (text ?? "").TrimStart('<', '/', ' ');
+            int end = name.IndexOfAny(new char[] { ' ', '\t', '\r', '\n', '/', '>' });
+            return end < 0 ? name : name.Substring(0, end);
         }
 
         private struct TagPosition
