@@ -635,8 +635,9 @@ namespace Drarovex.Interop.TMFileServices
   }
 
 #if TMFILESERVICES_COM_SERVER
-  // The native server's coclass cannot be created under Mono: the managed stand-in of the same
-  // name in stubs/TMFileServices takes its place in this build.
+  // The native server's coclasses (this one and CleanupTaskClass below) cannot be created under
+  // Mono: the managed stand-ins of the same names in stubs/TMFileServices take their place in this
+  // build.
   /// <summary>
   /// The COM class is created through its CLSID. The event string is a double-null-terminated list
   /// naming the source interface that the event provider connects to.
@@ -694,7 +695,6 @@ namespace Drarovex.Interop.TMFileServices
     [MethodImpl(MethodImplOptions.InternalCall)]
     public virtual extern void GetParameters(out int pVal1, out int pVal2, out int pVal3, out int pVal4);
   }
-#endif
 
   /// <summary>
   /// Same member layout and DispIds as AnalyseTaskClass, so code that switches between the two task
@@ -741,6 +741,7 @@ namespace Drarovex.Interop.TMFileServices
     [MethodImpl(MethodImplOptions.InternalCall)]
     public virtual extern void GetParameters(out int pVal1, out int pVal2, out int pVal3, out int pVal4);
   }
+#endif
 
   /// <summary>
   /// Each results accessor takes a category enum for its own task kind and returns a

@@ -2,7 +2,7 @@
 // project file into segments (a bilingual .ttx file into its translation units and the
 // untranslated text around them, another file into the sentences of its text, markup left out)
 // and writes pre-translated units back, into the .ttx itself or into a new <file>.ttx beside
-// another file.
+// another file; a .ttx is also written back in its original format.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -129,6 +129,45 @@ namespace Drarovex.Interop.TMFileServices
         public void Save()
         {
             _dom.Save(OutputPath);
+        }
+
+        /// <summary>
+        /// Writes a .ttx in its original format, under its name without ".ttx": the target text of
+        /// each unit (the source text where it has no target), the tags' own text, and the rest of
+        /// the document as it stands.
+        /// </summary>
+        public void SaveOriginal()
+        {
+            if (!_isBilingual)
+                throw new InvalidOperationException(string.Format("{0} is not a bilingual file.", _path));
+            StringBuilder text = new StringBuilder();
+            AppendOriginal(_dom.SelectSingleNode("//Body") ?? _dom.DocumentElement, text);
+            File.WriteAllText(Path.ChangeExtension(_path, null), text.ToString());
+        }
+
+        private void AppendOriginal(XmlNode node, StringBuilder text)
+        {
+            foreach (XmlNode child in node.ChildNodes)
+            {
+                if (child.NodeType == XmlNodeType.Element && child.Name == "Tu")
+                {
+                    XmlElement source = SourceVariant((XmlElement)child), shown = source;
+                    foreach (XmlElement variant in ((XmlElement)child).GetElementsByTagName("Tuv"))
+                    {
+                        if (variant != source)
+                        {
+                            shown = variant;
+                            break;
+                        }
+                    }
+                    if (shown != null)
+                        AppendOriginal(shown, text);
+                }
+                else if (child.NodeType == XmlNodeType.Element)
+                    AppendOriginal(child, text);
+                else if (child.NodeType == XmlNodeType.Text || child.NodeType == XmlNodeType.CDATA || child.NodeType == XmlNodeType.Whitespace || child.NodeType == XmlNodeType.SignificantWhitespace)
+                    text.Append(child.Value);
+            }
         }
 
         private void ReplaceText(XmlText node, List<KeyValuePair<Segment, Match>> translations)

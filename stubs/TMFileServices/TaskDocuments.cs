@@ -114,6 +114,7 @@ namespace Drarovex.Interop.TMFileServices
                 case tmfsFileService.tmfsFileServiceAnalyse: return Result(service, (int)tmfsAnalyseCategory.tmfsAnalyseTotal);
                 case tmfsFileService.tmfsFileServiceTranslate: return Result(service, (int)tmfsTranslateCategory.tmfsTranslateTotal);
                 case tmfsFileService.tmfsFileServiceUpdateTm: return Result(service, (int)tmfsUpdateTmCategory.tmfsUpdateTmTotal);
+                case tmfsFileService.tmfsFileServiceCleanup: return Result(service, (int)tmfsCleanupCategory.tmfsCleanupTotal);
                 default: return Result(service, (int)tmfsWordCountCategory.tmfsWordCountTotal);
             }
         }

@@ -276,26 +276,40 @@ namespace Garletor.ProjectApi.Implementation
     }
 
     /// <summary>
-    /// Finalizes the target files: they are the files delivered, and they get the workflow's
-    /// last automatic status (Finalized).
+    /// Finalizes the target files: the engine's cleanup converts the bilingual ones back to their
+    /// original format (which becomes the file's current name, the one delivered), and they get
+    /// the workflow's last automatic status (Finalized).
     /// </summary>
-    internal class FinalizeStep : TaskStep
+    internal class FinalizeStep : FileServicesStep
     {
         public override void Execute(IExecutingAutomaticTask task)
         {
             IFileStatus finalized = Array.FindLast(task.Project.Workflow.FileStatuses, s => s.IsAutomatic);
+            int allFiles = Math.Max(1, task.Files.Length), filesBefore = 0;
             foreach (KeyValuePair<Language, List<IExecutingTaskFile>> group in ByLanguage(task, true))
             {
                 if (Cancelled)
                     return;
                 XmlElement report = NewReport(task, group.Key);
-                List<ILocalizableFile> done = new List<ILocalizableFile>();
+                List<IExecutingTaskFile> bilingual = new List<IExecutingTaskFile>();
                 foreach (IExecutingTaskFile file in group.Value)
                 {
                     if (!File.Exists(file.ProjectFile.LocalFilePath))
                         Fail(new IExecutingTaskFile[] { file }, string.Format("The target file {0} is missing.", file.ProjectFile.LocalFilePath));
-                    else
+                    else if (file.TranslatableFile.IsTTX)
+                        bilingual.Add(file);
+                }
+                Run(task, new Engine.CleanupTaskClass(), group.Key, bilingual, filesBefore, allFiles);
+                filesBefore += group.Value.Count;
+                List<ILocalizableFile> done = new List<ILocalizableFile>();
+                foreach (IExecutingTaskFile file in group.Value)
+                {
+                    if (!file.Failed)
+                    {
+                        if (bilingual.Contains(file))
+                            Own(task, file).CurrentFilename = Path.GetFileNameWithoutExtension(file.ProjectFile.LocalFilePath);
                         done.Add(file.TranslatableFile);
+                    }
                     AddFile(report, file);
                 }
                 if (finalized != null)

@@ -158,12 +158,12 @@ namespace Garletor.ProjectApi.Implementation
             _project.MarkChanged();
         }
 
-        /// <summary>Copies the file to the folder, under its name in the project (sub-folders included).</summary>
+        /// <summary>Copies the file to the folder, under its path in the project and current name.</summary>
         public void DownloadLatestVersion(string folder)
         {
             if (!File.Exists(LocalFilePath))
                 throw new FileNotFoundException(string.Format("The project file {0} is missing.", LocalFilePath), LocalFilePath);
-            string destination = Path.Combine(folder, PathUtil.ToLocalPath(_filenameInProject));
+            string destination = Path.Combine(folder, PathUtil.ToLocalPath(PathInProject + CurrentFilename));
             Directory.CreateDirectory(Path.GetDirectoryName(destination));
             File.Copy(LocalFilePath, destination, true);
         }
@@ -193,7 +193,11 @@ namespace Garletor.ProjectApi.Implementation
         public bool IsTaggedRTF { get { return Extension == ".rtf" && _fileTypeName == "WorkbenchRtf"; } }
 
         /// <summary>The name of the file as it is now, which a conversion may have changed.</summary>
-        public string CurrentFilename { get { return _currentFilename ?? Filename; } }
+        public string CurrentFilename
+        {
+            get { return _currentFilename ?? Filename; }
+            internal set { _currentFilename = value; _project.MarkChanged(); }
+        }
 
         public IWordCountInformation WordCount { get { return Counts; } }
 
