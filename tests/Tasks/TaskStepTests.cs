@@ -115,6 +115,22 @@ namespace Garletor.Tests.Tasks
 			Assert.Equal("3", xmlMessage.SelectSingleNode("Location/StartParagraph").InnerText);
 		}
 
+		[Fact]
+		public void VerifyHandsTheXmlValidatorTheTranslationOfABilingualXmlFile()
+		{
+			// The German translation of catalog.xml writes a bare "&" into the XML.
+			AddFile("catalog.xml.ttx",
+				"<?xml version=\"1.0\"?><TaggedText><FrontMatter><UserSettings DataType=\"XML\" SourceLanguage=\"EN-US\" TargetLanguage=\"DE-DE\"/></FrontMatter><Body><Raw>" +
+				"<ut Type=\"start\" Style=\"external\" DisplayText=\"item\">&lt;item&gt;</ut>" +
+				"<Tu><Tuv Lang=\"EN-US\">Tomatoes and peppers</Tuv><Tuv Lang=\"DE-DE\">Tomaten &amp; Paprika</Tuv></Tu>" +
+				"<ut Type=\"end\" Style=\"external\" DisplayText=\"item\">&lt;/item&gt;</ut></Raw></Body></TaggedText>");
+
+			IAutomaticTask task = Run("Verify");
+
+			Assert.Equal(TaskStatus.Completed, task.Status);
+			Assert.Equal("teTargetFile", VerificationMessage("catalog.xml.ttx").SelectSingleNode("Location/LocationType").InnerText);
+		}
+
 		/// <summary>The one message of the file's verification report, as the editor reads it.</summary>
 		XmlElement VerificationMessage(string filename)
 		{

@@ -324,8 +324,9 @@ namespace Garletor.ProjectApi.Implementation
 
     /// <summary>
     /// Runs the verification plug-ins that are installed and enabled for the language on each
-    /// file, writes their messages to the file's &lt;name&gt;.verificationreport.xml (which the
-    /// editor shows) and counts them in the task's report.
+    /// file (a bilingual file with its translation in the original format as the target file),
+    /// writes their messages to the file's &lt;name&gt;.verificationreport.xml (which the editor
+    /// shows) and counts them in the task's report.
     /// </summary>
     internal class VerifyStep : TaskStep
     {
@@ -373,6 +374,7 @@ namespace Garletor.ProjectApi.Implementation
             ITranslatableFile translatable = file.TranslatableFile;
             string path = translatable.LocalFilePath;
             string bilingual = translatable.IsTTX ? path : null;
+            string target = bilingual == null ? path : TargetFile(task, translatable);
             ITranslatableFile sourceFile = translatable.SourceLanguageFile;
             string source = sourceFile == null ? null : sourceFile.LocalFilePath;
 
@@ -383,9 +385,9 @@ namespace Garletor.ProjectApi.Implementation
             count = errors = 0;
             foreach (IVerificationPlugIn plugin in plugins)
             {
-                if (!plugin.IsFileSupported(bilingual, path, source))
+                if (!plugin.IsFileSupported(bilingual, target, source))
                     continue;
-                foreach (Message message in plugin.Verify(bilingual, path, source))
+                foreach (Message message in plugin.Verify(bilingual, target, source))
                 {
                     XmlElement element = XmlUtil.Add(messages, "Message");
                     XmlUtil.SetText(element, "Text", message.Text ?? "");
@@ -415,6 +417,25 @@ namespace Garletor.ProjectApi.Implementation
             Directory.CreateDirectory(Path.GetDirectoryName(reportPath));
             document.Save(reportPath);
             task.AddAuxiliaryFile(file, reportPath, "VerificationReport");
+        }
+
+        /// <summary>
+        /// The translation of a bilingual file in its original format, as Finalize writes it: the
+        /// engine's cleanup run on a copy in the working folder.
+        /// </summary>
+        static string TargetFile(IExecutingAutomaticTask task, ITranslatableFile translatable)
+        {
+            string copy = Path.Combine(task.WorkingFolder, translatable.Guid + Path.DirectorySeparatorChar.ToString() + translatable.CurrentFilename);
+            Directory.CreateDirectory(Path.GetDirectoryName(copy));
+            File.Copy(translatable.LocalFilePath, copy, true);
+            Engine.CleanupTaskClass engine = new Engine.CleanupTaskClass();
+            engine.Documents.Add(copy);
+            string error = null;
+            engine.OnErrorProcessDocument += delegate(string fileName, string message, int errorId, ref bool continueTask) { error = message; };
+            engine.Execute();
+            if (error != null)
+                throw new ProjectApiException(error);
+            return Path.ChangeExtension(copy, null);
         }
 
         /// <summary>The installed plug-ins less those the language's plug-in list disables.</summary>
