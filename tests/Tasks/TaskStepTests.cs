@@ -131,6 +131,20 @@ namespace Garletor.Tests.Tasks
 			Assert.Equal("teTargetFile", VerificationMessage("catalog.xml.ttx").SelectSingleNode("Location/LocationType").InnerText);
 		}
 
+		[Fact]
+		public void VerifyLeavesAFileThatPassesWithoutAReport()
+		{
+			AddFile("broken.xml", "<root>\n  <item>\n</root>");
+			Run("Verify");
+			ITranslatableFile file = _project.GetTranslatableFile("broken.xml", _german);
+			File.WriteAllText(file.LocalFilePath, "<root>\n  <item/>\n</root>");
+
+			IAutomaticTask task = Run("Verify");
+
+			Assert.Equal(TaskStatus.Completed, task.Status);
+			Assert.Empty(file.AuxiliaryFiles);
+		}
+
 		/// <summary>The one message of the file's verification report, as the editor reads it.</summary>
 		XmlElement VerificationMessage(string filename)
 		{

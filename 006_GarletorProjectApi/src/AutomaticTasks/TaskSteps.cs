@@ -326,7 +326,7 @@ namespace Garletor.ProjectApi.Implementation
     /// Runs the verification plug-ins that are installed and enabled for the language on each
     /// file (a bilingual file with its translation in the original format as the target file),
     /// writes their messages to the file's &lt;name&gt;.verificationreport.xml (which the editor
-    /// shows) and counts them in the task's report.
+    /// shows; a file without messages gets none) and counts them in the task's report.
     /// </summary>
     internal class VerifyStep : TaskStep
     {
@@ -407,12 +407,14 @@ namespace Garletor.ProjectApi.Implementation
                 }
             }
 
-            // The file's earlier report gives way to this one.
+            // The file's earlier report gives way to this one; a file that passes keeps none.
             foreach (IAuxiliaryFile auxiliary in translatable.AuxiliaryFiles)
             {
                 if (auxiliary.Filename.EndsWith(ReportSuffix, StringComparison.OrdinalIgnoreCase))
                     auxiliary.RemoveFromProject();
             }
+            if (count == 0)
+                return;
             string reportPath = Path.Combine(task.WorkingFolder, translatable.Guid + Path.DirectorySeparatorChar.ToString() + translatable.CurrentFilename + ReportSuffix);
             Directory.CreateDirectory(Path.GetDirectoryName(reportPath));
             document.Save(reportPath);
