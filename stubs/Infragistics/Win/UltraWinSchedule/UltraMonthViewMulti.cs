@@ -37,6 +37,14 @@ namespace Infragistics.Win.UltraWinSchedule
         public UltraMonthViewMulti()
         {
             MaxSelectionCount = 1;
+            // Mono's MonthCalendar makes its day rows Font.Height tall and draws the day names
+            // and numbers only where a whole line fits, so with a font whose line is taller (the
+            // default DejaVu Sans 8.25 pt) it shows none: the nearest smaller size that fits is
+            // taken.
+            while (TextRenderer.MeasureText("30", Font).Height > Font.Height && Font.SizeInPoints > 1)
+            {
+                Font = new System.Drawing.Font(Font.FontFamily, Font.SizeInPoints - 0.25f, Font.Style);
+            }
         }
 
         public UltraCalendarInfo CalendarInfo
