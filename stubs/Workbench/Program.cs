@@ -2,12 +2,13 @@
 // ProgID TW4Win.Application, and, copied under their names into the stand-in installation, for the
 // other programs the application starts (tag editor, alignment, licence console, the terminology
 // client and so on). It is none of them: "/RegServer" and "/UnregServer" write and remove what the
-// installation registers: the class registration (ProgID -> CLSID -> LocalServer32 = this file),
-// the installation folder (the folder above this file's), the user interface language, and the
+// installation registers for the machine: the class registration (ProgID -> CLSID ->
+// LocalServer32 = this file), the installation folder (the folder above this file's) and the
 // terminology client (its folder, "MultiTerm" beside TT, and the .NET class of its automation
-// object, MultiTermIX.Application in the MultiTermIX assembly shipped with the application). Any
-// other start shows a window naming the program it stands in for and the file it was asked to
-// open. It grants no licence.
+// object, MultiTermIX.Application in the MultiTermIX assembly shipped with the application);
+// "/RegUser" and "/UnregUser" write and remove what it registers for the user who runs it: the
+// user interface language. Any other start shows a window naming the program it stands in for and
+// the file it was asked to open. It grants no licence.
 using System;
 using System.IO;
 using System.Reflection;
@@ -39,8 +40,6 @@ namespace Drarovex.Workbench
 					key.SetValue(null, Assembly.GetExecutingAssembly().Location);
 				using (RegistryKey key = Registry.LocalMachine.CreateSubKey(InstallKey))
 					key.SetValue("InstallDir", installDir);
-				using (RegistryKey key = Registry.CurrentUser.CreateSubKey(LanguageKey))
-					key.SetValue("1033", "on");
 				using (RegistryKey key = Registry.ClassesRoot.CreateSubKey(TermProgId + @"\CLSID"))
 					key.SetValue(null, TermClsid);
 				using (RegistryKey key = Registry.ClassesRoot.CreateSubKey(@"CLSID\" + TermClsid + @"\InprocServer32"))
@@ -52,15 +51,25 @@ namespace Drarovex.Workbench
 					key.SetValue("InstallPathClient", Path.Combine(installDir, "MultiTerm"));
 				return 0;
 			}
+			if (command == "reguser")
+			{
+				using (RegistryKey key = Registry.CurrentUser.CreateSubKey(LanguageKey))
+					key.SetValue("1033", "on");
+				return 0;
+			}
 			if (command == "unregserver")
 			{
 				Registry.ClassesRoot.DeleteSubKeyTree(ProgId, false);
 				Registry.ClassesRoot.DeleteSubKeyTree(@"CLSID\" + Clsid, false);
 				Registry.LocalMachine.DeleteSubKeyTree(InstallKey, false);
-				Registry.CurrentUser.DeleteSubKeyTree(LanguageKey, false);
 				Registry.ClassesRoot.DeleteSubKeyTree(TermProgId, false);
 				Registry.ClassesRoot.DeleteSubKeyTree(@"CLSID\" + TermClsid, false);
 				Registry.LocalMachine.DeleteSubKeyTree(TermKey, false);
+				return 0;
+			}
+			if (command == "unreguser")
+			{
+				Registry.CurrentUser.DeleteSubKeyTree(LanguageKey, false);
 				return 0;
 			}
 
