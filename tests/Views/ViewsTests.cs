@@ -6,6 +6,8 @@ using Garletor.Desktop.Common;
 using Garletor.Desktop.Studio.Common;
 using Garletor.Desktop.Studio.Views.Files;
 using Garletor.Desktop.Studio.Views.Projects;
+using Garletor.Desktop.Studio.Views.Start;
+using Garletor.Desktop.Studio.View.Start.RSS;
 using Garletor.ProjectApi;
 using Garletor.Tests.NewProjectWizard;
 using Xunit;
@@ -98,6 +100,30 @@ namespace Garletor.Tests.Views
             form.Hide();
             view.UninstallView();
             form.Dispose();
+        }
+
+        [Fact]
+        public void HomeSideBarNewsBoxShowsItsFailureTitleForAFeedThatCannotBeRead()
+        {
+            string url = ApplicationOptions.RssUrl;
+            ApplicationOptions.RssUrl = System.IO.Path.Combine(StudioFixture.Root, "no-such-feed.xml");
+            try
+            {
+                StartViewSideBarControl sideBar = new StartViewSideBarControl();
+                Form form = Host(sideBar);
+                RSSView news = StudioFixture.Find<RSSView>(sideBar, "_rssView");
+                Label title = StudioFixture.Find<Label>(news, "_titleLabel");
+                Assert.True(StudioFixture.Pump(() => news.RssFeed != null));
+                Assert.False(string.IsNullOrEmpty(news.EmptyTitle));
+                Assert.Equal(news.EmptyTitle, title.Text);
+                // The title is what the top of the box shows, not hidden under the item list.
+                Assert.Same(title.Parent, news.GetChildAtPoint(new System.Drawing.Point(news.Width / 2, title.Height / 2)));
+                form.Dispose();
+            }
+            finally
+            {
+                ApplicationOptions.RssUrl = url;
+            }
         }
     }
 }
