@@ -72,6 +72,7 @@ namespace Garletor.Desktop.Studio.Settings
             // 
             resources.ApplyResources(this._styleTextBox, "_styleTextBox");
             this._styleTextBox.Name = "_styleTextBox";
+            this._styleTextBox.TextChanged += new System.EventHandler(this._styleTextBox_TextChanged);
             // 
             // _addButton
             // 
@@ -121,6 +122,11 @@ namespace Garletor.Desktop.Studio.Settings
         /// </summary>
         private void Init()
         {
+            if (_nonTranslatableParagraphs.Style == null)
+            {
+                _nonTranslatableParagraphs.Style = new TranslationMemorySettingsNonTranslatableParagraphsStyle[0];
+            }
+
             if (_nonTranslatableParagraphs.Style.Length > 0)
             {
                 _styleTextBox.Text = _nonTranslatableParagraphs.Style[0].Name;
@@ -140,6 +146,14 @@ namespace Garletor.Desktop.Studio.Settings
             
             // enable/disable buttons
             _deleteButton.Enabled = _nonTranslatableParagraphs.Style.Length > 0;
+            _addButton.Enabled = _styleTextBox.Text.Length > 0;
+        }
+
+        /// <summary>
+        /// Add is enabled while the box holds a style name, so a first style can be typed in.
+        /// </summary>
+        private void _styleTextBox_TextChanged(object sender, EventArgs e)
+        {
             _addButton.Enabled = _styleTextBox.Text.Length > 0;
         }
 
