@@ -348,6 +348,9 @@ namespace Garletor.Desktop.Studio.Settings
 				if(_currentControl != null)
 				{					
 					GuiUtil.EndCurrentEdit(_currentControl);
+					// Reading the page's settings copies what it holds outside its bindings (such
+					// as the export check boxes) into them.
+					object settings = ((SettingsCategory)_currentNode.Tag).Settings;
 				}				
 			}			
 			catch 
