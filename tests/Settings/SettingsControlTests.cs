@@ -112,6 +112,41 @@ namespace Garletor.Tests.Settings
         }
 
         [Fact]
+        public void NonTranslatableParagraphsOpenWithoutStylesAndKeepAnAddedOne()
+        {
+            using (Form form = new Form())
+            {
+                SettingsControl control = Show(form, SettingsMode.Project);
+                ProjectSettings settings = control.Settings;
+                settings.TranslationMemorySettings.NonTranslatableParagraphs.Style = null; // as read from the default settings
+                control.Settings = settings;
+
+                Control page = Open(control, "Translation Memory Settings", "Non-Translatable Paragraphs");
+                Field<TextBox>(page, "_styleTextBox").Text = "Heading";
+                Field<Button>(page, "_addButton").PerformClick();
+
+                Assert.Contains("<Style Name=\"Heading\"", SettingsUtil.SerializeTranslationMemorySettings(control.Settings.TranslationMemorySettings));
+            }
+        }
+
+        [Fact]
+        public void ExportCheckBoxesAreSaved()
+        {
+            using (Form form = new Form())
+            {
+                SettingsControl control = Show(form, SettingsMode.Project);
+                Control page = Open(control, "Translation Memory Settings", "Translation Memory Options", "Export Segments");
+                Field<Garletor.Desktop.Common.CheckGroupBox>(page, "_exportFrequentSegmentsCheckGroupBox").Checked = true;
+                Field<Garletor.Desktop.Common.CheckGroupBox>(page, "_exportUnknownSegmentsCheckGroupBox").Checked = true;
+
+                string tmXml = SettingsUtil.SerializeTranslationMemorySettings(control.Settings.TranslationMemorySettings);
+
+                Assert.Contains("DoExportFrequentSegments=\"true\"", tmXml);
+                Assert.Contains("DoExportUnknownSegments=\"true\"", tmXml);
+            }
+        }
+
+        [Fact]
         public void EveryPageOpens()
         {
             using (Form form = new Form())
