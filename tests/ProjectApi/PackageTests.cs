@@ -9,8 +9,9 @@ namespace Garletor.Tests.ProjectApi
 {
 	/// <summary>
 	/// Project and return packages as the package wizards drive them: the project manager packs
-	/// the German files, the translator imports the package as a new project on another machine
-	/// (another user data folder), and the return package brings the translation back.
+	/// the German files (not the French ones), the translator imports the package as a new
+	/// project on another machine (another user data folder), and the return package brings the
+	/// translation back.
 	/// </summary>
 	public class PackageTests : UserDataFolderTest
 	{
@@ -41,6 +42,7 @@ namespace Garletor.Tests.ProjectApi
 			{
 				IProject project = application.Servers[0].CreateNewProject("Manual", new Language("en-US"));
 				project.AddTargetLanguage(german);
+				project.AddTargetLanguage(new Language("fr-FR"));
 				project.AddTranslatableFile(source, "docs");
 				IFileStatus translated = project.Workflow.FileStatuses[2];
 				// Not yet packaged: the file lists read DateTime.MaxValue as "not set".
@@ -63,7 +65,10 @@ namespace Garletor.Tests.ProjectApi
 				ITranslatableFile target = imported.GetTranslatableFiles(german).Single();
 				Assert.Equal("Hello world", File.ReadAllText(target.LocalFilePath));
 				File.WriteAllText(target.LocalFilePath, "Hallo Welt");
-				imported.CreateReturnPackage(new ILocalizableFile[] { target }, "Done", returnPackage);
+				// The return package wizard takes the files that came in the package, not the French one.
+				ILocalizableFile[] files = imported.GetLocalizableFilesForProjectPackage();
+				Assert.Equal(target.Guid, Assert.Single(files).Guid);
+				imported.CreateReturnPackage(files, "Done", returnPackage);
 			}
 
 			using (IApplication application = StartOn("pm"))

@@ -38,9 +38,10 @@ namespace Garletor.ProjectApi.Implementation
             return _files.FindAll(f => f.Language.Equals(language) && (f.FileRole == FileRole.Translatable || f.FileRole == FileRole.Localizable)).ToArray();
         }
 
+        /// <summary>The target files a package can hold; of an imported project, those that came in a package (lie in its folder).</summary>
         public ILocalizableFile[] GetLocalizableFilesForProjectPackage()
         {
-            return _files.FindAll(f => !f.IsSource && (f.FileRole == FileRole.Translatable || f.FileRole == FileRole.Localizable)).ToArray();
+            return _files.FindAll(f => !f.IsSource && (f.FileRole == FileRole.Translatable || f.FileRole == FileRole.Localizable) && (!_isImported || File.Exists(f.LocalFilePath))).ToArray();
         }
 
         public ITranslatableFile[] GetTranslatableFilesForCalculateTranslationProgress()
