@@ -25,7 +25,15 @@ namespace Garletor.Desktop.Studio.Common.Packages
 		protected override void Run()
 		{
 			ReportProgress(0, _packageFilePath);
-			_packageImport = ServerManager.Application.ImportPackage(_packageFilePath);
+			try
+			{
+				_packageImport = ServerManager.Application.ImportPackage(_packageFilePath);
+			}
+			catch (CancelException)
+			{
+				// The user said no to a question of the import: the action ends cancelled.
+				CancelAction();
+			}
 		}
 	}
 }

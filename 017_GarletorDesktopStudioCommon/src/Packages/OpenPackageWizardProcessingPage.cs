@@ -64,18 +64,18 @@ namespace Garletor.Desktop.Studio.Common.Packages
 			
 			ServerManager.UpdateServers();
 			// Assumes the import completed and produced a project; Finish is allowed only once
-			// stopped with no error.
+			// stopped with no error and not cancelled.
 			ServerManager.CurrentProject = _action.PackageImport.Project;
 		}
 
 		public override bool CanFinish()
 		{
-			return _stopped && !_error;
+			return _stopped && !_error && _progressControl.Result != ProgressResult.Cancelled;
 		}
 
 		public override bool CanCancel()
 		{
-			return !_stopped;
+			return !_stopped || _progressControl.Result == ProgressResult.Cancelled;
 		}
 
 		private void _progressControl_Stop(object sender, EventArgs e)
