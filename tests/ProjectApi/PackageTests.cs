@@ -91,6 +91,9 @@ namespace Garletor.Tests.ProjectApi
 			{
 				using (IPackagePreviewInfo preview = application.GetPackagePreviewInfo(notAPackage))
 					Assert.False(preview.IsValid);
+				// A package file that does not exist is refused in the preview as well.
+				using (IPackagePreviewInfo preview = application.GetPackagePreviewInfo(Path.Combine(_root, "missing" + FileTypes.ProjectPackageFileExtension)))
+					Assert.False(preview.IsValid);
 				Assert.Throws<ProjectApiException>(() => application.ImportPackage(notAPackage));
 			}
 		}

@@ -208,6 +208,10 @@ namespace Garletor.ProjectApi.Implementation
             {
                 _error = ex.Message;
             }
+            catch (FileNotFoundException ex)
+            {
+                _error = ex.Message;
+            }
         }
 
         public bool IsDisposed { get; private set; }
