@@ -29,6 +29,7 @@ namespace Garletor.Desktop.Studio.Application
 		private bool _isPreloading;
 		private bool _continueAfterPreloading;
 		private static string _parameter;
+		private AutoResetEvent _splashScreenCreated = new AutoResetEvent(false);
 
 		public static ApplicationUtil Instance
 		{
@@ -320,17 +321,17 @@ namespace Garletor.Desktop.Studio.Application
 				thread.IsBackground = true;
 				thread.Start();
 
-				// The splash is built before the UI goes on: fonts are not set up on two threads at
-				// once (Mono's libgdiplus crashes then).
-				for (int i = 0; AppUtil.SplashScreen == null && i < 500; i++)
-					Thread.Sleep(10);
+				// The splash is built, and its handle created, before the UI goes on: fonts are not
+				// set up on two threads at once (Mono's libgdiplus crashes then), and BeginInvoke
+				// needs the handle.
+				_splashScreenCreated.WaitOne();
 			}
 		}
 
 		private void SplashScreenWorker()
 		{
 			SplashScreen splashForm = new SplashScreen();
-			AppUtil.SplashScreen = splashForm;
+			splashForm.HandleCreated += delegate { AppUtil.SplashScreen = splashForm; _splashScreenCreated.Set(); };
 			// The splash has its own message loop here, so it keeps repainting while the main
 			// thread builds the UI.
 			System.Windows.Forms.Application.Run(splashForm);
