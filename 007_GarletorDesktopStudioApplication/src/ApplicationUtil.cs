@@ -29,7 +29,7 @@ namespace Garletor.Desktop.Studio.Application
 		private bool _isPreloading;
 		private bool _continueAfterPreloading;
 		private static string _parameter;
-		private AutoResetEvent _splashScreenCreated = new AutoResetEvent(false);
+		private AutoResetEvent _splashScreenShown = new AutoResetEvent(false);
 
 		public static ApplicationUtil Instance
 		{
@@ -321,17 +321,17 @@ namespace Garletor.Desktop.Studio.Application
 				thread.IsBackground = true;
 				thread.Start();
 
-				// The splash is built, and its handle created, before the UI goes on: fonts are not
-				// set up on two threads at once (Mono's libgdiplus crashes then), and BeginInvoke
-				// needs the handle.
-				_splashScreenCreated.WaitOne();
+				// The splash is built and shown before the UI goes on: fonts are not set up on two
+				// threads at once (Mono's libgdiplus crashes then), BeginInvoke needs the handle, and
+				// a close that arrives while Mono shows the form is lost.
+				_splashScreenShown.WaitOne();
 			}
 		}
 
 		private void SplashScreenWorker()
 		{
 			SplashScreen splashForm = new SplashScreen();
-			splashForm.HandleCreated += delegate { AppUtil.SplashScreen = splashForm; _splashScreenCreated.Set(); };
+			splashForm.Shown += delegate { AppUtil.SplashScreen = splashForm; _splashScreenShown.Set(); };
 			// The splash has its own message loop here, so it keeps repainting while the main
 			// thread builds the UI.
 			System.Windows.Forms.Application.Run(splashForm);

@@ -72,9 +72,12 @@ namespace Garletor.Desktop.Studio.Application
 
 		#endregion
 
+		/// <summary>
+		/// Closing ends the splash's own message loop (ApplicationUtil.SplashScreenWorker).
+		/// </summary>
 		public void HideSplashScreen()
 		{
-			BeginInvoke(new ThreadStart(this.Hide));
+			BeginInvoke(new ThreadStart(this.Close));
 		}
 		
 

@@ -39,6 +39,8 @@ namespace Garletor.Desktop.Studio.Common
 			if (_splashScreen != null)
 			{
 				_splashScreen.HideSplashScreen();
+				// A closed splash is not reached again; a later launch starts a new one.
+				_splashScreen = null;
 			}
 		}
 
