@@ -1426,6 +1426,10 @@ namespace Garletor.Desktop.Studio.Main
 
 		protected override void OnClosing(CancelEventArgs e)
 		{
+			// Mono's Application.Exit, called below, raises this form's closing again.
+			if (AppUtil.IsExiting)
+				return;
+
 			// Cancel is forced back to false after the base call, so closing cannot be vetoed by
 			// Closing handlers.
 			base.OnClosing(e);
