@@ -339,6 +339,11 @@ namespace Garletor.Desktop.Studio.Application
 
 		private void ApplicationExit(object sender, EventArgs e)
 		{
+			// Mono raises ApplicationExit also when the splash's message loop ends while the main
+			// thread runs none; only the main window's exit (MainForm.OnClosing) ends the program.
+			if (!AppUtil.IsExiting)
+				return;
+
 			TagEditorWrapper.DisposeAll();
 			SaveSettings();
 		}
