@@ -12,8 +12,8 @@ namespace Garletor.Desktop.Studio.Common
 	{
 		public const string RssUrlDefault = "";
 		public const int LeadTimeDefault = 7;
-		public const int ProjectsListSizeDefault = 10;
-		public const int FilesListSizeDefault = 10;
+		public const int ProjectsListSizeDefault = 4;
+		public const int FilesListSizeDefault = 4;
 
 		private const string KeyPrefix = "ApplicationOptions.";
 		private static int _updateCount;

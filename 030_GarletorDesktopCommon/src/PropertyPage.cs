@@ -58,8 +58,9 @@ namespace Garletor.Desktop.Common
 
 	/// <summary>
 	/// Property pages shown as tabs; the container itself is the list of its pages. ValidateInput
-	/// asks every page in order and selects the first that refuses; Save, Cancel and
-	/// ResetToDefaults go to every page.
+	/// asks every page in order and selects the first that refuses; Save and Cancel go to every
+	/// page that was loaded (a page loads when its tab is first shown), ResetToDefaults to every
+	/// page.
 	/// </summary>
 	public class PropertyPageContainer : UserControl, IList
 	{
@@ -149,13 +150,15 @@ namespace Garletor.Desktop.Common
 		public void Save()
 		{
 			foreach (PropertyPage p in _pages)
-				p.OnSave();
+				if (p.Created)
+					p.OnSave();
 		}
 
 		public void Cancel()
 		{
 			foreach (PropertyPage p in _pages)
-				p.OnCancel();
+				if (p.Created)
+					p.OnCancel();
 		}
 
 		public void ResetToDefaults()

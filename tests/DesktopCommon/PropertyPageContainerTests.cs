@@ -46,8 +46,15 @@ namespace Garletor.Tests.DesktopCommon
 				log.Clear();
 				details.Valid = true;
 				Assert.True(container.ValidateInput());
-				container.Save();
-				Assert.Equal(new[] { "General.Validate", "Details.Validate", "Other.Validate", "General.Save", "Details.Save", "Other.Save" }, log.ToArray());
+				// Only the page whose tab was shown (Details, selected above) has loaded, and only it saves.
+				using (Form form = new Form())
+				{
+					form.Controls.Add(container);
+					form.Show();
+					container.Save();
+					form.Controls.Remove(container);
+				}
+				Assert.Equal(new[] { "General.Validate", "Details.Validate", "Other.Validate", "Details.Save" }, log.ToArray());
 
 				container.Data = null;
 				Assert.Null(general.Shown);
