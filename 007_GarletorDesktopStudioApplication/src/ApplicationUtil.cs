@@ -334,7 +334,8 @@ namespace Garletor.Desktop.Studio.Application
 			splashForm.Shown += delegate { AppUtil.SplashScreen = splashForm; _splashScreenShown.Set(); };
 			// The splash has its own message loop here, so it keeps repainting while the main
 			// thread builds the UI.
-			System.Windows.Forms.Application.Run(splashForm);
+			System.Windows.Forms.Application.Run(splashForm.Context);
+			splashForm.Dispose();
 		}
 
 		private void ApplicationExit(object sender, EventArgs e)

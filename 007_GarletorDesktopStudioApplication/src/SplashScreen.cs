@@ -19,10 +19,14 @@ namespace Garletor.Desktop.Studio.Application
 	
 		private System.ComponentModel.Container components;
 
+		/// <summary>The splash's own message loop, which HideSplashScreen ends.</summary>
+		public readonly ApplicationContext Context;
+
 		public SplashScreen()
 		{
 			// Required for Windows Form Designer support
 			InitializeComponent();
+			Context = new ApplicationContext(this);
 
 			Text = System.Windows.Forms.Application.ProductName;
 			_pictureBox.Paint += new PaintEventHandler(this._pictureBox_Paint);
@@ -73,11 +77,13 @@ namespace Garletor.Desktop.Studio.Application
 		#endregion
 
 		/// <summary>
-		/// Closing ends the splash's own message loop (ApplicationUtil.SplashScreenWorker).
+		/// Ends the splash's own message loop while the form still exists (Mono loses the loop's
+		/// quit message when the form is closed first); ApplicationUtil.SplashScreenWorker then
+		/// disposes the form.
 		/// </summary>
 		public void HideSplashScreen()
 		{
-			BeginInvoke(new ThreadStart(this.Close));
+			BeginInvoke(new ThreadStart(Context.ExitThread));
 		}
 		
 
