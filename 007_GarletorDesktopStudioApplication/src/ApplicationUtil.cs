@@ -322,8 +322,7 @@ namespace Garletor.Desktop.Studio.Application
 				thread.Start();
 
 				// The splash is built and shown before the UI goes on: fonts are not set up on two
-				// threads at once (Mono's libgdiplus crashes then), BeginInvoke needs the handle, and
-				// a close that arrives while Mono shows the form is lost.
+				// threads at once (Mono's libgdiplus crashes then), and BeginInvoke needs its handle.
 				_splashScreenShown.WaitOne();
 			}
 		}
@@ -333,7 +332,7 @@ namespace Garletor.Desktop.Studio.Application
 			SplashScreen splashForm = new SplashScreen();
 			splashForm.Shown += delegate { AppUtil.SplashScreen = splashForm; _splashScreenShown.Set(); };
 			// The splash has its own message loop here, so it keeps repainting while the main
-			// thread builds the UI.
+			// thread builds the UI, until HideSplashScreen ends it.
 			System.Windows.Forms.Application.Run(splashForm.Context);
 			splashForm.Dispose();
 		}

@@ -39,7 +39,7 @@ namespace Garletor.Desktop.Studio.Common
 			if (_splashScreen != null)
 			{
 				_splashScreen.HideSplashScreen();
-				// A closed splash is not reached again; a later launch starts a new one.
+				// A hidden splash is gone; a later launch that needs one starts a new one.
 				_splashScreen = null;
 			}
 		}
