@@ -315,6 +315,10 @@ namespace Garletor.Desktop.Common
 
 		private void Init()
 		{
+			// The size that pages laying out their controls in code use, so their anchored controls
+			// keep their margins to the right and bottom edges (against the default 150x150 they
+			// ran off).
+			Size = new Size(465, 240);
 			_bodyPanel = new Panel();
 			_bodyPanel.Name = "_bodyPanel";
 			_bodyPanel.Dock = DockStyle.Fill;

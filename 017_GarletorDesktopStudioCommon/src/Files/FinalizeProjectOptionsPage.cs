@@ -27,9 +27,6 @@ namespace Garletor.Desktop.Studio.Common.Files
 			Title = StringResources.FinalizeProjectOptionsPage_Title;
 			SubTitle = StringResources.FinalizeProjectWizard_OptionsPage_SelectOption;
 			Image = ImageResources.Finalize;
-			// The size the bounds below are laid out in, so the anchored controls keep their
-			// margins to the right and bottom edges (against the default 150x150 they ran off).
-			Size = new Size(465, 240);
 
 			_updateTranslationMemoryCheckBox.Text = StringResources.FinalizeProjectOptionsPage_UpdateTranslationMemory;
 			_updateTranslationMemoryCheckBox.Bounds = new Rectangle(12, 8, 440, 20);
