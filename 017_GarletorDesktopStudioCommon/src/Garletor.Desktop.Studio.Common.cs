@@ -231,7 +231,18 @@ namespace Garletor.Desktop.Studio.Common {
         private Garletor.ProjectApi.Credential ShowSynergyServerLogonDialog(Garletor.ProjectApi.IRemoteServer server, Garletor.ProjectApi.Credential credential) {
             // Invoke runs the dialog on the UI thread and blocks the calling thread until it
             // closes, so a worker thread can ask for a logon and get the result back.
-            return (Garletor.ProjectApi.Credential)AppUtil.MainForm.Invoke(new ShowSynergyServerLogonDialogDelegate(ShowSynergyServerLogonDialogImpl), new object[] { server, credential });
+            return (Garletor.ProjectApi.Credential)InvokeOnMainForm(new ShowSynergyServerLogonDialogDelegate(ShowSynergyServerLogonDialogImpl), new object[] { server, credential });
+        }
+        private static object InvokeOnMainForm(System.Delegate method, object[] args) {
+            try {
+                return AppUtil.MainForm.Invoke(method, args);
+            }
+            catch (System.Reflection.TargetInvocationException ex) {
+                // Mono's Invoke wraps the dialog's own exception (such as LogonCanceledException),
+                // which callers catch by its type; .NET's throws it as it is.
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
+                throw;
+            }
         }
         private Garletor.ProjectApi.Credential ShowSynergyServerLogonDialogImpl(Garletor.ProjectApi.IRemoteServer server, Garletor.ProjectApi.Credential credential) {
             using (LogonDialog dialog = new LogonDialog()) {
@@ -260,7 +271,7 @@ namespace Garletor.Desktop.Studio.Common {
             }
         }
         private Garletor.ProjectApi.Credential ShowTranslationMemoryServerLogonDialog(Garletor.ProjectApi.ITranslationMemoryServer server, Garletor.ProjectApi.Credential credential) {
-            return (Garletor.ProjectApi.Credential)AppUtil.MainForm.Invoke(new ShowTranslationMemoryServerLogonDialogDelegate(ShowTranslationMemoryServerLogonDialogImpl), new object[] { server, credential });
+            return (Garletor.ProjectApi.Credential)InvokeOnMainForm(new ShowTranslationMemoryServerLogonDialogDelegate(ShowTranslationMemoryServerLogonDialogImpl), new object[] { server, credential });
         }
         private Garletor.ProjectApi.Credential ShowTranslationMemoryServerLogonDialogImpl(Garletor.ProjectApi.ITranslationMemoryServer server, Garletor.ProjectApi.Credential credential) {
             using (LogonDialog dialog = new LogonDialog()) {
