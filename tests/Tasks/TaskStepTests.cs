@@ -93,6 +93,24 @@ namespace Garletor.Tests.Tasks
 		}
 
 		[Fact]
+		public void CalculateTranslationProgressCountsOnlyTextWithoutATranslationAsUntranslated()
+		{
+			// One unit translated from scratch (match value 0), one from a fuzzy match; "Good bye." has no translation.
+			AddFile("help.htm.ttx",
+				"<?xml version=\"1.0\"?><TaggedText><FrontMatter><UserSettings DataType=\"HTML\" SourceLanguage=\"EN-US\" TargetLanguage=\"DE-DE\"/></FrontMatter><Body><Raw>" +
+				"<Tu MatchPercent=\"0\"><Tuv Lang=\"EN-US\">Hello world.</Tuv><Tuv Lang=\"DE-DE\">Hallo Welt.</Tuv></Tu> " +
+				"<Tu MatchPercent=\"80\"><Tuv Lang=\"EN-US\">Open the file.</Tuv><Tuv Lang=\"DE-DE\">Die Datei öffnen.</Tuv></Tu> " +
+				"Good bye.</Raw></Body></TaggedText>");
+
+			IAutomaticTask task = Run("CalculateTranslationProgress");
+
+			Assert.Equal(TaskStatus.Completed, task.Status);
+			IWordCountInformation count = _project.GetTranslatableFiles(_german).Single().WordCount;
+			Assert.Equal(7, count.Total);
+			Assert.Equal(2, count.Untranslated);
+		}
+
+		[Fact]
 		public void VerifyFindsAnUnpairedTagAndAnXmlError()
 		{
 			AddFile("sample.ttx",

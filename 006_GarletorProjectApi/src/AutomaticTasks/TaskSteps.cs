@@ -213,14 +213,10 @@ namespace Garletor.ProjectApi.Implementation
             }
             counts.Repetitions = 0;
             counts.MatchesContextTm = 0;
-            counts.Matches100 = result.WordCountResults(Engine.tmfsWordCountCategory.tmfsWordCountXTranslated).Words
-                + result.WordCountResults(Engine.tmfsWordCountCategory.tmfsWordCount100Percent).Words;
-            counts.MatchesFuzzy1 = result.WordCountResults(Engine.tmfsWordCountCategory.tmfsWordCountUp95Percent).Words;
-            counts.MatchesFuzzy2 = result.WordCountResults(Engine.tmfsWordCountCategory.tmfsWordCountUp85Percent).Words;
-            counts.MatchesFuzzy3 = result.WordCountResults(Engine.tmfsWordCountCategory.tmfsWordCountUp75Percent).Words;
-            counts.MatchesFuzzy4 = result.WordCountResults(Engine.tmfsWordCountCategory.tmfsWordCountUp50Percent).Words;
-            counts.NoMatches = result.WordCountResults(Engine.tmfsWordCountCategory.tmfsWordCountUntranslated).Words
-                + result.WordCountResults(Engine.tmfsWordCountCategory.tmfsWordCountNoMatch).Words;
+            // A unit that holds a translation is translated, whatever its match value.
+            counts.NoMatches = result.WordCountResults(Engine.tmfsWordCountCategory.tmfsWordCountUntranslated).Words;
+            counts.Matches100 = result.WordCountResults(Engine.tmfsWordCountCategory.tmfsWordCountTotal).Words - counts.NoMatches;
+            counts.MatchesFuzzy1 = counts.MatchesFuzzy2 = counts.MatchesFuzzy3 = counts.MatchesFuzzy4 = 0;
         }
     }
 
