@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading;
 using System.Xml;
 using Garletor.Core.Globalization;
+using Garletor.Plugins.TagEditorPlugins;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.Settings;
 using Xunit;
@@ -108,6 +109,40 @@ namespace Garletor.Tests.Tasks
 			IWordCountInformation count = _project.GetTranslatableFiles(_german).Single().WordCount;
 			Assert.Equal(7, count.Total);
 			Assert.Equal(2, count.Untranslated);
+		}
+
+		[Fact]
+		public void VerifyLeavesOutAPluginTheGlobalSettingsSwitchOffUnlessTheProjectsListChecksIt()
+		{
+			const string xmlValidatorId = "{FB5A9718-BE1C-4823-8B0D-28412F3C89BC}";
+			AddFile("broken.xml", "<root>\n  <item>\n</root>");
+			ITranslatableFile file = _project.GetTranslatableFile("broken.xml", _german);
+			// Unchecked in the verification plug-ins dialog's global settings, as its OK saves it.
+			using (PluginInfoList global = new PluginInfoList(_project.Server, new Drarovex.Interop.TagEditor.ApplicationClass()))
+			{
+				global.Load();
+				global[xmlValidatorId].Enabled = false;
+				global.Save();
+			}
+			try
+			{
+				Run("Verify");
+				Assert.Empty(file.AuxiliaryFiles);
+
+				using (PluginInfoList own = new PluginInfoList(_project, new Drarovex.Interop.TagEditor.ApplicationClass()))
+				{
+					own.Load();
+					own[xmlValidatorId].Enabled = true;
+					own.Save();
+				}
+				Run("Verify");
+				Assert.Single(file.AuxiliaryFiles);
+			}
+			finally
+			{
+				// The editor keeps the global flags in the user's registry.
+				new Drarovex.Interop.TagEditor.ApplicationClass().PlugInManager.RegisteredPlugins[xmlValidatorId].IsActive = true;
+			}
 		}
 
 		[Fact]

@@ -436,18 +436,22 @@ namespace Garletor.ProjectApi.Implementation
             return Path.ChangeExtension(copy, null);
         }
 
-        /// <summary>The installed plug-ins less those the language's plug-in list disables.</summary>
+        /// <summary>
+        /// The installed plug-ins less those the language's plug-in list disables, or, for one the
+        /// list does not name, those the editor's global settings switch off.
+        /// </summary>
         static List<IVerificationPlugIn> Plugins(ISettingsGroup settings)
         {
             XmlDocument list = new XmlDocument();
             string listXml = settings.GetUserDefinedSettingsXml(PluginListSetting);
             if (!string.IsNullOrEmpty(listXml))
                 list.LoadXml(listXml);
+            Drarovex.Interop.TagEditor.Plugins global = new Drarovex.Interop.TagEditor.ApplicationClass().PlugInManager.RegisteredPlugins;
             List<IVerificationPlugIn> plugins = new List<IVerificationPlugIn>();
             foreach (string[] installed in InstalledPlugins)
             {
                 XmlElement entry = list.DocumentElement == null ? null : (XmlElement)list.DocumentElement.SelectSingleNode("Plugin[@id='" + installed[0] + "']");
-                if (entry != null && string.Equals(entry.GetAttribute("enabled"), "false", StringComparison.OrdinalIgnoreCase))
+                if (entry != null ? string.Equals(entry.GetAttribute("enabled"), "false", StringComparison.OrdinalIgnoreCase) : global[installed[0]] != null && !global[installed[0]].IsActive)
                     continue;
                 Type type = Type.GetType(installed[1], false);
                 if (type != null)
