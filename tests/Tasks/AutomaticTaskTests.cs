@@ -2,8 +2,10 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using System.Xml;
 using Garletor.Core.Globalization;
+using Garletor.Desktop.Studio.Common.Files;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.AutomaticTasks;
 using Xunit;
@@ -120,6 +122,16 @@ namespace Garletor.Tests.Tasks
 			Assert.Equal(TaskStatus.Completed, task.Status);
 			Assert.Equal("<p>Säen Sie die <i>Tomaten</i>samen.</p>\n", File.ReadAllText(Path.Combine(delivery, "de-DE", "help.htm")));
 			Assert.False(File.Exists(Path.Combine(delivery, "de-DE", "help.htm.ttx")));
+		}
+
+		[Fact]
+		public void UpdateTMAndFinalizeDialogsOfferNoErrorsBeforeARun()
+		{
+			foreach (Form dialog in new Form[] { new UpdateTMDialog(), new FinalizeFilesDialog() })
+			{
+				using (dialog)
+					Assert.False(dialog.Controls["_showErrorsButton"].Enabled);
+			}
 		}
 
 		[Fact]
