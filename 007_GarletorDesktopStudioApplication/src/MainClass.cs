@@ -1,6 +1,7 @@
 namespace Garletor.Desktop.Studio.Application
 {
 	using System;
+	using System.Threading;
 	using System.Windows.Forms;
 
 	public class MainClass
@@ -9,6 +10,10 @@ namespace Garletor.Desktop.Studio.Application
 		static void Main(string[] args)
 		{
 			Application.SetCompatibleTextRenderingDefault(false);
+			// Mono's WindowsFormsSynchronizationContext posts every completion through one control
+			// made on the first thread that uses it; made here, before the splash screen's thread,
+			// that control is this thread's, so background work completes on the main window's loop.
+			SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             
 			Launcher launcher = null;
 

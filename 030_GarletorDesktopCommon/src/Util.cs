@@ -234,7 +234,6 @@ namespace Garletor.Desktop.Common
 		private volatile bool _isCompleted;
 		private Thread _thread;
 		private SynchronizationContext _context;
-		private Control _marshal;
 
 		public AsyncWorker(Control owner, AsyncWorkerStart work, AsyncWorkerStart completed)
 			: this(owner, work, completed, false)
@@ -273,14 +272,6 @@ namespace Garletor.Desktop.Common
 			if (_useWaitCursor && _owner != null)
 				_owner.UseWaitCursor = true;
 			_context = SynchronizationContext.Current;
-			// Mono's WindowsFormsSynchronizationContext posts through one control made on the thread
-			// that used it first (the splash screen's, whose loop has ended), so the completion for
-			// an owner without a handle yet goes through a control made on this thread.
-			if (_owner != null && !_owner.IsHandleCreated)
-			{
-				_marshal = new Control();
-				_marshal.CreateControl();
-			}
 			_thread = new Thread(Run);
 			_thread.IsBackground = true;
 			_thread.Start();
@@ -305,11 +296,6 @@ namespace Garletor.Desktop.Common
 			}
 			_isCompleted = true;
 			MethodInvoker done = delegate { Completed(error); };
-			if (_marshal != null)
-			{
-				_marshal.BeginInvoke(new MethodInvoker(delegate { _marshal.Dispose(); done(); }));
-				return;
-			}
 			if (_owner != null && _owner.IsHandleCreated && !_owner.IsDisposed)
 			{
 				try

@@ -272,7 +272,7 @@ namespace Garletor.Desktop.Studio.Views.Projects
             {
                 // A fresh list is built on the worker thread each time, and OnProjectsLoaded then
                 // binds it. The list bound earlier is never changed while it is displayed.
-                _projects = new List<IProject>();
+                List<IProject> projects = new List<IProject>();
 
                 // When there is no connection the list stays empty, so the view shows zero
                 // projects instead of failing.
@@ -327,12 +327,13 @@ namespace Garletor.Desktop.Studio.Views.Projects
 
                                 if (isValid)
                                 {
-                                    _projects.Add(project);
+                                    projects.Add(project);
                                 }
                             }
                         }
                     }
                 }
+                _projects = projects;
             }
             catch (Exception ex)
             {
