@@ -104,6 +104,7 @@ namespace Garletor.Desktop.Studio.NewProjectWizard
 						}
 					}
 				}
+				_flagsListBoxSelected.ReSort();
 			}
 			else
 			{

@@ -37,6 +37,9 @@ namespace Garletor.Desktop.Studio.NewProjectWizard
 		IProject _prj;
 		ISettingsGroup _settingsGroup;
 
+		// The name the settings group keeps the text of Settings > User-defined settings under.
+		const string USERDEFINED_SETTING = "UserDefinedSettings";
+
 		// ------------------------------------
 		public PaneSettings(Wizard w, IApplication app) : base(w)
 		{
@@ -444,6 +447,7 @@ namespace Garletor.Desktop.Studio.NewProjectWizard
 			s.TranslationMemorySettings = SettingsUtil.DeserializeTranslationMemorySettings(grp.TranslationMemorySettingsXml);
 			s.XTranslateSettings       = SettingsUtil.DeserializeXTranslateSettings(grp.ContextTmSettingsXml);
 			s.STaggerSettings          = SettingsUtil.DeserializeSTaggerSettings(grp.StaggerSettingsXml);
+			s.UserDefinedSettings      = SettingsUtil.DeserializeUserDefinedSettings(grp.GetUserDefinedSettingsXml(USERDEFINED_SETTING));
 			return s ;
 		}
 
@@ -479,6 +483,7 @@ namespace Garletor.Desktop.Studio.NewProjectWizard
 			dest.TranslationMemorySettingsXml = SettingsUtil.SerializeTranslationMemorySettings(src.TranslationMemorySettings);
 			dest.ContextTmSettingsXml         = SettingsUtil.SerializeXTranslateSettings(src.XTranslateSettings);
 			dest.StaggerSettingsXml           = SettingsUtil.SerializeSTaggerSettings(src.STaggerSettings);
+			dest.SetUserDefinedSettingsXml(USERDEFINED_SETTING, SettingsUtil.SerializeUserDefinedSettings(src.UserDefinedSettings));
 		}
 		
 		// ------------------------------------

@@ -263,7 +263,7 @@ namespace Garletor.Desktop.Common
 			List<object> items = new List<object>();
 			foreach (object o in Items)
 				items.Add(o);
-			items.Sort(delegate(object a, object b) { return string.Compare(GetItemText(a), GetItemText(b), StringComparison.CurrentCulture); });
+			items.Sort(delegate(object a, object b) { return string.Compare(ItemName(a), ItemName(b), StringComparison.CurrentCulture); });
 			BeginUpdate();
 			Items.Clear();
 			Items.AddRange(items.ToArray());
@@ -301,7 +301,14 @@ namespace Garletor.Desktop.Common
 				bounds = new Rectangle(bounds.X + 16, bounds.Y, bounds.Width - 16, bounds.Height);
 			}
 			FlagsDrawing.Draw(new DrawItemEventArgs(e.Graphics, e.Font, bounds, e.Index, e.State, e.ForeColor, e.BackColor),
-				item != null ? item.DisplayName : GetItemText(o), item != null ? item.Flag : null);
+				ItemName(o), item != null ? item.Flag : null);
+		}
+
+		/// <summary>The name an item shows: a language's display name, else the item's text.</summary>
+		private string ItemName(object o)
+		{
+			FlagsListBoxItem item = o as FlagsListBoxItem;
+			return item != null ? item.DisplayName : GetItemText(o);
 		}
 	}
 }

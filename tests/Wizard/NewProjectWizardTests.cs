@@ -86,6 +86,111 @@ namespace Garletor.Tests.NewProjectWizard
             Assert.Equal(name, ServerManager.CurrentProject.Name);
         }
 
+        /// <summary>From the details page to the files page, with these target languages.</summary>
+        private static void ToFiles(WizardForm wizard, MessageBoxCloser boxes, params int[] lcids)
+        {
+            ToDetails(wizard);
+            StudioFixture.Find<TextBox>(wizard.CurrentPage, "_textBoxName").Text = "Pages " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Assert.True(wizard.GoNext(), boxes.AllText);
+            foreach (int lcid in lcids)
+            {
+                StudioFixture.Find<FlagsListBox>(wizard.CurrentPage, "_flagsListBoxAvailable").SelectedLCIDs = new[] { lcid };
+                StudioFixture.Call(wizard.CurrentPage, "buttonAdd_Click", null, EventArgs.Empty);
+            }
+            Assert.True(wizard.GoNext(), boxes.AllText);
+        }
+
+        private static void Drop(WizardForm wizard, params string[] files)
+        {
+            StudioFixture.Call(wizard.CurrentPage, "_fileListControl_DragDrop", null, new DragEventArgs(
+                new DataObject(DataFormats.FileDrop, files), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+        }
+
+        [Fact]
+        public void FilesPageShownAgainAddsFilesToTheRootFolder()
+        {
+            WizardForm wizard = Open();
+            try
+            {
+                using (MessageBoxCloser boxes = new MessageBoxCloser())
+                {
+                    ToFiles(wizard, boxes, 1031);
+                    string[] files = StudioFixture.SourceFiles();
+                    Drop(wizard, files[0]);
+                    Assert.True(wizard.GoBack());
+                    Assert.True(wizard.GoNext(), boxes.AllText);
+                    Drop(wizard, files[1]);
+
+                    Assert.Equal("", boxes.AllText);
+                    Assert.Equal(new[] { "", "" }, wizard.Project.GetTranslatableFiles(wizard.Project.SourceLanguage).Select(f => f.PathInProject).ToArray());
+                }
+            }
+            finally
+            {
+                Close(wizard);
+            }
+        }
+
+        [Fact]
+        public void LanguagesPageListsTargetsInNameOrderWithinTheirGroup()
+        {
+            WizardForm wizard = Open();
+            try
+            {
+                using (MessageBoxCloser boxes = new MessageBoxCloser())
+                {
+                    // by language id: Arabic (Saudi Arabia), German, French; by name: Arabic, French, German
+                    ToFiles(wizard, boxes, 1036, 1031, 1025);
+                    Assert.True(wizard.GoBack());
+                    Control page = wizard.CurrentPage, group = StudioFixture.Find<GroupBox>(page, "_groupBoxTargets");
+                    foreach (string name in new[] { "_flagsListBoxAvailable", "_flagsListBoxSelected" })
+                    {
+                        FlagsListBox list = StudioFixture.Find<FlagsListBox>(page, name);
+                        string[] names = list.Items.Cast<FlagsListBox.FlagsListBoxItem>().Select(i => i.DisplayName).ToArray();
+                        Assert.Equal(names.OrderBy(n => n, StringComparer.CurrentCulture).ToArray(), names);
+                        Assert.True(group.RectangleToClient(list.RectangleToScreen(list.ClientRectangle)).Bottom <= group.ClientSize.Height, name);
+                    }
+                    Assert.Equal(new[] { 1025, 1036, 1031 }, StudioFixture.Find<FlagsListBox>(page, "_flagsListBoxSelected").Items
+                        .Cast<FlagsListBox.FlagsListBoxItem>().Select(i => i.LCID).ToArray());
+                }
+            }
+            finally
+            {
+                Close(wizard);
+            }
+        }
+
+        [Fact]
+        public void SettingsPageKeepsUserDefinedSettings()
+        {
+            WizardForm wizard = Open();
+            try
+            {
+                using (MessageBoxCloser boxes = new MessageBoxCloser())
+                {
+                    ToFiles(wizard, boxes, 1031);
+                    Drop(wizard, StudioFixture.SourceFiles());
+                    // files, translation memories, termbases: the missing TMs are a warning, answered Yes
+                    for (int i = 0; i < 3; i++)
+                        Assert.True(wizard.GoNext(), boxes.AllText);
+                    StudioFixture.Call(wizard.CurrentPage, "_buttonAdvanced_Click", null, EventArgs.Empty);
+                    var control = StudioFixture.Find<Garletor.Desktop.Studio.Settings.SettingsControl>(wizard.CurrentPage, "_settingsControl");
+                    // what the user-defined settings page's text box writes
+                    control.Settings.UserDefinedSettings.Value = "note=v3";
+                    Assert.True(wizard.GoBack());
+                    Assert.True(wizard.GoNext(), boxes.AllText);
+
+                    Assert.Equal("note=v3", control.Settings.UserDefinedSettings.Value);
+                    Assert.Equal("note=v3", wizard.Project.DefaultSettings.GetUserDefinedSettingsXml("UserDefinedSettings"));
+                    Assert.DoesNotContain("dataSource", boxes.AllText);
+                }
+            }
+            finally
+            {
+                Close(wizard);
+            }
+        }
+
         [Theory]
         [InlineData(false)]
         [InlineData(true)]
