@@ -477,7 +477,7 @@ namespace Garletor.Desktop.Studio.NewProjectWizard
 								// Same directory?
 								if (Directory.GetFiles(this.FinalLocation).Length!=0 || Directory.GetDirectories(this.FinalLocation).Length!=0)
 								{
-									if(!object.Equals(_prj.LocalDataFolder, this.FinalLocation))
+									if(!object.Equals(Path.GetFullPath(_prj.LocalDataFolder), Path.GetFullPath(this.FinalLocation)))
 									{
 										errors.Add(StringResources.PaneDetails_NextWarn_LocationInUse);
 										locationInUse = true;

@@ -180,6 +180,11 @@ namespace Garletor.Desktop.Studio.Common
                         // Replace matches nodes by folder name rather than by the Folder object,
                         // because the new file data supplies new Folder instances.
                         Replace(Nodes, folders);
+                        // A selected node that was removed (a root folder renamed, as the project
+                        // root is) leaves no selection or a node outside the tree: select the first
+                        // root, as a first assignment does.
+                        if (SelectedNode == null || SelectedNode.TreeView != this)
+                            SelectedNode = Nodes.Count > 0 ? Nodes[0] : null;
                         foreach (TreeNode node in Nodes)
                         {
                             node.Expand();

@@ -117,11 +117,24 @@ namespace Garletor.Tests.NewProjectWizard
                     ToFiles(wizard, boxes, 1031);
                     string[] files = StudioFixture.SourceFiles();
                     Drop(wizard, files[0]);
+                    FileExplorerControl explorer = StudioFixture.Find<FileExplorerControl>(wizard.CurrentPage, "_fileExplorerControl");
+                    ((ProjectFileData)explorer.FileData).AddFolder(explorer.SelectedFolder, "sub");
+                    // back to the details page: Next on the project's own folder, spelled as the
+                    // program's default location is (backslashes), then Next with the project
+                    // renamed to a name before the old one (its root folder node is replaced)
                     Assert.True(wizard.GoBack());
+                    Assert.True(wizard.GoBack());
+                    string folder = wizard.Project.LocalDataFolder;
+                    StudioFixture.Find<TextBox>(wizard.CurrentPage, "_textBoxLocation").Text = System.IO.Path.GetDirectoryName(folder) + "\\" + System.IO.Path.GetFileName(folder);
+                    Assert.True(wizard.GoNext(), boxes.AllText);
+                    Assert.True(wizard.GoBack());
+                    StudioFixture.Find<TextBox>(wizard.CurrentPage, "_textBoxName").Text = "Back " + Guid.NewGuid().ToString("N").Substring(0, 8);
+                    Assert.True(wizard.GoNext(), boxes.AllText);
                     Assert.True(wizard.GoNext(), boxes.AllText);
                     Drop(wizard, files[1]);
 
                     Assert.Equal("", boxes.AllText);
+                    Assert.NotNull(explorer.FileData.GetRootFolders()[0].SubFolder("sub"));
                     Assert.Equal(new[] { "", "" }, wizard.Project.GetTranslatableFiles(wizard.Project.SourceLanguage).Select(f => f.PathInProject).ToArray());
                 }
             }
