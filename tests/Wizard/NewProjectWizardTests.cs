@@ -1,9 +1,11 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Garletor.Core.Globalization;
 using Garletor.Desktop.Common;
 using Garletor.Desktop.Studio.Common;
+using Garletor.Desktop.Studio.Common.Packages;
 using Garletor.ProjectApi;
 using Xunit;
 using WizardForm = Garletor.Desktop.Studio.NewProjectWizard.NewProjectWizard;
@@ -137,6 +139,39 @@ namespace Garletor.Tests.NewProjectWizard
             {
                 Close(wizard);
             }
+        }
+
+        /// <summary>
+        /// Create project package on a project the wizard made, opened as the Project command
+        /// opens it: once the package is made the last page offers Finish (not Cancel), and
+        /// Finish closes the wizard with the package kept.
+        /// </summary>
+        [Fact]
+        public void CreateProjectPackageEndsWithFinishAndKeepsThePackage()
+        {
+            IProject project = CreateProject("Package " + Guid.NewGuid().ToString("N").Substring(0, 8), StudioFixture.SourceFiles());
+            string folder = Path.Combine(StudioFixture.Root, "packages-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            using (MessageBoxCloser boxes = new MessageBoxCloser())
+            using (CreateProjectPackageWizard wizard = new CreateProjectPackageWizard())
+            {
+                wizard.Mode = Garletor.Desktop.Studio.Common.Packages.CreateProjectPackageWizardMode.Project;
+                wizard.Project = project;
+                Assert.True(wizard.CheckFiles());
+                wizard.Show();
+                Assert.True(StudioFixture.Pump(() => wizard.CurrentPage != null
+                    && ((ProjectFileSelectionPage)wizard.CurrentPage).SelectedFiles.Length > 0));
+                // files, options, packages, then the processing page makes the package
+                Assert.True(wizard.GoNext(), boxes.AllText);
+                StudioFixture.Find<TextBox>(wizard.CurrentPage, "_targetFolderTextBox").Text = folder;
+                Assert.True(wizard.GoNext(), boxes.AllText);
+                Assert.True(wizard.GoNext(), boxes.AllText);
+                Assert.True(StudioFixture.Pump(() => wizard.CurrentPage.CanFinish()), boxes.AllText);
+                Assert.False(wizard.CurrentPage.CanCancel());
+                Assert.True(wizard.DoFinish());
+                Assert.Equal(DialogResult.OK, wizard.DialogResult);
+            }
+            Assert.Single(Directory.GetFiles(folder, "*" + FileTypes.ProjectPackageFileExtension));
         }
     }
 }

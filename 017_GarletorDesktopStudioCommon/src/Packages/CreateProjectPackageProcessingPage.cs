@@ -131,14 +131,15 @@ namespace Garletor.Desktop.Studio.Common.Packages
 
 		public override bool CanFinish()
 		{
-			// Finish is offered only once the steps have stopped with warnings; Cancel is offered
-			// in every other state, so exactly one of the two is available.
-			return _stopped && _progressControl.Result == ProgressResult.CompletedWithWarnings;
+			// Finish is offered once the steps have made the package, with or without warnings;
+			// Cancel is offered until then, so exactly one of the two is available.
+			return _stopped && (_progressControl.Result == ProgressResult.CompletedSuccessfully
+				|| _progressControl.Result == ProgressResult.CompletedWithWarnings);
 		}
 
 		public override bool CanCancel()
 		{
-			return !(_stopped && _progressControl.Result == ProgressResult.CompletedWithWarnings);
+			return !CanFinish();
 		}
 
 		private void _openInExplorerButton_Click(object sender, System.EventArgs e)
