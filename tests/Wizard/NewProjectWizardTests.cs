@@ -284,7 +284,16 @@ namespace Garletor.Tests.NewProjectWizard
                 StudioFixture.Find<TextBox>(wizard.CurrentPage, "_targetFolderTextBox").Text = folder;
                 Assert.True(wizard.GoNext(), boxes.AllText);
                 Assert.True(wizard.GoNext(), boxes.AllText);
-                Assert.True(StudioFixture.Pump(() => wizard.CurrentPage.CanFinish()), boxes.AllText);
+                // Finish is pressed once the stop is over, as a user can: the progress control
+                // keeps its lock while its stop invokes the button update on this thread
+                ProgressControl progress = StudioFixture.Find<ProgressControl>(wizard.CurrentPage, "_progressControl");
+                Assert.True(StudioFixture.Pump(() =>
+                {
+                    if (!wizard.CurrentPage.CanFinish() || !System.Threading.Monitor.TryEnter(progress))
+                        return false;
+                    System.Threading.Monitor.Exit(progress);
+                    return true;
+                }), boxes.AllText);
                 Assert.False(wizard.CurrentPage.CanCancel());
                 Assert.True(wizard.DoFinish());
                 Assert.Equal(DialogResult.OK, wizard.DialogResult);
