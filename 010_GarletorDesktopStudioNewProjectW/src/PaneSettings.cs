@@ -515,12 +515,13 @@ namespace Garletor.Desktop.Studio.NewProjectWizard
 			if (i == null || !i.Lang.IsValid)
 				return ;
 			
-			// Setting SelectedIndex to 0 afterwards raises SelectedIndexChanged, and that first
-			// writes the control's contents into _settingsGroup. Here _settingsGroup is still the
-			// group deleted on this line.
+			// The default group is selected before the item goes: Mono raises SelectedIndexChanged
+			// with no item selected when the selected item is removed. Selecting it first writes the
+			// control's contents into the group deleted below.
+			_comboBoxGroups.SelectedIndex = 0;
 			_prj.DeleteSettingsGroup(_prj.GetTargetLanguageDefaultSettings(i.Lang));
 			_comboBoxGroups.Items.Remove(i);
-			_comboBoxGroups.SelectedIndex = 0;
+			ButtonEnable();
 		}
 		
 		// ------------------------------------

@@ -206,6 +206,36 @@ namespace Garletor.Tests.NewProjectWizard
             }
         }
 
+        [Fact]
+        public void SettingsPageRemovesALanguageGroup()
+        {
+            WizardForm wizard = Open();
+            try
+            {
+                using (MessageBoxCloser boxes = new MessageBoxCloser())
+                {
+                    ToFiles(wizard, boxes, 1031);
+                    Drop(wizard, StudioFixture.SourceFiles());
+                    // the group that Settings > Add... makes for German
+                    wizard.Project.CreateNewTargetLanguageDefaultSettings(new Language(1031), "German", null);
+                    for (int i = 0; i < 3; i++)
+                        Assert.True(wizard.GoNext(), boxes.AllText);
+                    StudioFixture.Call(wizard.CurrentPage, "_buttonAdvanced_Click", null, EventArgs.Empty);
+                    ComboBox groups = StudioFixture.Find<ComboBox>(wizard.CurrentPage, "_comboBoxGroups");
+                    groups.SelectedIndex = 1;
+                    StudioFixture.Call(wizard.CurrentPage, "buttonGroupRemove_Click", null, EventArgs.Empty);
+
+                    Assert.Equal(0, groups.SelectedIndex);
+                    Assert.Single(wizard.Project.SettingsGroups);
+                    Assert.DoesNotContain("Object reference", boxes.AllText);
+                }
+            }
+            finally
+            {
+                Close(wizard);
+            }
+        }
+
         [Theory]
         [InlineData(false)]
         [InlineData(true)]
