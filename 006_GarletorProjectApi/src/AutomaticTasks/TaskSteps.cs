@@ -451,7 +451,8 @@ namespace Garletor.ProjectApi.Implementation
             foreach (string[] installed in InstalledPlugins)
             {
                 XmlElement entry = list.DocumentElement == null ? null : (XmlElement)list.DocumentElement.SelectSingleNode("Plugin[@id='" + installed[0] + "']");
-                if (entry != null ? string.Equals(entry.GetAttribute("enabled"), "false", StringComparison.OrdinalIgnoreCase) : global[installed[0]] != null && !global[installed[0]].IsActive)
+                Drarovex.Interop.TagEditor.IPlugin registered = global[installed[0]];
+                if (entry != null ? string.Equals(entry.GetAttribute("enabled"), "false", StringComparison.OrdinalIgnoreCase) : registered != null && !registered.IsActive)
                     continue;
                 Type type = Type.GetType(installed[1], false);
                 if (type != null)
