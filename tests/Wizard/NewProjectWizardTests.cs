@@ -49,20 +49,8 @@ namespace Garletor.Tests.NewProjectWizard
             WizardForm wizard = Open();
             using (MessageBoxCloser boxes = new MessageBoxCloser())
             {
-                ToDetails(wizard);
-                StudioFixture.Find<TextBox>(wizard.CurrentPage, "_textBoxName").Text = name;
-                Assert.True(wizard.GoNext(), boxes.AllText);
-
-                foreach (int lcid in new[] { 1031, 1036 })
-                {
-                    StudioFixture.Find<FlagsListBox>(wizard.CurrentPage, "_flagsListBoxAvailable").SelectedLCIDs = new[] { lcid };
-                    StudioFixture.Call(wizard.CurrentPage, "buttonAdd_Click", null, EventArgs.Empty);
-                }
-                Assert.True(wizard.GoNext(), boxes.AllText);
-
-                DataObject drop = new DataObject(DataFormats.FileDrop, files);
-                StudioFixture.Call(wizard.CurrentPage, "_fileListControl_DragDrop", null,
-                    new DragEventArgs(drop, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+                ToFiles(wizard, boxes, name, 1031, 1036);
+                Drop(wizard, files);
                 // files, translation memories, termbases, settings, summary: the missing TMs and
                 // master termbase are warnings, answered Yes
                 for (int i = 0; i < 5; i++)
@@ -88,11 +76,14 @@ namespace Garletor.Tests.NewProjectWizard
             Assert.Equal(name, ServerManager.CurrentProject.Name);
         }
 
-        /// <summary>From the details page to the files page, with these target languages.</summary>
-        private static void ToFiles(WizardForm wizard, MessageBoxCloser boxes, params int[] lcids)
+        /// <summary>
+        /// From the details page to the files page, with this project name (a new one if null)
+        /// and these target languages.
+        /// </summary>
+        private static void ToFiles(WizardForm wizard, MessageBoxCloser boxes, string name, params int[] lcids)
         {
             ToDetails(wizard);
-            StudioFixture.Find<TextBox>(wizard.CurrentPage, "_textBoxName").Text = "Pages " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            StudioFixture.Find<TextBox>(wizard.CurrentPage, "_textBoxName").Text = name ?? "Pages " + Guid.NewGuid().ToString("N").Substring(0, 8);
             Assert.True(wizard.GoNext(), boxes.AllText);
             foreach (int lcid in lcids)
             {
@@ -100,6 +91,15 @@ namespace Garletor.Tests.NewProjectWizard
                 StudioFixture.Call(wizard.CurrentPage, "buttonAdd_Click", null, EventArgs.Empty);
             }
             Assert.True(wizard.GoNext(), boxes.AllText);
+        }
+
+        /// <summary>From the files page to the settings page, with its advanced settings shown.</summary>
+        private static void ToAdvancedSettings(WizardForm wizard, MessageBoxCloser boxes)
+        {
+            // files, translation memories, termbases: the missing TMs are a warning, answered Yes
+            for (int i = 0; i < 3; i++)
+                Assert.True(wizard.GoNext(), boxes.AllText);
+            StudioFixture.Call(wizard.CurrentPage, "_buttonAdvanced_Click", null, EventArgs.Empty);
         }
 
         private static void Drop(WizardForm wizard, params string[] files)
@@ -116,7 +116,7 @@ namespace Garletor.Tests.NewProjectWizard
             {
                 using (MessageBoxCloser boxes = new MessageBoxCloser())
                 {
-                    ToFiles(wizard, boxes, 1031);
+                    ToFiles(wizard, boxes, null, 1031);
                     string[] files = StudioFixture.SourceFiles();
                     Drop(wizard, files[0]);
                     FileExplorerControl explorer = StudioFixture.Find<FileExplorerControl>(wizard.CurrentPage, "_fileExplorerControl");
@@ -155,7 +155,7 @@ namespace Garletor.Tests.NewProjectWizard
                 using (MessageBoxCloser boxes = new MessageBoxCloser())
                 {
                     // by language id: Arabic (Saudi Arabia), German, French; by name: Arabic, French, German
-                    ToFiles(wizard, boxes, 1036, 1031, 1025);
+                    ToFiles(wizard, boxes, null, 1036, 1031, 1025);
                     Assert.True(wizard.GoBack());
                     Control page = wizard.CurrentPage, group = StudioFixture.Find<GroupBox>(page, "_groupBoxTargets");
                     foreach (string name in new[] { "_flagsListBoxAvailable", "_flagsListBoxSelected" })
@@ -183,12 +183,9 @@ namespace Garletor.Tests.NewProjectWizard
             {
                 using (MessageBoxCloser boxes = new MessageBoxCloser())
                 {
-                    ToFiles(wizard, boxes, 1031);
+                    ToFiles(wizard, boxes, null, 1031);
                     Drop(wizard, StudioFixture.SourceFiles());
-                    // files, translation memories, termbases: the missing TMs are a warning, answered Yes
-                    for (int i = 0; i < 3; i++)
-                        Assert.True(wizard.GoNext(), boxes.AllText);
-                    StudioFixture.Call(wizard.CurrentPage, "_buttonAdvanced_Click", null, EventArgs.Empty);
+                    ToAdvancedSettings(wizard, boxes);
                     var control = StudioFixture.Find<Garletor.Desktop.Studio.Settings.SettingsControl>(wizard.CurrentPage, "_settingsControl");
                     // what the user-defined settings page's text box writes
                     control.Settings.UserDefinedSettings.Value = "note=v3";
@@ -214,13 +211,11 @@ namespace Garletor.Tests.NewProjectWizard
             {
                 using (MessageBoxCloser boxes = new MessageBoxCloser())
                 {
-                    ToFiles(wizard, boxes, 1031);
+                    ToFiles(wizard, boxes, null, 1031);
                     Drop(wizard, StudioFixture.SourceFiles());
                     // the group that Settings > Add... makes for German
                     wizard.Project.CreateNewTargetLanguageDefaultSettings(new Language(1031), "German", null);
-                    for (int i = 0; i < 3; i++)
-                        Assert.True(wizard.GoNext(), boxes.AllText);
-                    StudioFixture.Call(wizard.CurrentPage, "_buttonAdvanced_Click", null, EventArgs.Empty);
+                    ToAdvancedSettings(wizard, boxes);
                     ComboBox groups = StudioFixture.Find<ComboBox>(wizard.CurrentPage, "_comboBoxGroups");
                     groups.SelectedIndex = 1;
                     StudioFixture.Call(wizard.CurrentPage, "buttonGroupRemove_Click", null, EventArgs.Empty);
