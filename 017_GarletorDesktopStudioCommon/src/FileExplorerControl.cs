@@ -266,6 +266,13 @@ namespace Garletor.Desktop.Studio.Common
 
 		private void FileData_FilesChanged(object sender, EventArgs e)
 		{
+			// Files are added on a worker thread (the new project wizard's Add files), and the
+			// list is updated on the UI thread, as FolderTreeControl does for its folders.
+			if (InvokeRequired)
+			{
+				Invoke(new EventHandler(FileData_FilesChanged), new object[] { sender, e });
+				return;
+			}
 			UpdateFileList();
 		}
 

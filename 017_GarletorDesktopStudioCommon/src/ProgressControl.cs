@@ -188,6 +188,11 @@ namespace Garletor.Desktop.Studio.Common
 
         private void UpdateShowErrorDetailsButton()
         {
+            if (InvokeRequired && IsHandleCreated)
+            {
+                BeginInvoke(new MethodInvoker(UpdateShowErrorDetailsButton));
+                return;
+            }
             if (ShowErrorDetailsButton != null)
             {
                 // Enabled only for a single selected row whose action failed, because only then
@@ -319,6 +324,12 @@ namespace Garletor.Desktop.Studio.Common
 
         private void UpdateList()
         {
+            // The actions report from worker threads; the list is redrawn on the UI thread.
+            if (InvokeRequired && IsHandleCreated)
+            {
+                BeginInvoke(new MethodInvoker(UpdateList));
+                return;
+            }
             foreach (DataListRow row in _list.Rows)           
             {
                 _list.ReloadRow(row);

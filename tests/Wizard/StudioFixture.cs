@@ -40,6 +40,9 @@ namespace Garletor.Tests.NewProjectWizard
                         // state a non-freelance workbench licence leaves, as CheckoutLicenses would
                         // set it once licensed. The program itself is not changed.
                         typeof(Licensing).GetField("_isFreelanceVersion", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
+                        // Mono's X11 driver is not thread-safe: a window touched by a worker
+                        // thread fails the test here instead of corrupting the process.
+                        Control.CheckForIllegalCrossThreadCalls = true;
                     }
                     finally
                     {
