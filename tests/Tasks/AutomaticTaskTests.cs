@@ -107,6 +107,27 @@ namespace Garletor.Tests.Tasks
 		}
 
 		[Fact]
+		public void AFailedUpdateTMAndFinalizeRunsAgainFromItsFirstStepWhenStartedAgain()
+		{
+			_project.AddTranslatableFile(WriteFile("menu.htm.ttx",
+				"<TaggedText><FrontMatter><UserSettings DataType=\"HTML\" SourceLanguage=\"EN-US\" TargetLanguage=\"DE-DE\"/></FrontMatter><Body><Raw>" +
+				"<Tu><Tuv Lang=\"EN-US\">Hot soup.</Tuv><Tuv Lang=\"DE-DE\">Heisse Suppe.</Tuv></Tu></Raw></Body></TaggedText>"), "");
+			string memory = WriteFile("memory.txt", "");
+			_project.MasterTranslationMemory.AddPhysicalTranslationMemory(memory, _german);
+			// A folder where the memory's file should be: the update can't write it.
+			File.Delete(memory);
+			Directory.CreateDirectory(memory);
+			IAutomaticTask task = Run("UpdateTMFinalize", _project.GetTranslatableFiles(_german), null, null);
+			Assert.Equal(TaskStatus.Failed, task.Status);
+
+			Directory.Delete(memory);
+			task.Start();
+
+			Assert.Equal(TaskStatus.Completed, task.Status);
+			Assert.Contains("Heisse Suppe.", File.ReadAllText(memory));
+		}
+
+		[Fact]
 		public void FinalizeConvertsTheBilingualFilesBackAndDeliveryCopiesThem()
 		{
 			_project.AddTranslatableFile(WriteFile("help.htm.ttx",

@@ -230,12 +230,29 @@ namespace Garletor.ProjectApi.Implementation
             return _parent == null ? null : _parent.GetParameter(name);
         }
 
+        /// <summary>A task that has ended runs again from its first step.</summary>
         public void Start()
         {
-            if (_status != TaskStatus.NotStarted)
-                throw new ProjectApiException(string.Format("The task {0} has already run.", _template.Name));
+            if (_status != TaskStatus.NotStarted && !HasRun)
+                throw new ProjectApiException(string.Format("The task {0} is running.", _template.Name));
+            Reset();
             SetStatus(TaskStatus.Running);
             Run();
+        }
+
+        void Reset()
+        {
+            _status = TaskStatus.NotStarted;
+            _percentComplete = 0;
+            _errorMessage = null;
+            _cancelRequested = false;
+            foreach (TaskFile file in _files)
+            {
+                file.IsCompleted = file.Failed = false;
+                file.ErrorMessage = null;
+            }
+            foreach (AutomaticTask subTask in _subTasks)
+                subTask.Reset();
         }
 
         /// <summary>Runs the steps in turn; a failed or cancelled step stops the ones after it.</summary>
@@ -253,7 +270,8 @@ namespace Garletor.ProjectApi.Implementation
                 if (_cancelRequested)
                 {
                     subTask.SetStatus(TaskStatus.Cancelled);
-                    result = TaskStatus.Cancelled;
+                    if (result != TaskStatus.Failed)
+                        result = TaskStatus.Cancelled;
                     continue;
                 }
                 subTask.SetStatus(TaskStatus.Running);
