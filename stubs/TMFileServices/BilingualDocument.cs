@@ -161,7 +161,7 @@ namespace Drarovex.Interop.TMFileServices
                         }
                     }
                     if (shown != null)
-                        AppendOriginal(shown, text);
+                        AppendOriginal(PlainText(shown).Length > 0 ? shown : source, text);
                 }
                 else if (child.NodeType == XmlNodeType.Element)
                     AppendOriginal(child, text);

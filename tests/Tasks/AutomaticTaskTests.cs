@@ -112,7 +112,7 @@ namespace Garletor.Tests.Tasks
 			_project.AddTranslatableFile(WriteFile("help.htm.ttx",
 				"<?xml version=\"1.0\"?><TaggedText><FrontMatter><UserSettings DataType=\"HTML\" SourceLanguage=\"EN-US\" TargetLanguage=\"DE-DE\"/></FrontMatter><Body><Raw>" +
 				"<ut Type=\"start\" Style=\"external\" DisplayText=\"p\">&lt;p&gt;</ut><Tu><Tuv Lang=\"EN-US\">Sow the <ut Type=\"start\" DisplayText=\"i\">&lt;i&gt;</ut>tomato<ut Type=\"end\" DisplayText=\"i\">&lt;/i&gt;</ut> seeds.</Tuv>" +
-				"<Tuv Lang=\"DE-DE\">Säen Sie die <ut Type=\"start\" DisplayText=\"i\">&lt;i&gt;</ut>Tomaten<ut Type=\"end\" DisplayText=\"i\">&lt;/i&gt;</ut>samen.</Tuv></Tu>" +
+				"<Tuv Lang=\"DE-DE\">Säen Sie die <ut Type=\"start\" DisplayText=\"i\">&lt;i&gt;</ut>Tomaten<ut Type=\"end\" DisplayText=\"i\">&lt;/i&gt;</ut>samen.</Tuv></Tu> <Tu><Tuv Lang=\"EN-US\">Water daily.</Tuv><Tuv Lang=\"DE-DE\"></Tuv></Tu>" +
 				"<ut Type=\"end\" Style=\"external\" DisplayText=\"p\">&lt;/p&gt;</ut>\n</Raw></Body></TaggedText>"), "");
 			string delivery = Path.Combine(_root, "delivery");
 
@@ -120,7 +120,7 @@ namespace Garletor.Tests.Tasks
 			IAutomaticTask task = Run("DeliverProject", _project.GetLocalizableFilesForProjectPackage(), "DeliverProjectOptions", DeliveryTo(delivery));
 
 			Assert.Equal(TaskStatus.Completed, task.Status);
-			Assert.Equal("<p>Säen Sie die <i>Tomaten</i>samen.</p>\n", File.ReadAllText(Path.Combine(delivery, "de-DE", "help.htm")));
+			Assert.Equal("<p>Säen Sie die <i>Tomaten</i>samen. Water daily.</p>\n", File.ReadAllText(Path.Combine(delivery, "de-DE", "help.htm")));
 			Assert.False(File.Exists(Path.Combine(delivery, "de-DE", "help.htm.ttx")));
 		}
 
