@@ -71,6 +71,18 @@ namespace Garletor.Tests.Tasks
 		}
 
 		[Fact]
+		public void AReportIsReadFromTheProjectsFolderAfterARename()
+		{
+			AddFile("intro.txt", "Hello world.");
+			IAutomaticTask task = Run("Scan");
+
+			_project.Name = "Manual Winter";
+			string reportPath = Path.Combine(_root, "report.xml");
+			task.Reports.Single().SaveAs(reportPath, ReportFormat.Xml);
+			Assert.Contains("WordCount", File.ReadAllText(reportPath));
+		}
+
+		[Fact]
 		public void ScanAnalysesAgainstTheTranslationMemoryUnderTheProjectsSettings()
 		{
 			// The engine is set up from these settings (minimum match value, styles not to translate).

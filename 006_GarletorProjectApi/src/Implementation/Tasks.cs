@@ -371,8 +371,7 @@ namespace Garletor.ProjectApi.Implementation
             foreach (XmlElement report in element.SelectNodes("Report"))
             {
                 Guid guid = XmlUtil.GetGuid(report, "guid");
-                _reports.Add(new Report(this, guid, XmlUtil.GetLanguage(report, "lang"), XmlUtil.Get(report, "comment"),
-                    Path.Combine(_project.ReportsFolder, guid + ".xml")));
+                _reports.Add(new Report(this, guid, XmlUtil.GetLanguage(report, "lang"), XmlUtil.Get(report, "comment")));
             }
         }
 
@@ -396,7 +395,7 @@ namespace Garletor.ProjectApi.Implementation
         internal Report AddReport(Language language, string comment, string reportXml)
         {
             Guid guid = Guid.NewGuid();
-            Report report = new Report(this, guid, language, comment, Path.Combine(_project.ReportsFolder, guid + ".xml"));
+            Report report = new Report(this, guid, language, comment);
             Directory.CreateDirectory(_project.ReportsFolder);
             File.WriteAllText(report.LocalFilePath, reportXml, Encoding.UTF8);
             _reports.Add(report);
@@ -460,20 +459,22 @@ namespace Garletor.ProjectApi.Implementation
     /// <summary>A task's report: XML kept in the project's Reports folder.</summary>
     internal class Report : IReport
     {
-        public Report(ITask task, Guid guid, Language language, string comment, string localFilePath)
+        public Report(ITask task, Guid guid, Language language, string comment)
         {
             Task = task;
             Guid = guid;
             Language = language;
             Comment = comment ?? "";
-            LocalFilePath = localFilePath;
         }
 
         public Guid Guid { get; private set; }
         public ITask Task { get; private set; }
         public Language Language { get; private set; }
         public string Comment { get; private set; }
-        public string LocalFilePath { get; private set; }
+        public string LocalFilePath
+        {
+            get { return Path.Combine(((Project)Task.Project).ReportsFolder, Guid + ".xml"); }
+        }
 
         public ReportFormat[] AvailableFormats
         {
