@@ -444,17 +444,17 @@ namespace Garletor.Desktop.Studio.NewProjectWizard
 
 		private void buttonAdd_Click(object sender, EventArgs e)
 		{
-			FlagsListBox.FlagsListBoxItem flbi;
-
 			_flagsListBoxAvailable.BeginUpdate();
 			_flagsListBoxSelected.BeginUpdate();
 
-			// Each successful add moves the item out of Available, so the next call returns
-			// another selected item until none is left.
-			while ((flbi = NewProjectWizard.flbiSelected(_flagsListBoxAvailable)) != null)
+			// The selected items are taken before any moves and the selection is cleared after: under
+			// Mono a list keeps its selected index numbers when an item is removed, so they then name
+			// the items that moved up.
+			foreach (FlagsListBox.FlagsListBoxItem flbi in new ArrayList(_flagsListBoxAvailable.SelectedItems))
 			{
 				tgtLangAdd(flbi);
 			}
+			_flagsListBoxAvailable.ClearSelected();
 
 			_flagsListBoxSelected.EndUpdate();
 			_flagsListBoxAvailable.EndUpdate();
@@ -464,12 +464,10 @@ namespace Garletor.Desktop.Studio.NewProjectWizard
 
 		private void buttonRemove_Click(object sender, EventArgs e)
 		{
-			FlagsListBox.FlagsListBoxItem flbi;
-
 			_flagsListBoxAvailable.BeginUpdate();
 			_flagsListBoxSelected.BeginUpdate();
 
-			while ((flbi = NewProjectWizard.flbiSelected(_flagsListBoxSelected)) != null)
+			foreach (FlagsListBox.FlagsListBoxItem flbi in new ArrayList(_flagsListBoxSelected.SelectedItems))
 			{
 				Language lang = NewProjectWizard.langFromFlbi(flbi);
 				// A target still referenced by the project TM, a bilingual reference file or a
@@ -489,6 +487,7 @@ namespace Garletor.Desktop.Studio.NewProjectWizard
 				}
 				tgtLangRemove(flbi);
 			}
+			_flagsListBoxSelected.ClearSelected();
 
 			_flagsListBoxSelected.EndUpdate();
 			_flagsListBoxAvailable.EndUpdate();

@@ -176,6 +176,37 @@ namespace Garletor.Tests.NewProjectWizard
         }
 
         [Fact]
+        public void LanguagesPageAddsAndRemovesTheSelectedTargets()
+        {
+            WizardForm wizard = Open();
+            try
+            {
+                using (MessageBoxCloser boxes = new MessageBoxCloser())
+                {
+                    ToDetails(wizard);
+                    StudioFixture.Find<TextBox>(wizard.CurrentPage, "_textBoxName").Text = "Several " + Guid.NewGuid().ToString("N").Substring(0, 8);
+                    Assert.True(wizard.GoNext(), boxes.AllText);
+                    FlagsListBox available = StudioFixture.Find<FlagsListBox>(wizard.CurrentPage, "_flagsListBoxAvailable");
+                    FlagsListBox selected = StudioFixture.Find<FlagsListBox>(wizard.CurrentPage, "_flagsListBoxSelected");
+                    // by name: French (Belgium), (Canada), (France) side by side, then German, Italian
+                    available.SelectedLCIDs = new[] { 2060, 3084, 1036, 1031, 1040 };
+                    StudioFixture.Call(wizard.CurrentPage, "buttonAdd_Click", null, EventArgs.Empty);
+                    selected.SelectedLCIDs = new[] { 3084, 1036, 1040 };
+                    StudioFixture.Call(wizard.CurrentPage, "buttonRemove_Click", null, EventArgs.Empty);
+
+                    int[] lcids = selected.Items.Cast<FlagsListBox.FlagsListBoxItem>().Select(i => i.LCID).OrderBy(l => l).ToArray();
+                    Assert.Equal(new[] { 1031, 2060 }, lcids);
+                    Assert.Equal(lcids, wizard.Project.TargetLanguages.Select(l => l.Lcid).OrderBy(l => l).ToArray());
+                    Assert.Empty(available.SelectedItems);
+                }
+            }
+            finally
+            {
+                Close(wizard);
+            }
+        }
+
+        [Fact]
         public void SettingsPageKeepsUserDefinedSettings()
         {
             WizardForm wizard = Open();
