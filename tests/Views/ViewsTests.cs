@@ -103,6 +103,25 @@ namespace Garletor.Tests.Views
         }
 
         [Fact]
+        public void HomeDueListShowsTheFirstProjectsAndFilesDetailsOnceLoaded()
+        {
+            IProject project = Project;
+            StartView view = new StartView(new StartViewInfo());
+            Form form = Host(view);
+            // The wizard's project is due by tomorrow, so the due list holds it and its files.
+            MasterDetailControl due = StudioFixture.Find<MasterDetailControl>(view, "_dueMasterDetailControl");
+            view.RefreshView();
+            Assert.True(StudioFixture.Pump(() => !due.ProjectListControl.IsLoading && due.SelectedProject != null));
+            Assert.Same(due.SelectedProject, StudioFixture.Find<ProjectDetailControl>(due, "ProjectDetailControl").Project);
+            due.Mode = MasterDetailControlMode.Files;
+            Assert.True(StudioFixture.Pump(() => !due.FileListControl.List.IsLoading && due.SelectedFile != null));
+            Assert.Same(due.SelectedFile, StudioFixture.Find<FileDetailControl>(due, "FileDetailControl").File);
+            form.Hide();
+            view.UninstallView();
+            form.Dispose();
+        }
+
+        [Fact]
         public void HomeSideBarNewsBoxShowsItsFailureTitleForAFeedThatCannotBeRead()
         {
             string url = ApplicationOptions.RssUrl;

@@ -523,13 +523,12 @@ namespace Garletor.Desktop.Studio.Views.Start
                     //select first row
                     this._projectListControl.Rows[0].Selected = true;
                 }
-                
-                this.UpdateDetails();                                
             }
             finally
             {
                 this._isLoadingProjects = false;
             }
+            this.UpdateDetails();
 
             // Applies a selection that SelectedProject stored while the list was loading. On a
             // failed load the early return skips this, so the stored project waits for the next
@@ -601,13 +600,12 @@ namespace Garletor.Desktop.Studio.Views.Start
                     //select first row
                     _fileListControl.List.Rows[0].Selected = true;
                 }
-
-                UpdateDetails();
             }
             finally
             {
                 this._isLoadingFiles = false;
             }
+            UpdateDetails();
         }
 
         #endregion
