@@ -151,17 +151,10 @@ namespace Drarovex.Interop.TMFileServices
             {
                 if (child.NodeType == XmlNodeType.Element && child.Name == "Tu")
                 {
-                    XmlElement source = SourceVariant((XmlElement)child), shown = source;
-                    foreach (XmlElement variant in ((XmlElement)child).GetElementsByTagName("Tuv"))
-                    {
-                        if (variant != source)
-                        {
-                            shown = variant;
-                            break;
-                        }
-                    }
-                    if (shown != null)
-                        AppendOriginal(PlainText(shown).Length > 0 ? shown : source, text);
+                    XmlElement shown = TargetVariant((XmlElement)child);
+                    if (PlainText(shown).Length == 0)
+                        shown = SourceVariant((XmlElement)child);
+                    AppendOriginal(shown, text);
                 }
                 else if (child.NodeType == XmlNodeType.Element)
                     AppendOriginal(child, text);
