@@ -76,15 +76,21 @@ namespace Garletor.Tests.NewProjectWizard
             Assert.Equal(name, ServerManager.CurrentProject.Name);
         }
 
-        /// <summary>
-        /// From the details page to the files page, with this project name (a new one if null)
-        /// and these target languages.
-        /// </summary>
-        private static void ToFiles(WizardForm wizard, MessageBoxCloser boxes, string name, params int[] lcids)
+        /// <summary>From the start page to the languages page, with this project name (a new one if null).</summary>
+        private static void ToLanguages(WizardForm wizard, MessageBoxCloser boxes, string name)
         {
             ToDetails(wizard);
             StudioFixture.Find<TextBox>(wizard.CurrentPage, "_textBoxName").Text = name ?? "Pages " + Guid.NewGuid().ToString("N").Substring(0, 8);
             Assert.True(wizard.GoNext(), boxes.AllText);
+        }
+
+        /// <summary>
+        /// From the start page to the files page, with this project name (a new one if null)
+        /// and these target languages.
+        /// </summary>
+        private static void ToFiles(WizardForm wizard, MessageBoxCloser boxes, string name, params int[] lcids)
+        {
+            ToLanguages(wizard, boxes, name);
             foreach (int lcid in lcids)
             {
                 StudioFixture.Find<FlagsListBox>(wizard.CurrentPage, "_flagsListBoxAvailable").SelectedLCIDs = new[] { lcid };
@@ -183,9 +189,7 @@ namespace Garletor.Tests.NewProjectWizard
             {
                 using (MessageBoxCloser boxes = new MessageBoxCloser())
                 {
-                    ToDetails(wizard);
-                    StudioFixture.Find<TextBox>(wizard.CurrentPage, "_textBoxName").Text = "Several " + Guid.NewGuid().ToString("N").Substring(0, 8);
-                    Assert.True(wizard.GoNext(), boxes.AllText);
+                    ToLanguages(wizard, boxes, null);
                     FlagsListBox available = StudioFixture.Find<FlagsListBox>(wizard.CurrentPage, "_flagsListBoxAvailable");
                     FlagsListBox selected = StudioFixture.Find<FlagsListBox>(wizard.CurrentPage, "_flagsListBoxSelected");
                     // by name: French (Belgium), (Canada), (France) side by side, then German, Italian
@@ -300,9 +304,7 @@ namespace Garletor.Tests.NewProjectWizard
             {
                 using (MessageBoxCloser boxes = new MessageBoxCloser())
                 {
-                    ToDetails(wizard);
-                    StudioFixture.Find<TextBox>(wizard.CurrentPage, "_textBoxName").Text = "NoTargets " + Guid.NewGuid().ToString("N").Substring(0, 8);
-                    Assert.True(wizard.GoNext(), boxes.AllText);
+                    ToLanguages(wizard, boxes, null);
                     Control languages = wizard.CurrentPage;
                     Assert.False(wizard.GoNext());
                     Assert.Same(languages, wizard.CurrentPage);
