@@ -34,23 +34,26 @@ namespace Garletor.Desktop.Studio.Common
 
 		public void OpenFile(IProjectFile projectFile)
 		{
-			OpenFile(projectFile.LocalFilePath);
+			if (OpenFile(projectFile.LocalFilePath))
+				RecentItemsManager.GetInstance().AddRecentFile(projectFile);
 		}
 
 		/// <summary>
-		/// Opens the file with the program associated with it.
+		/// Opens the file with the program associated with it; false when it could not.
 		/// </summary>
-		public void OpenFile(string path)
+		public bool OpenFile(string path)
 		{
 			if (!CheckExists(path))
-				return;
+				return false;
 			try
 			{
 				FileUtil.OpenFile(path);
+				return true;
 			}
 			catch (Exception ex)
 			{
 				MessageHelper.ShowError(AppUtil.DefaultOwnerForm, ex);
+				return false;
 			}
 		}
 
@@ -71,6 +74,7 @@ namespace Garletor.Desktop.Studio.Common
 				try
 				{
 					Process.Start(dialog.FileName, "\"" + path + "\"");
+					RecentItemsManager.GetInstance().AddRecentFile(projectFile);
 				}
 				catch (Exception ex)
 				{
@@ -109,6 +113,7 @@ namespace Garletor.Desktop.Studio.Common
 						_openDocuments.Add(document);
 					}
 					document.Activate();
+					RecentItemsManager.GetInstance().AddRecentFile(file);
 				}
 				catch (Exception ex)
 				{

@@ -122,6 +122,27 @@ namespace Garletor.Tests.Views
         }
 
         [Fact]
+        public void HomeShowsTheFilesOpenedInTheTagEditorAsRecentFilesMostRecentFirst()
+        {
+            ITranslatableFile[] files = Project.GetTranslatableFiles(Project.TargetLanguages[0]).OrderBy(f => f.Filename).ToArray();
+            OpenFileManager.GetInstance().OpenFilesForTranslation(files);
+            StartView view = new StartView(new StartViewInfo());
+            Form form = Host(view);
+            view.RefreshView();
+            LinkLabel mostRecent = StudioFixture.Find<LinkLabel>(view, "_mostRecentFileLinkLabel");
+            Assert.True(StudioFixture.Pump(() => mostRecent.Tag == files[1]));
+            // The Recent panel's files, most recent first.
+            MasterDetailControl recent = StudioFixture.Find<MasterDetailControl>(view, "_recentMasterDetailControl");
+            recent.Mode = MasterDetailControlMode.Files;
+            Assert.True(StudioFixture.Pump(() => !recent.FileListControl.List.IsLoading && recent.FileListControl.List.Rows.Count >= 2));
+            Assert.Equal(new[] { files[1].Guid, files[0].Guid }, recent.FileListControl.List.Rows.Cast<DataListRow>().Take(2).Select(r => recent.FileListControl.GetProjectFile(r).Guid));
+            TagEditorWrapper.DisposeAll();
+            form.Hide();
+            view.UninstallView();
+            form.Dispose();
+        }
+
+        [Fact]
         public void HomeSideBarNewsBoxShowsItsFailureTitleForAFeedThatCannotBeRead()
         {
             string url = ApplicationOptions.RssUrl;

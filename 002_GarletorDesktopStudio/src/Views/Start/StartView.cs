@@ -70,6 +70,8 @@ namespace Garletor.Desktop.Studio.Views.Start
 			_recentMasterDetailControl.ProjectListControl.EndUpdate();
 
 			_recentMasterDetailControl.FileListControl.List.BeginUpdate();
+			// Recent files too keep the recent-items order, not the file list's sort by name.
+			_recentMasterDetailControl.FileListControl.List.SortColumn = null;
 			_recentMasterDetailControl.FileListControl.List.Columns.Clear();
 			_recentMasterDetailControl.FileListControl.List.Columns.AddRange(new DataListColumn[] {
 				_recentMasterDetailControl.FileListControl.ActualNameColumn,
