@@ -74,6 +74,8 @@ namespace Garletor.Tests.NewProjectWizard
             Assert.Equal(new[] { "a.txt", "b.txt" },
                 project.GetTranslatableFiles(project.SourceLanguage).Select(f => f.Filename).OrderBy(f => f).ToArray());
             Assert.Equal(name, ServerManager.CurrentProject.Name);
+            // the details page's default due date: today at 18:00, or tomorrow once that has passed
+            Assert.Contains(project.DueDate, new[] { DateTime.Today.AddHours(18), DateTime.Today.AddHours(42) });
         }
 
         /// <summary>From the start page to the languages page, with this project name (a new one if null).</summary>
@@ -141,7 +143,8 @@ namespace Garletor.Tests.NewProjectWizard
                     Assert.True(wizard.GoNext(), boxes.AllText);
                     Drop(wizard, files[1]);
 
-                    Assert.Equal("", boxes.AllText);
+                    // only the details page's warning on its default due date (today at 18:00 until then)
+                    Assert.All(boxes.Texts, t => Assert.StartsWith("The project is due today", t));
                     Assert.NotNull(explorer.FileData.GetRootFolders()[0].SubFolder("sub"));
                     Assert.Equal(new[] { "", "" }, wizard.Project.GetTranslatableFiles(wizard.Project.SourceLanguage).Select(f => f.PathInProject).ToArray());
                 }

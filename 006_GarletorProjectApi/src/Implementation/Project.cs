@@ -61,7 +61,7 @@ namespace Garletor.ProjectApi.Implementation
             project._sourceLanguage = sourceLanguage;
             project._createdAt = DateTime.Now;
             project._createdBy = Environment.UserName;
-            project._dueDate = DateTime.Today.AddDays(7);
+            project._dueDate = DateTime.MaxValue;
             project._workflow.AddDefaults();
             return project;
         }
