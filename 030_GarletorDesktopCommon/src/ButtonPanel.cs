@@ -153,8 +153,17 @@ namespace Garletor.Desktop.Common
 		{
 			Form form = (Form)sender;
 			form.FormClosing -= new FormClosingEventHandler(Form_FormClosing);
-			if (ButtonClicked != null)
-				ButtonClicked(GetButton(Buttons.OK), Buttons.OK);
+			try
+			{
+				if (ButtonClicked != null)
+					ButtonClicked(GetButton(Buttons.OK), Buttons.OK);
+			}
+			catch (Exception ex)
+			{
+				// A handler that throws refuses as None does; its exception is reported as an unhandled one.
+				form.DialogResult = DialogResult.None;
+				Application.OnThreadException(ex);
+			}
 			if (form.DialogResult == DialogResult.None)
 				e.Cancel = true;
 		}

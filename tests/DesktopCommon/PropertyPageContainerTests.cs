@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Threading;
 using System.Windows.Forms;
 using Garletor.Desktop.Common;
 using Xunit;
@@ -92,6 +94,31 @@ namespace Garletor.Tests.DesktopCommon
 				Assert.Equal(DialogResult.OK, form.ShowDialog());
 				Assert.False(closedOnRefusal);
 				Assert.Equal(1, closed);
+			}
+		}
+
+		[Fact]
+		public void AThrowingOkHandlerKeepsTheModalDialogOpen()
+		{
+			// As Project settings does with a name that another project has: the exception is reported, and OK works again.
+			using (Form form = new Form())
+			{
+				ButtonPanel panel = new ButtonPanel();
+				form.Controls.Add(panel);
+				string refusal = "taken";
+				panel.ButtonClicked += delegate(Button sender, Buttons button) { if (refusal != null) throw new InvalidOperationException(refusal); };
+				List<string> reported = new List<string>();
+				ThreadExceptionEventHandler report = delegate(object sender, ThreadExceptionEventArgs e) { reported.Add(e.Exception.Message); };
+				form.Shown += delegate
+				{
+					panel.PerformClick(Buttons.OK);
+					refusal = null;
+					panel.PerformClick(Buttons.OK);
+				};
+				Application.ThreadException += report;
+				try { Assert.Equal(DialogResult.OK, form.ShowDialog()); }
+				finally { Application.ThreadException -= report; }
+				Assert.Equal(new[] { "taken" }, reported.ToArray());
 			}
 		}
 	}
