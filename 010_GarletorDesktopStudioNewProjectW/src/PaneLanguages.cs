@@ -148,7 +148,7 @@ namespace Garletor.Desktop.Studio.NewProjectWizard
 			{
 				foreach (Language tl in _prj.TargetLanguages)
 				{
-					if (tl.Lcid == _prj.SourceLanguage.Lcid)
+					if (tl.Lcid == langSource.Lcid)
 					{
 						errs.Add(StringResources.PaneLanguages_NextErr_SourceIsTarget);
 					}
@@ -159,7 +159,13 @@ namespace Garletor.Desktop.Studio.NewProjectWizard
 			{
 				AddLanguageNotInstalledErrors(tl, errs);
 			}
-			return NewProjectWizard.showErrorsAndWarnings(this, errs, null);
+			if (!NewProjectWizard.showErrorsAndWarnings(this, errs, null))
+			{
+				return false;
+			}
+			// The box's source is written here too: one chosen while it was a target was left out.
+			_prj.SourceLanguage = langSource;
+			return true;
 		}
 		
 		/// <summary>
@@ -426,7 +432,7 @@ namespace Garletor.Desktop.Studio.NewProjectWizard
 	   
 		/// <summary>
 		/// An invalid selection, such as index -1 set in OnShow, leaves the project's source
-		/// unchanged.
+		/// unchanged; so does a target language, which ValidateNext reports.
 		/// </summary>
 		private void flagsComboBoxSource_SelectedIndexChanged(
 			object sender, 
@@ -434,7 +440,7 @@ namespace Garletor.Desktop.Studio.NewProjectWizard
 		{
 			FlagsComboBox.FlagsComboBoxItem fcbi = NewProjectWizard.fcbiSelected(_flagsComboBoxSource);
 			Language lang = NewProjectWizard.langFromFcbi(fcbi);
-			if (!lang.IsValid)
+			if (!lang.IsValid || Array.IndexOf(_prj.TargetLanguages, lang) >= 0)
 			{
 				return;
 			}

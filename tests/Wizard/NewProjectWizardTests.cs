@@ -317,6 +317,36 @@ namespace Garletor.Tests.NewProjectWizard
             }
         }
 
+        [Fact]
+        public void LanguagesPageRefusesATargetAsSourceAtNext()
+        {
+            WizardForm wizard = Open();
+            try
+            {
+                using (MessageBoxCloser boxes = new MessageBoxCloser())
+                {
+                    ToLanguages(wizard, boxes, null);
+                    Control languages = wizard.CurrentPage;
+                    StudioFixture.Find<FlagsListBox>(languages, "_flagsListBoxAvailable").SelectedLCIDs = new[] { 1031, 1036 };
+                    StudioFixture.Call(languages, "buttonAdd_Click", null, EventArgs.Empty);
+                    StudioFixture.Find<FlagsComboBox>(languages, "_flagsComboBoxSource").SelectedLCID = 1031;
+                    Assert.False(wizard.GoNext());
+                    Assert.Contains("cannot also be a target language", boxes.AllText);
+                    // German removed from the targets, as the page's message asks
+                    StudioFixture.Find<FlagsListBox>(languages, "_flagsListBoxSelected").SelectedLCIDs = new[] { 1031 };
+                    StudioFixture.Call(languages, "buttonRemove_Click", null, EventArgs.Empty);
+                    Assert.True(wizard.GoNext(), boxes.AllText);
+
+                    Assert.Equal(1031, wizard.Project.SourceLanguage.Lcid);
+                    Assert.Equal(new[] { 1036 }, wizard.Project.TargetLanguages.Select(l => l.Lcid).ToArray());
+                }
+            }
+            finally
+            {
+                Close(wizard);
+            }
+        }
+
         /// <summary>
         /// Create project package on a project the wizard made, opened as the Project command
         /// opens it: once the package is made the last page offers Finish (not Cancel), and
