@@ -165,5 +165,33 @@ namespace Garletor.Tests.Views
                 ApplicationOptions.RssUrl = url;
             }
         }
+
+        [Fact]
+        public void HomeSideBarNewsBoxTakesANewAddressWhileTheFeedIsStillLoading()
+        {
+            string url = ApplicationOptions.RssUrl;
+            ApplicationOptions.RssUrl = System.IO.Path.Combine(StudioFixture.Root, "no-such-feed.xml");
+            try
+            {
+                StartViewSideBarControl sideBar = new StartViewSideBarControl();
+                Form form = Host(sideBar);
+                RSSView news = StudioFixture.Find<RSSView>(sideBar, "_rssView");
+                Assert.True(StudioFixture.Pump(() => news.RssFeed != null));
+                int starts = 0, completes = 0;
+                news.LoadStart += (s, e) => starts++;
+                news.LoadComplete += (s, e) => completes++;
+                // The second address arrives before the first load's result is handled; it is
+                // loaded once that load is done.
+                news.URL = System.IO.Path.Combine(StudioFixture.Root, "other-feed.xml");
+                news.URL = System.IO.Path.Combine(StudioFixture.Root, "third-feed.xml");
+                Assert.True(StudioFixture.Pump(() => completes == 2));
+                Assert.Equal(2, starts);
+                form.Dispose();
+            }
+            finally
+            {
+                ApplicationOptions.RssUrl = url;
+            }
+        }
     }
 }

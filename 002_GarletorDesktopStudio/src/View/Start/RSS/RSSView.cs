@@ -36,6 +36,7 @@ namespace Garletor.Desktop.Studio.View.Start.RSS
         /// first Reload.
         /// </summary>
         private bool _loaded = false;
+        private bool _reloadPending = false;
         private string _emptyTitle;
 
         public RSSView():base()
@@ -318,10 +319,16 @@ namespace Garletor.Desktop.Studio.View.Start.RSS
                 return;
             }
 
+            // While a previous load is still running, the reload is deferred until it completes:
+            // RunWorkerAsync throws when the worker is busy.
+            if (_feedBackgroundWorker.IsBusy)
+            {
+                _reloadPending = true;
+                return;
+            }
+
             OnLoadStart( EventArgs.Empty );
 
-            // Reload must not be called while a previous load is still running: RunWorkerAsync
-            // throws when the worker is busy.
             _feedBackgroundWorker.RunWorkerAsync(_url);
         }
 
@@ -425,6 +432,12 @@ namespace Garletor.Desktop.Studio.View.Start.RSS
             // Raised on the thread that started the worker, so binding to controls is done here.
             _feed = (e.Result as RssFeed);
             OnLoadComplete(EventArgs.Empty);
+
+            if (_reloadPending)
+            {
+                _reloadPending = false;
+                Reload();
+            }
         }
 
         protected override void OnPaint(PaintEventArgs e)
