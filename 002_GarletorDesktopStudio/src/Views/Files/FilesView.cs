@@ -50,6 +50,11 @@ namespace Garletor.Desktop.Studio.Views.Files
         #region Implemented from StudioView
         protected override void Dispose(bool disposing)
         {
+            if (disposing && _hasBeenActivated)
+            {
+                ServerManager.Application.Events.UntranslatedWordCountUpdated -= ApplicationEvents_UntranslatedWordCountUpdated;
+                _hasBeenActivated = false;
+            }
             if (disposing && components != null)
             {
                 components.Dispose();
@@ -382,6 +387,11 @@ namespace Garletor.Desktop.Studio.Views.Files
         public override void UninstallView()
         {
             base.UninstallView();
+            if (_hasBeenActivated)
+            {
+                ServerManager.Application.Events.UntranslatedWordCountUpdated -= ApplicationEvents_UntranslatedWordCountUpdated;
+                _hasBeenActivated = false;
+            }
             // This stores the splitter position as a ratio of the current height, so ActivateView
             // can scale it back to whatever height the view has later.
             UserSettings.Set(HORIZONTALSPLITTERDISTANCERATIO, (double)(_fileExplorerControl.HorizontalSplitterDistance) / (double)_fileExplorerControl.Height);
@@ -402,8 +412,8 @@ namespace Garletor.Desktop.Studio.Views.Files
                 _splitterInitialized = true;
             }
 
-            // The handler is attached once, on first activation, so repeated activations do not
-            // add it twice.
+            // The handler is attached on the first activation after construction or uninstall, so
+            // repeated activations do not add it twice.
             if (!_hasBeenActivated)
             {
                 ServerManager.Application.Events.UntranslatedWordCountUpdated += ApplicationEvents_UntranslatedWordCountUpdated;
