@@ -175,6 +175,7 @@ namespace Garletor.Desktop.Studio.Views
                 _createReturnPackageCommandBarButton.CreateToolStripMenuItem(),
                 _changeStatusContext,
                 _verifyCommandBarButton.CreateToolStripMenuItem(),
+                _verifySTagsCommandBarButton.CreateToolStripMenuItem(),
                 _updateTmCommandBarButton.CreateToolStripMenuItem(),
                 _finalizeCommandBarButton.CreateToolStripMenuItem()
             });
