@@ -37,6 +37,10 @@ namespace Garletor.Desktop.Studio.Views.Reports
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                Common.ServerManager.ReportsChanged -= ServerManager_ReportsChanged;
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
@@ -236,7 +240,7 @@ namespace Garletor.Desktop.Studio.Views.Reports
 			this.ToolStrip.Items.Add(_printPreviewCommandBarButton.CreateToolStripItem());
 			this.ToolStrip.Items.Add(_saveAsCommandBarButton.CreateToolStripItem());
 
-			// The view stays subscribed to this static event; nothing shown removes the handler.
+			// The view stays subscribed to this static event until Dispose removes the handler.
 			Common.ServerManager.ReportsChanged += ServerManager_ReportsChanged;
             UpdateDetails();
         }
