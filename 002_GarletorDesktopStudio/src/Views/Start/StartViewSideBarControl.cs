@@ -20,6 +20,8 @@ namespace Garletor.Desktop.Studio.Views.Start
 
 		protected override void Dispose( bool disposing )
 		{
+			if( disposing )
+				ApplicationOptions.OptionsChanged -= new EventHandler(ApplicationOptions_OptionsChanged);
 			if( disposing && ( components != null ) )
 				components.Dispose();
 			base.Dispose( disposing );
@@ -80,7 +82,7 @@ namespace Garletor.Desktop.Studio.Views.Start
 		{
 			InitializeComponent();
             // Subscribes to a static event, so the options keep a reference to this control until
-            // it is removed.
+            // it is disposed.
             ApplicationOptions.OptionsChanged += new EventHandler(ApplicationOptions_OptionsChanged);
 		}
 
