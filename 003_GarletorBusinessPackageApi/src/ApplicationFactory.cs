@@ -75,7 +75,13 @@ namespace Garletor.Business.PackageApi
 						if (null == _lazyFactory)
 						{
 							// load default factory from configuration section for potential override
-							_lazyFactory = ConfigurationSettings.GetConfig(DEFAULT_CONFIGURATION_SECTION_NAME) as IApplicationFactory;
+							object factoryConfig = ConfigurationSettings.GetConfig(DEFAULT_CONFIGURATION_SECTION_NAME);
+							_lazyFactory = factoryConfig as IApplicationFactory;
+							System.Collections.IDictionary factorySettings = factoryConfig as System.Collections.IDictionary;
+							if (null == _lazyFactory && null != factorySettings && null != (factorySettings["type"] as string))
+							{
+								_lazyFactory = Activator.CreateInstance(Type.GetType((string)factorySettings["type"], true)) as IApplicationFactory;
+							}
 
 							// check installed type but only when type could not be loaded from somewhere else
 							if (null == _lazyFactory)
