@@ -193,13 +193,13 @@ namespace Garletor.ProjectApi
                 writer.WriteLine( "[Nontranslatable Styles List]" );
                 writer.Close( );
 
-                // Settings.NonTranslatableParagraphsFileName has a dot, so InvokeMember looks for
-                // a public member with that exact name and never walks through Settings the way
-                // GetTargetObject does. The value passed is the closed StreamWriter itself, not
-                // the path in nonTmFile.
-                obj.GetType( ).InvokeMember( "Settings.NonTranslatableParagraphsFileName", BindingFlags.SetProperty | BindingFlags.Public, null, obj, new object[] { writer } );
-                obj.GetType( ).InvokeMember( "OpenTranslationMemory", BindingFlags.InvokeMethod | BindingFlags.Public, null, obj, tmInfo );
-                obj.GetType( ).InvokeMember( "CloseTranslationMemory", BindingFlags.InvokeMethod | BindingFlags.Public, null, obj, null );
+                // Settings.NonTranslatableParagraphsFileName has a dot, so GetTargetObject walks
+                // through Settings first, and the path in nonTmFile is then set on that object.
+                string nonTmPropertyName = "Settings.NonTranslatableParagraphsFileName";
+                object nonTmTarget = GetTargetObject( obj, ref nonTmPropertyName );
+                nonTmTarget.GetType( ).InvokeMember( nonTmPropertyName, BindingFlags.SetProperty | BindingFlags.Public | BindingFlags.Instance, null, nonTmTarget, new object[] { nonTmFile } );
+                obj.GetType( ).InvokeMember( "OpenTranslationMemory", BindingFlags.InvokeMethod | BindingFlags.Public | BindingFlags.Instance, null, obj, tmInfo );
+                obj.GetType( ).InvokeMember( "CloseTranslationMemory", BindingFlags.InvokeMethod | BindingFlags.Public | BindingFlags.Instance, null, obj, null );
             }
 
             // This runs whether or not the styles file existed, and it removes the auxiliary
