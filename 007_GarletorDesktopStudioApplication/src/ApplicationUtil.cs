@@ -273,7 +273,10 @@ namespace Garletor.Desktop.Studio.Application
 				if (exePath == null || exePath.Length == 0)
 					return DrarovexInstallation.NotFound;
 				else if (exePath[0] == '\"')
-					exePath = exePath.Substring(1, exePath.Length - 2);
+				{
+					int closingQuote = exePath.IndexOf('\"', 1);
+					exePath = closingQuote > 0 ? exePath.Substring(1, closingQuote - 1) : exePath.Substring(1);
+				}
 
 				if (!File.Exists(exePath))
 					return DrarovexInstallation.NotFound;
