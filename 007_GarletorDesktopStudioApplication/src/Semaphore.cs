@@ -103,7 +103,7 @@ namespace Garletor.Desktop.Studio.Application
 
 			semaphore.Handle = OpenSemaphore(SEMAPHORE_ALL_ACCESS, false, name);
 
-			if (semaphore.Handle == InvalidHandle)
+			if (semaphore.Handle == IntPtr.Zero)
 				throw new Win32Exception(Marshal.GetLastWin32Error());
 
 			return semaphore;
