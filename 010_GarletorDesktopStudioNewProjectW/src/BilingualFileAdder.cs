@@ -40,7 +40,7 @@ namespace Garletor.Desktop.Studio.NewProjectWizard
 			this._reviewed = reviewed;
 
 			_addedFiles = new List<string>();
-			_goodFiles = new Dictionary<ITranslatableFile,Language>();
+			_goodFiles = new List<KeyValuePair<ITranslatableFile, Language>>();
 			_badFiles = new Dictionary<string,string>();
 			_error = null;
 			_cancelled = false;
@@ -137,7 +137,7 @@ namespace Garletor.Desktop.Studio.NewProjectWizard
 		private bool _reviewed;
 
 		private List<string> _addedFiles;
-		private Dictionary<ITranslatableFile, Language> _goodFiles;
+		private List<KeyValuePair<ITranslatableFile, Language>> _goodFiles;
 		private Dictionary<string, string> _badFiles;
 		private string _error;
 		private bool _cancelled;
@@ -238,7 +238,7 @@ namespace Garletor.Desktop.Studio.NewProjectWizard
 			// The target is recorded for undo only after the project call returns, so an add that
 			// throws is not removed on cancel.
 			_prj.AddBilingualReferenceFile(file, biggestMatchingFile, tgtlang, _reviewed);
-			_goodFiles.Add(biggestMatchingFile, tgtlang);
+			_goodFiles.Add(new KeyValuePair<ITranslatableFile, Language>(biggestMatchingFile, tgtlang));
 			_addedFiles.Add(file);
 		}
 		#endregion
