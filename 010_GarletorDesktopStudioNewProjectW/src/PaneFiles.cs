@@ -132,7 +132,8 @@ namespace Garletor.Desktop.Studio.NewProjectWizard
 
             // Folder labels are rebuilt for the new file data so the counts match the project as
             // it is now.
-            UpdateFolderFileCount();
+            if (_filedata != null)
+                UpdateFolderFileCount();
             _fileExplorerControl.Select();
         }
 
