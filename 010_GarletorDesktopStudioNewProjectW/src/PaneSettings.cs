@@ -346,7 +346,7 @@ namespace Garletor.Desktop.Studio.NewProjectWizard
 		{
 			// Index 0 is the default group, so Count - 1 is the number of per-language groups. For
 			// example, with 3 target languages and 2 language groups, 2 < 3 keeps Add enabled.
-			_buttonGroupAdd.Enabled = _comboBoxGroups.Items.Count - 1 < _prj.TargetLanguages.Length;
+			_buttonGroupAdd.Enabled = _prj != null && _comboBoxGroups.Items.Count - 1 < _prj.TargetLanguages.Length;
 			// The default group at index 0 can never be removed.
 			_buttonGroupRemove.Enabled = _comboBoxGroups.SelectedIndex > 0;
 		}
