@@ -84,8 +84,18 @@ namespace Garletor.Desktop.Studio.NewProjectWizard.dialogs
                 // user edit. For example, base "C:\T" and name "Demo" give "C:\T\Demo" plus the
                 // template extension.
                 _ignoreLocationChange = true;
-                _textBoxLocation.Text = Path.Combine(_baseDirectory, TemplateName + FileTypes.TemplateFileExtension);
-                _ignoreLocationChange = false;
+                try
+                {
+                    _textBoxLocation.Text = Path.Combine(_baseDirectory, TemplateName + FileTypes.TemplateFileExtension);
+                }
+                catch (ArgumentException)
+                {
+                    // A name with characters that are not valid in paths leaves the location as it was.
+                }
+                finally
+                {
+                    _ignoreLocationChange = false;
+                }
             }
         }
 
