@@ -200,6 +200,12 @@ namespace Garletor.Desktop.Studio.NewProjectWizard.dialogs
             {
                 _project = value;
 
+                // set up the defaults here
+                if (_project != null)
+                {
+                    _nameTextBox.Text = _project.Name;
+                }
+
                 // now hook up the translation memory info
                 _tmLocations = new List<TranslationMemoryLocation>();
                 // Defaults sit under the user's documents folder, in a subfolder whose name comes
