@@ -6,6 +6,7 @@ using Garletor.Core.Globalization;
 using Garletor.Desktop.Common;
 using Garletor.Desktop.Studio.Common;
 using Garletor.Desktop.Studio.Common.Packages;
+using Garletor.Desktop.Studio.NewProjectWizard.helpers;
 using Garletor.ProjectApi;
 using Xunit;
 using WizardForm = Garletor.Desktop.Studio.NewProjectWizard.NewProjectWizard;
@@ -390,6 +391,25 @@ namespace Garletor.Tests.NewProjectWizard
                 Assert.Equal(DialogResult.OK, wizard.DialogResult);
             }
             Assert.Single(Directory.GetFiles(folder, "*" + FileTypes.ProjectPackageFileExtension));
+        }
+
+        /// <summary>
+        /// A bilingual file whose user settings name no languages: its first segment's languages
+        /// are the source, then the target, as the bilingual reference page reads them.
+        /// </summary>
+        [Fact]
+        public void BilingualFileWithoutLanguageSettingsTakesItsSegmentLanguages()
+        {
+            string file = Path.Combine(StudioFixture.Root, "bilingual-" + Guid.NewGuid().ToString("N") + ".txt.ttx");
+            File.WriteAllText(file,
+                "<?xml version=\"1.0\"?><TaggedText><FrontMatter><UserSettings DataType=\"HTML\"/></FrontMatter><Body><Raw>" +
+                "<Tu MatchPercent=\"0\"><Tuv Lang=\"EN-US\">Hello world.</Tuv><Tuv Lang=\"DE-DE\">Hallo Welt.</Tuv></Tu>" +
+                "</Raw></Body></TaggedText>");
+
+            DrarovexTagLanguageChecker checker = new DrarovexTagLanguageChecker(file, true);
+            Assert.True(checker.IsBilingual);
+            Assert.Equal("en-US", checker.SourceLanguage.IsoCode);
+            Assert.Equal("de-DE", checker.TargetLanguage.IsoCode);
         }
     }
 }

@@ -150,13 +150,13 @@ namespace Garletor.Desktop.Studio.NewProjectWizard.helpers
 
         /// <summary>
         /// Returns 0 for the source language and 1 for any other. While the source is still
-        /// unknown, the first code for which LanguageCompare against it gives 0 is adopted as the
+        /// unknown, the first code seen is adopted as the
         /// source.
         /// </summary>
         private int GetLanguageIndex(string isocode)
         {
             Language lang1 = new Language(isocode);
-            if (!_sourceLang.IsValid && LanguageCompare(lang1, _sourceLang, false) == 0)
+            if (!_sourceLang.IsValid)
             {
                 _sourceLang = lang1;
                 return 0;
