@@ -118,7 +118,11 @@ namespace Garletor.ProjectApi.Settings
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = ((this._name == null) ? 0 : this._name.GetHashCode());
+                return ((hash * 31) + ((this._value == null) ? 0 : this._value.GetHashCode()));
+            }
         }
 
         /// <summary>
