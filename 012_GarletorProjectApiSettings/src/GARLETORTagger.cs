@@ -118,8 +118,12 @@ namespace Garletor.ProjectApi.Settings {
         /// </summary>
         public virtual object Clone() {
             STaggerSettings clone = (STaggerSettings)this.MemberwiseClone();
+            clone.Changed = null;
+            clone._childChangedEventHandler = null;
             clone._sTaggerFSettings = (_sTaggerFSettings == null) ? null : (STaggerSettingsType)_sTaggerFSettings.Clone();
             clone._sTaggerISettings = (_sTaggerISettings == null) ? null : (STaggerSettingsType)_sTaggerISettings.Clone();
+            if (clone._sTaggerFSettings != null) { clone._sTaggerFSettings.Changed -= ChildChangedEventHandler; clone._sTaggerFSettings.Changed += clone.ChildChangedEventHandler; }
+            if (clone._sTaggerISettings != null) { clone._sTaggerISettings.Changed -= ChildChangedEventHandler; clone._sTaggerISettings.Changed += clone.ChildChangedEventHandler; }
             return clone;
         }
         /// <summary>
@@ -227,8 +231,12 @@ namespace Garletor.ProjectApi.Settings {
         /// </summary>
         public virtual object Clone() {
             STaggerSettingsType clone = (STaggerSettingsType)this.MemberwiseClone();
+            clone.Changed = null;
+            clone._childChangedEventHandler = null;
             clone._application = (_application == null) ? null : (STaggerSettingsTypeApplication)_application.Clone();
             clone._verifier = (_verifier == null) ? null : (STaggerSettingsTypeVerifier)_verifier.Clone();
+            if (clone._application != null) { clone._application.Changed -= ChildChangedEventHandler; clone._application.Changed += clone.ChildChangedEventHandler; }
+            if (clone._verifier != null) { clone._verifier.Changed -= ChildChangedEventHandler; clone._verifier.Changed += clone.ChildChangedEventHandler; }
             return clone;
         }
         protected virtual void OnChanged() {
@@ -586,8 +594,12 @@ namespace Garletor.ProjectApi.Settings {
         /// </summary>
         public virtual object Clone() {
             XTranslateSettings clone = (XTranslateSettings)this.MemberwiseClone();
+            clone.Changed = null;
+            clone._childChangedEventHandler = null;
             clone._xUnitColour = (_xUnitColour == null) ? null : (XTranslateSettingsXUnitColour)_xUnitColour.Clone();
             clone._options = (_options == null) ? null : (XTranslateSettingsOptions)_options.Clone();
+            if (clone._xUnitColour != null) { clone._xUnitColour.Changed -= ChildChangedEventHandler; clone._xUnitColour.Changed += clone.ChildChangedEventHandler; }
+            if (clone._options != null) { clone._options.Changed -= ChildChangedEventHandler; clone._options.Changed += clone.ChildChangedEventHandler; }
             return clone;
         }
         protected virtual void OnChanged() {
