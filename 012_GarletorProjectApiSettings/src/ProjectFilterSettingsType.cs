@@ -132,13 +132,25 @@ namespace Garletor.ProjectApi.Settings
 
         /// <summary>
         /// Arrays are copied through ArrayUtil.Clone, so the clone does not share arrays with the
-        /// original.
+        /// original; the copied fields are hooked to the clone, which starts with no subscribers.
         /// </summary>
         public virtual object Clone()
         {
             ProjectFilterSettingsType obj = ((ProjectFilterSettingsType)(this.MemberwiseClone()));
+            obj.Changed__ = null;
+            obj._childChangedEventHandler = null;
             obj._textFields = ((this._textFields == null) ? null : ((Garletor.ProjectApi.Settings.FieldsTypeField[])(Garletor.ProjectApi.Settings.ArrayUtil.Clone(this._textFields))));
             obj._attributeFields = ((this._attributeFields == null) ? null : ((Garletor.ProjectApi.Settings.FieldsTypeField[])(Garletor.ProjectApi.Settings.ArrayUtil.Clone(this._attributeFields))));
+            if ((obj._textFields != null))
+            {
+                Garletor.ProjectApi.Settings.ArrayUtil.DetachEvent(obj._textFields, "Changed", this.ChildChangedEventHandler);
+                Garletor.ProjectApi.Settings.ArrayUtil.AttachEvent(obj._textFields, "Changed", obj.ChildChangedEventHandler);
+            }
+            if ((obj._attributeFields != null))
+            {
+                Garletor.ProjectApi.Settings.ArrayUtil.DetachEvent(obj._attributeFields, "Changed", this.ChildChangedEventHandler);
+                Garletor.ProjectApi.Settings.ArrayUtil.AttachEvent(obj._attributeFields, "Changed", obj.ChildChangedEventHandler);
+            }
             return obj;
         }
 
