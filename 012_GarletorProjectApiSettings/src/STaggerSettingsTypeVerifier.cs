@@ -1726,7 +1726,11 @@ namespace Garletor.ProjectApi.Settings
 		/// </summary>
 		public override bool Equals(Object obj)
 		{
-			STaggerSettingsTypeVerifier temp = (STaggerSettingsTypeVerifier)obj;
+			STaggerSettingsTypeVerifier temp = obj as STaggerSettingsTypeVerifier;
+			if (temp == null)
+			{
+				return false;
+			}
 			// The && chain stops at the first field that differs. Only the result matters, so the
 			// order has no effect other than on speed.
 			return ((_enableAttributeReference == temp._enableAttributeReference) &&
