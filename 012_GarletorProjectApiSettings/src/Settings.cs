@@ -272,17 +272,38 @@ namespace Garletor.ProjectApi.Settings
         }
 
         /// <summary>
-        /// Children are deep-cloned, but the memberwise copy keeps the original's event delegate
-        /// and cached handler, so the clone's subscribers are shared and the cloned children are
-        /// not hooked to the clone.
+        /// Children are deep-cloned and hooked to the clone; the clone starts with no subscribers
+        /// and its own cached handler.
         /// </summary>
         public virtual object Clone()
         {
             Settings obj = ((Settings)(this.MemberwiseClone()));
+            obj.Changed__ = null;
+            obj._childChangedEventHandler = null;
             obj._translationMemorySettings = ((this._translationMemorySettings == null) ? null : ((TranslationMemorySettings)(this._translationMemorySettings.Clone())));
             obj._xTranslateSettings = ((this._xTranslateSettings == null) ? null : ((XTranslateSettings)(this._xTranslateSettings.Clone())));
             obj._sTaggerSettings = ((this._sTaggerSettings == null) ? null : ((STaggerSettings)(this._sTaggerSettings.Clone())));
             obj._userDefinedSettings = ((this._userDefinedSettings == null) ? null : ((UserDefinedSettings)(this._userDefinedSettings.Clone())));
+            if ((obj._translationMemorySettings != null))
+            {
+                obj._translationMemorySettings.Changed -= this.ChildChangedEventHandler;
+                obj._translationMemorySettings.Changed += obj.ChildChangedEventHandler;
+            }
+            if ((obj._xTranslateSettings != null))
+            {
+                obj._xTranslateSettings.Changed -= this.ChildChangedEventHandler;
+                obj._xTranslateSettings.Changed += obj.ChildChangedEventHandler;
+            }
+            if ((obj._sTaggerSettings != null))
+            {
+                obj._sTaggerSettings.Changed -= this.ChildChangedEventHandler;
+                obj._sTaggerSettings.Changed += obj.ChildChangedEventHandler;
+            }
+            if ((obj._userDefinedSettings != null))
+            {
+                obj._userDefinedSettings.Changed -= this.ChildChangedEventHandler;
+                obj._userDefinedSettings.Changed += obj.ChildChangedEventHandler;
+            }
             return obj;
         }
 

@@ -1,5 +1,6 @@
 using Garletor.ProjectApi.Settings;
 using Xunit;
+using ProjectSettings = Garletor.ProjectApi.Settings.Settings;
 
 namespace Garletor.Tests.Settings
 {
@@ -21,6 +22,23 @@ namespace Garletor.Tests.Settings
             Assert.Equal(70, copy.TranslationMemoryOptions.General.MinMatchValue);
             Assert.Equal("ACME", copy.ProjectSettings.TextFields[0].Value);
             Assert.True(settings.Equals(copy));
+        }
+
+        [Fact]
+        public void Clone_EditRaisesTheClonesChangedNotTheOriginals()
+        {
+            var original = new ProjectSettings();
+            original.UserDefinedSettings = new UserDefinedSettings { Value = "a" };
+            int originalChanges = 0, cloneChanges = 0;
+            original.Changed += (sender, e) => originalChanges++;
+            var clone = (ProjectSettings)original.Clone();
+            clone.Changed += (sender, e) => cloneChanges++;
+
+            clone.UserDefinedSettings.Value = "b";
+            original.UserDefinedSettings.Value = "c";
+
+            Assert.Equal(1, cloneChanges);
+            Assert.Equal(1, originalChanges);
         }
 
         [Fact]
