@@ -248,6 +248,15 @@ namespace Garletor.ProjectApi.Settings
             translationMemorySettingsTranslationMemoryOptions._concordance = _concordance == null ? null : (TranslationMemorySettingsTranslationMemoryOptionsConcordance)_concordance.Clone();
             translationMemorySettingsTranslationMemoryOptions._tools = _tools == null ? null : (TranslationMemorySettingsTranslationMemoryOptionsTools)_tools.Clone();
             translationMemorySettingsTranslationMemoryOptions._exportSegments = _exportSegments == null ? null : (TranslationMemorySettingsTranslationMemoryOptionsExportSegments)_exportSegments.Clone();
+            translationMemorySettingsTranslationMemoryOptions._changedEvent = null;
+            translationMemorySettingsTranslationMemoryOptions._childChangedEventHandler = null;
+            EventHandler copyChildHandler = translationMemorySettingsTranslationMemoryOptions.ChildChangedEventHandler;
+            if (translationMemorySettingsTranslationMemoryOptions._general != null) { translationMemorySettingsTranslationMemoryOptions._general.Changed -= ChildChangedEventHandler; translationMemorySettingsTranslationMemoryOptions._general.Changed += copyChildHandler; }
+            if (translationMemorySettingsTranslationMemoryOptions._penalties != null) { translationMemorySettingsTranslationMemoryOptions._penalties.Changed -= ChildChangedEventHandler; translationMemorySettingsTranslationMemoryOptions._penalties.Changed += copyChildHandler; }
+            if (translationMemorySettingsTranslationMemoryOptions._substitution != null) { translationMemorySettingsTranslationMemoryOptions._substitution.Changed -= ChildChangedEventHandler; translationMemorySettingsTranslationMemoryOptions._substitution.Changed += copyChildHandler; }
+            if (translationMemorySettingsTranslationMemoryOptions._concordance != null) { translationMemorySettingsTranslationMemoryOptions._concordance.Changed -= ChildChangedEventHandler; translationMemorySettingsTranslationMemoryOptions._concordance.Changed += copyChildHandler; }
+            if (translationMemorySettingsTranslationMemoryOptions._tools != null) { translationMemorySettingsTranslationMemoryOptions._tools.Changed -= ChildChangedEventHandler; translationMemorySettingsTranslationMemoryOptions._tools.Changed += copyChildHandler; }
+            if (translationMemorySettingsTranslationMemoryOptions._exportSegments != null) { translationMemorySettingsTranslationMemoryOptions._exportSegments.Changed -= ChildChangedEventHandler; translationMemorySettingsTranslationMemoryOptions._exportSegments.Changed += copyChildHandler; }
             return translationMemorySettingsTranslationMemoryOptions;
         }
         #endregion
