@@ -180,12 +180,14 @@ namespace Garletor.ProjectApi.Settings
         #endregion
         #region ICloneable Members
         /// <summary>
-        /// A member-wise copy suffices because there are no nested reference-type settings.
+        /// A member-wise copy suffices for the values because there are no nested reference-type
+        /// settings. Changed subscribers are not carried over to the copy.
         /// </summary>
         public virtual object Clone()
         {
             TranslationMemorySettingsTranslationMemoryOptionsGeneral translationMemorySettingsTranslationMemoryOptionsGeneral =
               (TranslationMemorySettingsTranslationMemoryOptionsGeneral)this.MemberwiseClone();
+            translationMemorySettingsTranslationMemoryOptionsGeneral._changedEvent = null;
             return translationMemorySettingsTranslationMemoryOptionsGeneral;
         }
         #endregion
