@@ -11,7 +11,7 @@ namespace Garletor.Desktop.Studio.Main
 	public class BackGroundLoader
 	{
 		/// <summary>
-		/// Signalled only when ServerManager.Init completes; Wait blocks until then.
+		/// Signalled when ServerManager.Init completes or fails; Wait blocks until then.
 		/// </summary>
 		private AutoResetEvent _backgroundLoadEvent = new AutoResetEvent(false);
 
@@ -52,12 +52,13 @@ namespace Garletor.Desktop.Studio.Main
 
 				ServerManager.Init();
 				DefaultLog.Debug("END BackgroundLoader");
-				// Set only on success, so after a logged exception Wait never returns.
+				// Set on success here; the catch sets it after a logged exception so Wait returns.
 				_backgroundLoadEvent.Set();
 			}
 			catch (Exception ex)
 			{
 				DefaultLog.Error(ex);
+				_backgroundLoadEvent.Set();
 			}
 		}
 
