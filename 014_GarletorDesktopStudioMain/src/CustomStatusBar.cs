@@ -116,11 +116,11 @@ namespace Garletor.Desktop.Studio.Main
 		{
 			_resetTimer.Stop();
 			
-			// This flag is never cleared here, so after the timer fires a later permanent message
-			// is still held back until ResetMessage(true) is called.
+			// Clearing the flag here lets a later permanent message show once the timer fires.
 			if (_temporaryMessageIsShowing)
 			{
 				_temporaryMessage = "";
+				_temporaryMessageIsShowing = false;
 				_messagePanel.Text = _permanentMessage;
 			}
 		}		
@@ -169,6 +169,8 @@ namespace Garletor.Desktop.Studio.Main
 
 			_loggedOnUserStatusBarPanel = new LoggedOnUserStatusBarPanel();
 			_onlineStatusBarPanel = new OnlineStatusBarPanel();
+			Panels.Add(_loggedOnUserStatusBarPanel);
+			Panels.Add(_onlineStatusBarPanel);
 			ShowPanels = true;
 		}
 		#endregion
