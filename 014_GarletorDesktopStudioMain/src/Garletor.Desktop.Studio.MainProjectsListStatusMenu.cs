@@ -31,7 +31,7 @@ namespace Garletor.Desktop.Studio.Main
 				ResourceHelper.GetString("ProjectsListStatusMenu.Completed.ToolTip"),
 				ResourceHelper.GetString("ProjectsListStatusMenu.Completed.StatusLine"));
 			checkBox.Click += new EventHandler(statusCheckBox_Click);
-			checkBox.Tag = ProjectStatus.Pending;
+			checkBox.Tag = ProjectStatus.Started;
 			_menu.DropDownItems.Add(checkBox.CreateToolStripMenuItem());
 
 			checkBox = new CommandBarCheckBox(null, ResourceHelper.GetString("ProjectsListStatusMenu.Archived"),
@@ -78,7 +78,7 @@ namespace Garletor.Desktop.Studio.Main
 					menu.Checked = false;
 				}
 
-				menu.Enabled = (status2 == ProjectStatus.Started);
+				menu.Enabled = ServerManager.IsConnected;
 			}
 		}
 
@@ -98,7 +98,7 @@ namespace Garletor.Desktop.Studio.Main
 			string iconName = null;
 			if (status == ProjectStatus.Pending)
                 iconName = "PendingOrStarted";
-			else if (status == ProjectStatus.Pending)
+			else if (status == ProjectStatus.Started)
 				iconName = "Completed";
 			else if (status == ProjectStatus.Completed)
 				iconName = "Archived";
