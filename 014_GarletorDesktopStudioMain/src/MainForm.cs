@@ -479,6 +479,7 @@ namespace Garletor.Desktop.Studio.Main
 
 			_mainStatusStrip.Items.Insert(index, controlHost);
 			_mainStatusStrip.Items.Insert(index + 1, new ToolStripSeparator());
+			_statusBarMinimizableItems.Add(item);
 		}
 
 		public void RemoveStatusBarMinimizable(IStatusBarMinimizable item)
@@ -501,6 +502,7 @@ namespace Garletor.Desktop.Studio.Main
 							// AddStatusBarMinimizable.
 							_mainStatusStrip.Items.RemoveAt(i);
 							_mainStatusStrip.Items.RemoveAt(i);
+							_statusBarMinimizableItems.Remove(item);
 						}
 					}
 				}
