@@ -44,7 +44,7 @@ namespace Garletor.Desktop.Studio.Main
 
             // The selected page starts as null. Help is shown only for a page with a nonzero
             // HelpId.
-            if (_propertyPageContainer.SelectedPropertyPage.HelpId != 0)
+            if (_propertyPageContainer.SelectedPropertyPage != null && _propertyPageContainer.SelectedPropertyPage.HelpId != 0)
             {
                 Garletor.Desktop.Common.Help.ShowHelp(this, _propertyPageContainer.SelectedPropertyPage.HelpId);
             }
