@@ -157,7 +157,7 @@ namespace Garletor.Plugins.TagEditorPlugins
             if (_instance != null)
                 return _instance;
             else
-                return CreateInstance();
+                return _instance = CreateInstance();
         }
 
         public void Dispose()
