@@ -636,9 +636,12 @@ namespace Garletor.Desktop.Studio.Common
 
     private void _removeButton_Click(object sender, EventArgs e) {
       ServerConnectionProfile profile = (ServerConnectionProfile)_connectionProfilesList.SelectedRows[0].DataObject.Obj;
-      // Removing the default profile's row leaves DefaultConnectionProfileGuid pointing at a
-      // profile no longer in the list.
+      // Removing the default profile's row clears DefaultConnectionProfileGuid, so another
+      // profile must be checked as the default.
       _serverConfig.ServerConnectionProfiles.Remove(profile);
+      if (profile.Guid == _serverConfig.DefaultConnectionProfileGuid) {
+        _serverConfig.DefaultConnectionProfileGuid = Guid.Empty;
+      }
       ReloadProfiles(_serverConfig);
     }
 
