@@ -443,8 +443,8 @@ namespace Garletor.Desktop.Studio.Common
             }
             else
             {
-                // With several profiles a default must be checked. The Guid becomes Empty only
-                // through the checked-change handler when a row has no profile.
+                // With several profiles a default must be checked. The Guid becomes Empty when
+                // the default profile is removed or a checked row has no profile.
                 if (_serverConfig.DefaultConnectionProfileGuid == Guid.Empty)
                 {
                     MessageHelper.ShowError(StringResources.AddEditServerDialog_ErrorMessages_NoServerConnectionProfile);
@@ -486,7 +486,7 @@ namespace Garletor.Desktop.Studio.Common
             }
             else
             {
-                UpdateTermbaseServer(_server, _serverConfig);
+                _shouldConnect = UpdateTermbaseServer(_server, _serverConfig);
             }
 
             return DialogResult.OK;
@@ -701,9 +701,13 @@ namespace Garletor.Desktop.Studio.Common
         private void _removeButton_Click(object sender, EventArgs e)
         {
             ServerConnectionProfile PbConnectionProfile = (ServerConnectionProfile)_connectionProfilesList.SelectedRows[0].DataObject.Obj;
-            // Removing the default profile leaves its Guid in DefaultConnectionProfileGuid.
+            // Removing the default profile clears DefaultConnectionProfileGuid.
             // Dropping to one profile switches back to the single panel.
             _serverConfig.ServerConnectionProfiles.Remove(PbConnectionProfile);
+            if (PbConnectionProfile.Guid == _serverConfig.DefaultConnectionProfileGuid)
+            {
+                _serverConfig.DefaultConnectionProfileGuid = Guid.Empty;
+            }
 
             ReloadProfiles(_serverConfig);
         }
