@@ -503,10 +503,11 @@ namespace Garletor.Desktop.Studio.Common
 							serverConnectionProfile.UseSecureConnection);
 					}
 				}
+				_shouldConnect = true;
 			}
 			else
 			{
-				UpdateTranslationMemoryServer( _server, _serverConfig );
+				_shouldConnect = UpdateTranslationMemoryServer( _server, _serverConfig );
 			}
 
 			return DialogResult.OK;
@@ -699,13 +700,15 @@ namespace Garletor.Desktop.Studio.Common
 		}
 
 		/// <summary>
-		/// Removing the checked default leaves DefaultConnectionProfileGuid pointing at a profile
-		/// that is no longer in the list. ReloadProfiles then finds no row to check.
+		/// Removing the checked default clears DefaultConnectionProfileGuid, so ReloadProfiles
+		/// finds no row to check.
 		/// </summary>
 		private void _removeButton_Click( object sender, System.EventArgs e )
 		{
 			ServerConnectionProfile selectedServerConnectionProfile = (ServerConnectionProfile)this._connectionProfilesList.SelectedRows[ 0 ].DataObject.Obj;
 			_serverConfig.ServerConnectionProfiles.Remove( selectedServerConnectionProfile );
+			if( selectedServerConnectionProfile.Guid == _serverConfig.DefaultConnectionProfileGuid )
+				_serverConfig.DefaultConnectionProfileGuid = Guid.Empty;
 			ReloadProfiles( _serverConfig );
 		}
 
