@@ -153,7 +153,7 @@ namespace Garletor.Desktop.Studio.Common
             }
             else
             {
-                _instance.AddFile(translatableFile);
+                _instance.BeginInvoke(new Action<ITranslatableFile>(_instance.AddFile), translatableFile);
             }
         }
 
