@@ -74,5 +74,22 @@ namespace Garletor.Tests.Common
 			Assert.True(free.ShouldShow);
 			Assert.Equal(eProductLicenseState.eLicenseNone, ProductActivation.ProductLicenseState);
 		}
+
+		[Fact]
+		public void PortTooLargeForANumberKeepsTheProfilesPort()
+		{
+			ServerConnectionProfile profile = new ServerConnectionProfile();
+			profile.Name = "Profile 1";
+			profile.Server = "host01";
+			profile.Port = 8080;
+			using (Garletor.Desktop.Studio.Common.Connection.SynergyServerConnectionProfileControl control = new Garletor.Desktop.Studio.Common.Connection.SynergyServerConnectionProfileControl())
+			{
+				control.ServerConnectionProfile = profile;
+				control.Controls.Find("_portTextBox", true)[0].Text = "99999999999";
+				// Unvalidated, as the add-profile button takes the fields before showing the list.
+				Assert.True(control.UpdateServerConnectionProfile(false));
+			}
+			Assert.Equal(8080, profile.Port);
+		}
 	}
 }

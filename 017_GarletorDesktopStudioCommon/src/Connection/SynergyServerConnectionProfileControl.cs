@@ -127,6 +127,14 @@ namespace Garletor.Desktop.Studio.Common.Connection
                     return false;
                 }
             }
+            catch (OverflowException)
+            {
+                if (validate)
+                {
+                    MessageHelper.ShowLocalizedError(this, "SynergyServerConnectionProfileDialog.Messages.Error.InvalidPortSpecified");
+                    return false;
+                }
+            }
 
             // With validate false, an empty name or server is written as it is.
             _profile.Name = name;
