@@ -179,6 +179,10 @@ namespace Garletor.Desktop.Studio.Common
                     _usernamePasswordControl.SavePassword = _credential.AllowPersisting;
                     _usernamePasswordControl.Username = _credential.Username;
                 }
+                if (_credential.Offline)
+                {
+                    _workOfflineRadioButton.Checked = true;
+                }
                 _rememberCredentialCheckBox.Checked = _credential.AllowPersisting;
             }
         }
