@@ -230,7 +230,14 @@ namespace Garletor.Desktop.Studio.Common
 				ICustomer cust = row.DataObject.Obj as ICustomer;
 				if (cust != null)
 				{
-					_srv.RemoveCustomer(cust);
+					try
+					{
+						_srv.RemoveCustomer(cust);
+					}
+					catch (Exception ex)
+					{
+						MessageHelper.ShowError(this, ex.Message);
+					}
 				}
 			}
 			_dataList.DataSource = _srv.Customers;
