@@ -1178,8 +1178,8 @@ namespace Garletor.Desktop.Studio.Common
             private void InitializeCombo(IProjectFile file)
 			{
 				// The combo is filled only when the project changes. Editing files of the same
-				// project reuses the items already loaded. Items are added without clearing, so
-				// switching to another project appends to the existing entries.
+				// project reuses the items already loaded. Switching to another project replaces
+				// the existing entries.
 				if (file.Project.Guid != _currentProjectGuid)
 				{
                     // Items are IFileTypeInformation objects, and the combo shows their
@@ -1187,6 +1187,7 @@ namespace Garletor.Desktop.Studio.Common
                     ComboBox.DisplayMember = "FileTypeName";
 					_currentProjectGuid = file.Project.Guid;
 
+				    ComboBox.Items.Clear();
 				    IFileTypeInformation[] knownFileTypes = file.Project.KnownFileTypes;
 				    foreach (IFileTypeInformation fileTypeInformation in knownFileTypes)
 				    {
