@@ -244,7 +244,12 @@ namespace Garletor.Desktop.Studio.Common
 			{ 
 				if (_localizableFile != null)
 				{
-					_localizableFile.LatestRevision.Status = value; 
+					IFileRevision latestRevision = _localizableFile.LatestRevision; 
+
+					if (latestRevision != null)
+					{
+						latestRevision.Status = value; 
+					}
 				}
 			} 
 		}
