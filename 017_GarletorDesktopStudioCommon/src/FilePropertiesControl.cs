@@ -88,7 +88,7 @@ namespace Garletor.Desktop.Studio.Common
         {
             get 
             { 
-                return (IProjectFile)Data; 
+                return Data as IProjectFile; 
             }
 
             set
