@@ -583,7 +583,7 @@ namespace Garletor.Desktop.Studio.Common
             // current status has reached the target status.
             bool isCompleted = (project.Status == ProjectStatus.Completed) || (project.Status == ProjectStatus.Cancelled) || (targetStatus == fileStatus);
             
-            DateTime completed = project.CompletedAt;
+            DateTime completed = project.CompletedAt == DateTime.MinValue ? DateTime.Now : project.CompletedAt;
             // With no file due date (MaxValue), overdue follows the project. Otherwise the file is
             // overdue once its own due date has passed, even if it is complete.
             bool isOverdue = localFileEnd == DateTime.MaxValue ? ProjectUtil.IsProjectOverdue(project) : localFileEnd < DateTime.Now;
@@ -598,8 +598,8 @@ namespace Garletor.Desktop.Studio.Common
             int dueDateTopMargin = middleOfBar + (_dueDateImage.Height - BARHEIGHT) / 2;
             int x1 = fileStartOffset;
             // A completed, cancelled or fully progressed file ends its bar at the project's
-            // completion time. An open file extends at least to now, so an overdue bar keeps
-            // growing until it is finished.
+            // completion time, or at now while the project has none. An open file extends at
+            // least to now, so an overdue bar keeps growing until it is finished.
             int x2 = isCompleted ? 
                 projectCompletedOffset : 
                 Math.Max(fileEndOffset, nowOffset);
