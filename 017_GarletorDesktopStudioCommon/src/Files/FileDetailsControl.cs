@@ -130,6 +130,7 @@ namespace Garletor.Desktop.Studio.Common.Files
 				else
 				{
 					LoadFileDetails();
+					Visible = true;
 				}
 			}
 		}
