@@ -224,7 +224,7 @@ namespace Garletor.Desktop.Studio.Common
             // looked up as a folder. For Docs\en\a.docx the walk visits Docs, then en.
             string[] pathElements = folderPath.Split(new char[] { '\\' });
 
-            Folder parentFolder = null;
+            Folder parentFolder = rootFolder;
             for (int i = 0; i < pathElements.Length - 1; i++)
             {
                 parentFolder = GetFolder(rootFolder, parentFolder, pathElements[i]);
