@@ -148,6 +148,11 @@ namespace Garletor.Desktop.Studio.Common
                     if (_fileData == null || value == null)
                     {
                         // Traditional 'one-off' assignment
+                        if (_fileData != null)
+                        {
+                            _fileData.FoldersChanged -= _foldersChangedEventHandler;
+                            _fileData.FolderChanged -= _folderChangedEventHandler;
+                        }
                         _fileData = value;
                         // Nodes are cleared before the new root folders are added, and this also
                         // happens when the new value is null.
@@ -361,13 +366,16 @@ namespace Garletor.Desktop.Studio.Common
                     TreeNode next = GetFolderTreeNode(candidate, names[ix]);
                     if (next == null)
                     {
-                        if (partmatch <= score)
-                            continue;
-                        best = candidate;
-                        score = partmatch;
+                        if (partmatch > score)
+                        {
+                            best = candidate;
+                            score = partmatch;
+                        }
                         break;
                     }
                     candidate = next;
+                    if (ix == names.Length - 1)
+                        return candidate;
                 }
             }
 
