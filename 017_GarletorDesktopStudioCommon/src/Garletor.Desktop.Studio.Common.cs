@@ -52,22 +52,22 @@ namespace Garletor.Desktop.Studio.Common {
                             credential.AuthenticationMode = (Garletor.ProjectApi.AuthenticationMode)System.Enum.Parse(typeof(Garletor.ProjectApi.AuthenticationMode), authenticationModeElement.InnerText);
                         } catch {
                             Logging.DefaultLog.Error(StringResources.CredentialProvider_FailedToLoad_InvalidAuthenticationMode);
-                            break;
+                            continue;
                         }
                         // Only Standard mode reads Username and Password. Windows mode keeps just
                         // the mode and the Offline flag.
                         if (credential.AuthenticationMode == Garletor.ProjectApi.AuthenticationMode.Standard) {
                             if (usernameElement == null) {
                                 Logging.DefaultLog.Error(StringResources.CredentialProvider_FailedToLoad_MissingUsername);
-                                break;
+                                continue;
                             }
                             if (usernameElement.InnerText.Length == 0) {
                                 Logging.DefaultLog.Error(StringResources.CredentialProvider_FailedToLoad_EmptyUsername);
-                                break;
+                                continue;
                             }
                             if (passwordElement == null) {
                                 Logging.DefaultLog.Error(StringResources.CredentialProvider_FailedToLoad_MissingPassword);
-                                break;
+                                continue;
                             }
                             credential.Username = usernameElement.InnerText;
                             string encryptedPassword = passwordElement.InnerText;
@@ -75,7 +75,7 @@ namespace Garletor.Desktop.Studio.Common {
                                 credential.Password = DecryptPassword(encryptedPassword);
                             } catch (System.Exception ex) {
                                 Logging.DefaultLog.Error(string.Format(StringResources.CredentialProvider_FailedToLoad_FailedToDecryptPassword, ex.Message));
-                                break;
+                                continue;
                             }
                         }
                         if (offlineElement != null) {
