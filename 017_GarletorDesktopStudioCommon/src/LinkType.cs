@@ -128,20 +128,21 @@ namespace Garletor.Desktop.Studio.Common
 		/// </summary>
 		public override bool Equals(object o)
 		{
-			return ((LinkType)o).UrlPart == this.UrlPart;
+			LinkType other = o as LinkType;
+			return (object)other != null && other.UrlPart == this.UrlPart;
 		}
 		
 		public static bool operator == (LinkType t1, LinkType t2)
 		{
-			// Calls Equals on t1, so t1 must not be null.
-			return t1.Equals(t2);
+			// Two nulls are equal; a null and a non-null are not.
+			return object.Equals(t1, t2);
 		}
 
 		/// <seealso cref="operator ==">
 		/// </seealso>
 		public static bool operator != (LinkType t1, LinkType t2)
 		{
-			return !t1.Equals(t2);
+			return !object.Equals(t1, t2);
 		}
 
         /// <seealso cref="Object.GetHashCode">
