@@ -379,7 +379,7 @@ namespace Garletor.Desktop.Studio.Common.Packages
             // from the current selection.
             Folder srcFolder = _fileExplorerControl.SelectedFolder;
             TreeNode node = GetDropTargetTreeNode(e);
-            if (node != null)
+            if (node != null && (e.Data.GetDataPresent(typeof(Folder)) || e.Data.GetDataPresent(typeof(IProjectFile[]))))
             {
                 Folder dstFolder = (Folder)node.Tag;
                 // Only a root node (a package) that is not the source's own package is accepted,
