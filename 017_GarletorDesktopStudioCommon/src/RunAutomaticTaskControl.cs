@@ -546,7 +546,16 @@ namespace Garletor.Desktop.Studio.Common
         /// <param name="e"></param>
         private void _startButton_Click(object sender, System.EventArgs e)
         {
-            Start();
+            if (CanRestart)
+            {
+                _startButton.Enabled = false;
+                _showResultsButton.Enabled = false;
+                Restart();
+            }
+            else
+            {
+                Start();
+            }
         }
 
         /// <summary>
