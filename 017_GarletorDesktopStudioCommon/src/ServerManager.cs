@@ -478,13 +478,15 @@ namespace Garletor.Desktop.Studio.Common
         /// <summary>
         /// Rebuilds the project lists from every server's MyProjects, leaving out archived
         /// projects. The _isRetrievingProjects flag makes a nested call made by a ProjectsChanged
-        /// handler do nothing. If a server throws, the flag stays true and later calls do nothing.
+        /// handler do nothing. The flag is reset even if a server throws.
         /// </summary>
         public static void UpdateProjects()
         {
             if (!ServerManager._isRetrievingProjects)
             {
                 _isRetrievingProjects = true;
+                try
+                {
                 _projects = new List<IProject>();
                 _projectsDictionary = new Dictionary<Guid,IProject>();
 
@@ -508,8 +510,11 @@ namespace Garletor.Desktop.Studio.Common
 
                 if (ProjectsChanged != null)
                     ProjectsChanged();
-
-                _isRetrievingProjects = false;
+                }
+                finally
+                {
+                    _isRetrievingProjects = false;
+                }
             }
         }
 

@@ -40,6 +40,30 @@ namespace Garletor.Tests.Common
 		}
 
 		[Fact]
+		public void ProjectsAreListedAgainAfterAnUpdateThatFailed()
+		{
+			AppUtil.DataDirectory = Path.Combine(_root, "Projects");
+			ServerManager.Init();
+			ServerManager.Connect();
+
+			// A ProjectsChanged handler that fails makes the update throw once.
+			ProjectsChangedEventHandler failing = delegate { throw new InvalidOperationException("handler failed"); };
+			ServerManager.ProjectsChanged += failing;
+			try
+			{
+				Assert.Throws<InvalidOperationException>(() => ServerManager.UpdateProjects());
+			}
+			finally
+			{
+				ServerManager.ProjectsChanged -= failing;
+			}
+
+			IProject project = ServerManager.LocalServer.CreateNewProject("Job" + Guid.NewGuid().ToString("N"), new Language("en-US"));
+			ServerManager.UpdateProjects();
+			Assert.Same(project, ServerManager.GetProject(project.Guid));
+		}
+
+		[Fact]
 		public void SavedCredentialIsReadBack()
 		{
 			CredentialProvider provider = CredentialProvider.GetInstance();
