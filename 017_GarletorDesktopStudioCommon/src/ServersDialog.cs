@@ -271,7 +271,7 @@ namespace Garletor.Desktop.Studio.Common
                         // Add the credential back, otherwise we'll get null to the Login reqest which will use the 
                         // default credential provider to prompt for a credential again e.g. in case we came back 
                         // from offline our initial credential is null
-                        CredentialProvider.GetInstance().AddCredential(server.DefaultServerConnectionProfile.Server, ServerType.FileBased, logonCredential);
+                        CredentialProvider.GetInstance().AddCredential(server.DefaultServerConnectionProfile.Server, server.DefaultServerConnectionProfile.Type, logonCredential);
                         server.Login(logonCredential);
                         // A successful login clears an error left by an earlier attempt.
                         serverStateInfo.Exception = null;
