@@ -18,6 +18,7 @@ namespace Garletor.Desktop.Studio.Common
         public StatusBarMinimizableControl()
         {
             InitializeComponent();
+            Disposed += new EventHandler(StatusBarMinimizableControl_Disposed);
         }
         #endregion
 
@@ -42,6 +43,10 @@ namespace Garletor.Desktop.Studio.Common
             // subscribes to StatusChanged and redraws once.
             set
             {
+                if (_item != null)
+                {
+                    _item.StatusChanged -= new EventHandler(_item_StatusChanged);
+                }
                 _item = value;
                 _item.StatusChanged += new EventHandler(_item_StatusChanged);
                 UpdateUI();
@@ -50,6 +55,14 @@ namespace Garletor.Desktop.Studio.Common
         #endregion
 
         #region private Methods
+
+        private void StatusBarMinimizableControl_Disposed(object sender, EventArgs e)
+        {
+            if (_item != null)
+            {
+                _item.StatusChanged -= new EventHandler(_item_StatusChanged);
+            }
+        }
 
         private void _item_StatusChanged(object sender, EventArgs e)
         {
