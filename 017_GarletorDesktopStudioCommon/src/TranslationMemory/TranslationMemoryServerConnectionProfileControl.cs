@@ -106,8 +106,8 @@ namespace Garletor.Desktop.Studio.Common.TranslationMemory
             else
             {
                 _anywhereRadioButton.Checked = true;
-                _portTextBox.Text = _profile.Port.ToString();
                 _useSSLCheckBox.Checked = _profile.UseSecureConnection;
+                _portTextBox.Text = _profile.Port.ToString();
             }
         }
 
@@ -150,6 +150,14 @@ namespace Garletor.Desktop.Studio.Common.TranslationMemory
                     port = Convert.ToInt32(_portTextBox.Text);
                 }
                 catch (FormatException)
+                {
+                    if (validate)
+                    {
+                        MessageHelper.ShowLocalizedError(this, "SynergyServerConnectionProfileDialog.Messages.Error.InvalidPortSpecified");
+                        return false;
+                    }
+                }
+                catch (OverflowException)
                 {
                     if (validate)
                     {
