@@ -20,6 +20,7 @@ namespace Garletor.Desktop.Studio.Common
             #region Private Data
             private string _verificationMessagesFilename;
             private Document _document;
+            private Exception _loadException;
             #endregion
             #region Construction and Destruction
             public MessagesCreator(string verificationMessagesFilename, Document document)
@@ -33,13 +34,29 @@ namespace Garletor.Desktop.Studio.Common
             {
                 // loading messages must be done using MTA thread!
 
-                Thread staThread = new Thread(LoadVerificationMessagesImpl);
+                _loadException = null;
+                Thread staThread = new Thread(() =>
+                {
+                    try
+                    {
+                        LoadVerificationMessagesImpl();
+                    }
+                    catch (Exception ex)
+                    {
+                        _loadException = ex;
+                    }
+                });
 
                 staThread.CurrentUICulture = Thread.CurrentThread.CurrentUICulture;
 
                 staThread.SetApartmentState(ApartmentState.MTA);
                 staThread.Start();
                 staThread.Join();
+
+                if (_loadException != null)
+                {
+                    throw _loadException;
+                }
             }
             public void LoadVerificationMessagesImpl()
             {
