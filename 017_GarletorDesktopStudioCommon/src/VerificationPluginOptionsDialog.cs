@@ -119,7 +119,7 @@ namespace Garletor.Desktop.Studio.Common
         /// </summary>
         private void PluginInfoList_ErrorLoadingPlugin(string name, Exception ex)
         {
-            Invoke(new ErrorLoadingPluginDelegate(this.OnErrorLoadingPlugin), new object[] {name, ex});
+            BeginInvoke(new ErrorLoadingPluginDelegate(this.OnErrorLoadingPlugin), new object[] {name, ex});
         }
 
         private void OnErrorLoadingPlugin(string name, Exception ex)
