@@ -94,9 +94,15 @@ namespace Garletor.Desktop.Studio.Common
             // The title is "GroupName - Name" when a group is set; otherwise it is just Name.
             _titleLabel.Text = _viewInfo.GroupName != null ? _viewInfo.GroupName + " - " + _viewInfo.Name : _viewInfo.Name;
             // The rights check runs after Init has already subscribed to the ServerManager events,
-            // so a view refused here still stays subscribed to them.
+            // so a view refused here removes those subscriptions before throwing.
             if (!viewInfo.HasRequiredRights)
             {
+                ServerManager.Connected -= _connectedEventHandler;
+                ServerManager.ConnectedServersChanged -= _connectedServersChangedEventHandler;
+                ServerManager.Disconnected -= _disconnectedEventHandler;
+                ServerManager.ProjectsChanged -= _projectsChangedEventHandler;
+                ServerManager.BeforeCurrentProjectChanged -= _beforeCurrentProjectChangedEventHandler;
+                ServerManager.CurrentProjectChanged -= _currentProjectChangedEventHandler;
                 throw new Exception("You don't have the permissions required to use the '" + _viewInfo.Name + "' view.");
             }
         }
