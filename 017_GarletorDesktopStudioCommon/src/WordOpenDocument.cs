@@ -98,7 +98,7 @@ namespace Garletor.Desktop.Studio.Common
         }
 
         /// <summary>
-        /// Errors from Close and Save are swallowed, and the caller gets no sign that they failed.
+        /// Errors from Close are swallowed, and the caller gets no sign that they failed.
         /// </summary>
         public void Close()
         {
@@ -119,6 +119,7 @@ namespace Garletor.Desktop.Studio.Common
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
