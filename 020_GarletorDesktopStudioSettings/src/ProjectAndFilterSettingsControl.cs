@@ -607,6 +607,7 @@ namespace Garletor.Desktop.Studio.Settings
 		{
 			// Save writes FilterValue back into rows in the shared mode. The flag stops that from
 			// raising RowChanged and calling Save again recursively.
+			bool wasChangingDataSet = _changingDataSet;
 			_changingDataSet = true;
 			ArrayList projectAttributeList = new ArrayList();
 			ArrayList projectTextList = new ArrayList();
@@ -694,7 +695,7 @@ namespace Garletor.Desktop.Studio.Settings
 
 			_translationMemorySettings.ProjectSettings = projectSettings;
 			_translationMemorySettings.FilterSettings = filterSettings;
-			_changingDataSet = false;
+			_changingDataSet = wasChangingDataSet;
 		}
 
 		#endregion
