@@ -523,6 +523,8 @@ namespace Garletor.Desktop.Studio.Settings
 			if ((_tm != null) && (_projectFilterSettings != null))
 			{
 				_updatingCombos = true;
+				try
+				{
 
 				// first, empty all combos and textboxes
 				foreach (AttributeField field in _tm.Attributes)
@@ -569,8 +571,8 @@ namespace Garletor.Desktop.Studio.Settings
 							}
 							else
 							{
-								// An exception here leaves _updatingCombos true, because the reset
-								// below is skipped.
+								// An exception here still resets _updatingCombos in the finally
+								// block below.
 								throw new Exception( ResourceHelper.GetString(
 									typeof(ProjectFilterSettingsControl), 
 									"ProjectFilterSettingsControl.Messages.Error.AttributeValueNotInTmDefinition"));
@@ -605,7 +607,11 @@ namespace Garletor.Desktop.Studio.Settings
 					}
 				}
 
-				_updatingCombos = false;
+				}
+				finally
+				{
+					_updatingCombos = false;
+				}
 			}
 		}
 
