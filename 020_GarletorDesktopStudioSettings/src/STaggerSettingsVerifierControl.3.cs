@@ -83,12 +83,24 @@ namespace Garletor.Desktop.Studio.Settings
                 _enableIndexMarkerPlaceholderCheckBox.Visible = false;
                 _enableReadOnlyInternalCheckBox.Visible = false;
                 _enableUnknownSubcomponentCheckBox.Visible = false;
-                _enableTabCheckBox.Visible = false;
+                _enableTabCheckBox.Visible = true;
                 _enableTabLeadingDotCheckBox.Visible = false;
                 _enableTabLeadingUnderscoreCheckBox.Visible = false;
                 _enableTabLeadingDashCheckBox.Visible = false;
                 _enableTabLeadingShortDashCheckBox.Visible = false;
                 _enableSeeAlsoCheckBox.Visible = false;
+                // The checkboxes of this dialect are shown again, as an earlier dialect may have
+                // hidden them.
+                _enableDiscretionaryHyphenCheckBox.Visible = true;
+                _enableElementCheckBox.Visible = true;
+                _enableElementWithFontChangeCheckBox.Visible = true;
+                _enableElementPrefixCheckBox.Visible = true;
+                _enableElementSuffixCheckBox.Visible = true;
+                _enableHardHyphenCheckBox.Visible = true;
+                _enableIndexMarkerMarkerCheckBox.Visible = true;
+                _enableNoHyphenCheckBox.Visible = true;
+                _enableNumberSpaceCheckBox.Visible = true;
+                _enableSortLevelCheckBox.Visible = true;
 
                 // Binding members are resolved by name at run time. Renaming a verifier property
                 // without changing its string here makes Add throw. Adding a binding also pushes
@@ -208,6 +220,20 @@ namespace Garletor.Desktop.Studio.Settings
                 _enableNoHyphenCheckBox.Visible = false;
                 _enableNumberSpaceCheckBox.Visible = false;
                 _enableSortLevelCheckBox.Visible = false;
+                // The checkboxes of this dialect are shown again, as an earlier dialect may have
+                // hidden them.
+                _enableAutonumberCheckBox.Visible = true;
+                _enableAttributeReferenceCheckBox.Visible = true;
+                _enableFigureSpaceCheckBox.Visible = true;
+                _enableHairlineSpaceCheckBox.Visible = true;
+                _enableIndexMarkerPlaceholderCheckBox.Visible = true;
+                _enableReadOnlyInternalCheckBox.Visible = true;
+                _enableUnknownSubcomponentCheckBox.Visible = true;
+                _enableTabLeadingDotCheckBox.Visible = true;
+                _enableTabLeadingUnderscoreCheckBox.Visible = true;
+                _enableTabLeadingDashCheckBox.Visible = true;
+                _enableTabLeadingShortDashCheckBox.Visible = true;
+                _enableSeeAlsoCheckBox.Visible = true;
 
                 // Each binding string must match a property on the verifier object exactly by
                 // name. A mismatch throws when the binding is added.
