@@ -318,19 +318,31 @@ namespace Garletor.Desktop.Studio.Settings
 
         void _shortDatePatternComboBox_TextChanged(object sender, EventArgs e)
         {
-            // The preview uses the current culture. A custom pattern that cannot be parsed throws
-            // FormatException. An empty pattern falls back to the general "G" format.
-            _shortDatePatternTextBox.Text = DateTime.Now.ToString(_shortDatePatternComboBox.Text);
+            // The preview uses the current culture. A custom pattern that cannot be parsed leaves
+            // the preview empty. An empty pattern falls back to the general "G" format.
+            _shortDatePatternTextBox.Text = FormatPreview(_shortDatePatternComboBox.Text);
         }
 
         void _longDatePatternComboBox_TextChanged(object sender, EventArgs e)
         {
-            _longDatePatternTextBox.Text = DateTime.Now.ToString(_longDatePatternComboBox.Text);
+            _longDatePatternTextBox.Text = FormatPreview(_longDatePatternComboBox.Text);
         }
 
         void _timePatternComboBox_TextChanged(object sender, EventArgs e)
         {
-            _timePatternTextBox.Text = DateTime.Now.ToString(_timePatternComboBox.Text);
+            _timePatternTextBox.Text = FormatPreview(_timePatternComboBox.Text);
+        }
+
+        private static string FormatPreview(string pattern)
+        {
+            try
+            {
+                return DateTime.Now.ToString(pattern);
+            }
+            catch (FormatException)
+            {
+                return string.Empty;
+            }
         }
 
         void _groupSeparatorComboBox_TextChanged(object sender, EventArgs e)

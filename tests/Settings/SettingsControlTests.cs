@@ -130,6 +130,21 @@ namespace Garletor.Tests.Settings
         }
 
         [Fact]
+        public void ATimePatternCanBeTyped()
+        {
+            using (Form form = new Form())
+            {
+                SettingsControl control = Show(form, SettingsMode.Project);
+                Control page = Open(control, "Translation Memory Settings", "Translation Memory Options", "Substitution and Localisation");
+                ComboBox pattern = Field<ComboBox>(page, "_timePatternComboBox");
+                pattern.Text = "h";
+                pattern.Text = "h.mm tt";
+
+                Assert.Contains("TimePattern=\"h.mm tt\"", SettingsUtil.SerializeTranslationMemorySettings(control.Settings.TranslationMemorySettings));
+            }
+        }
+
+        [Fact]
         public void ExportCheckBoxesAreSaved()
         {
             using (Form form = new Form())
