@@ -71,6 +71,25 @@ namespace Garletor.Tests.PackageApi
         }
 
         [Fact]
+        public void SourceItemContentTypeFollowsTheLastAssignment()
+        {
+            IPackage package = _factory.CreatePackage(_application);
+            IOrganization organization = package.AddOrganization("Organization");
+            IConfiguration configuration = organization.AddConfiguration("Configuration");
+            IContentType html = configuration.AddContentType("HTML");
+            IContentType xml = configuration.AddContentType("XML");
+            IProject project = organization.AddProject("Project");
+            project.Configuration = configuration;
+            ISourceItem sourceItem = project.AddSourceItem("Document", WriteFile("doc.txt", "Hello world"), "en-US");
+
+            sourceItem.ContentType = html;
+            Assert.Same(html, sourceItem.ContentType);
+            sourceItem.ContentType = xml;
+            Assert.Same(xml, sourceItem.ContentType);
+            package.Close();
+        }
+
+        [Fact]
         public void DamagedPackageIsRefused()
         {
             IPackage package = _factory.CreatePackage(_application);

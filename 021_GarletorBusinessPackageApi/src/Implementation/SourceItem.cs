@@ -104,9 +104,9 @@ namespace Garletor.Business.PackageApi.Implementation
 
             set
             {
-                // The setter writes only the Guid and does not clear _contentType. A value cached
-                // earlier keeps being returned after the setter changes it.
+                // The setter writes the Guid and clears _contentType, so the next read looks it up again.
                 _sourceItemXml.ContentTypeGuid = ((IPackageObject)value).Guid;
+                _contentType = null;
             }
         }
         #endregion
