@@ -78,9 +78,8 @@ namespace Drarovex.MultiTerm.Utility
 			writer.Write(text);
 			writer.Close();
 
-			// GetBuffer may be longer than the written data, and text.Length counts chars, not
-			// UTF-8 bytes.
-			string content = Convert.ToBase64String(memStream.GetBuffer(), 0, text.Length);
+			// ToArray returns exactly the written UTF-8 bytes, regardless of the char count.
+			string content = Convert.ToBase64String(memStream.ToArray());
 			memStream.Close();
 			return content;
 		}
@@ -88,7 +87,7 @@ namespace Drarovex.MultiTerm.Utility
 		public static string GetStringFromBase64(string text)
 		{
 			byte[] byteData = Convert.FromBase64String(text);
-			return General.ReadStringFromArray(byteData);
+			return new StreamReader(new MemoryStream(byteData), Encoding.UTF8).ReadToEnd();
 		}
 
 		public static string GetBase64FromFile(string fileName)

@@ -36,5 +36,13 @@ namespace Garletor.Tests.MultiTerm
 
             Assert.Throws<Exception>(() => data.SetProperty("user", "bob"));
         }
+
+        [Fact]
+        public void Base64_RestoresTextWithAccents()
+        {
+            string encoded = General.GetBase64FromString("Br\u00fccke");
+
+            Assert.Equal("Br\u00fccke", General.GetStringFromBase64(encoded));
+        }
     }
 }
