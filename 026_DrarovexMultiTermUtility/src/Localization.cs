@@ -30,9 +30,10 @@ namespace Drarovex.MultiTerm.Utility
 
 		public static void SetUILanguage(CultureInfo cultureInfo)
 		{
-			// Writes the choice to the registry and re-applies text, but sCurrentCultureInfo is
-			// not updated here, so GetString still uses the culture chosen at init.
+			// Writes the choice to the registry, updates the current culture and re-applies text.
 			DefaultLcid = cultureInfo.LCID;
+			sCurrentCultureInfo = cultureInfo;
+			Thread.CurrentThread.CurrentUICulture = sCurrentCultureInfo;
 
 			foreach(Control c in sLocalizationControls.Keys)
 			{
@@ -116,14 +117,14 @@ namespace Drarovex.MultiTerm.Utility
 			}
 			set 
 			{
-				// Throws if the key does not exist. Only LCIDs that already have a value name can
-				// be switched on.
-				RegistryKey key = Registry.CurrentUser.OpenSubKey(uiRegKey, true);
+				// Creates the key if it does not exist and adds a value name for a new LCID.
+				RegistryKey key = Registry.CurrentUser.CreateSubKey(uiRegKey);
 				string[] keyValueNames = key.GetValueNames();
 				foreach (string valueName in keyValueNames) 
 				{
 					key.SetValue(valueName, valueName == value.ToString() ? "on": "off");
 				}
+				key.SetValue(value.ToString(), "on");
 				key.Close();
 			}
 		}
