@@ -17,7 +17,7 @@ namespace Drarovex.MultiTerm.Utility
 
 		public static bool ValidateXml(string schemaFile, string objectXml)
 		{
-			XmlTextReader schemaTextReader = new XmlTextReader(schemaFile, XmlNodeType.Document, null);
+			XmlTextReader schemaTextReader = new XmlTextReader(schemaFile);
 			XmlTextReader validationTextReader = new XmlTextReader(objectXml, XmlNodeType.Document, null);
 			// A null resolver means no external DTDs or entities are fetched.
 			validationTextReader.XmlResolver = null;
@@ -86,6 +86,8 @@ namespace Drarovex.MultiTerm.Utility
 		public static void ReadXmlFile(string fileName, string startElementName)
 		{
 			XmlTextReader reader = new XmlTextReader(fileName);
+			try
+			{
 			reader.XmlResolver = null;
 			// Skips past the root start tag, so the root itself never starts a record.
 			reader.ReadStartElement();
@@ -131,6 +133,11 @@ namespace Drarovex.MultiTerm.Utility
 					}
 				}
 				reader.Read();
+			}
+			}
+			finally
+			{
+				reader.Close();
 			}
 			return;
 		}

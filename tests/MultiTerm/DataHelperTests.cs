@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using Drarovex.MultiTerm.Utility;
 using Xunit;
 
@@ -43,6 +44,21 @@ namespace Garletor.Tests.MultiTerm
             string encoded = General.GetBase64FromString("Br\u00fccke");
 
             Assert.Equal("Br\u00fccke", General.GetStringFromBase64(encoded));
+        }
+
+        [Fact]
+        public void ValidateXml_AcceptsAValidDocument()
+        {
+            string schema = Path.Combine(Path.GetTempPath(), "schema-" + Guid.NewGuid().ToString("N") + ".xsd");
+            File.WriteAllText(schema, "<xs:schema xmlns:xs=\"http://www.w3.org/2001/XMLSchema\"><xs:element name=\"term\" type=\"xs:string\"/></xs:schema>");
+            try
+            {
+                Assert.True(XmlUtility.ValidateXml(schema, "<term>bridge</term>"));
+            }
+            finally
+            {
+                File.Delete(schema);
+            }
         }
     }
 }
