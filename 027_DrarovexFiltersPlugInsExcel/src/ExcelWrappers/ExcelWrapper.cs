@@ -1060,7 +1060,7 @@ namespace Drarovex.Filters.PlugIns.Excel.ExcelWrappers
           // AutomationSecurity is changed only for version 10 or later, so it is restored only
           // under the same condition. mOldAutomationSecurity is assigned only when security was
           // actually forced off, and otherwise keeps its default value.
-          if (mVersion >= 10)
+          if (mVersion >= 10 && mOldAutomationSecurity != default(MsoAutomationSecurity))
           {
             mApplication.AutomationSecurity = mOldAutomationSecurity;
           }
@@ -1363,10 +1363,18 @@ namespace Drarovex.Filters.PlugIns.Excel.ExcelWrappers
           throw new ApplicationException("File is already open in Excel. Please close it and try again.");
         }
         // The value 5 is the show-window command passed to ShellExecute. The workbook is then
-        // looked up through the running object table, and the result is null if it has not
-        // registered yet.
+        // looked up through the running object table, polling until it has registered there.
         ShellExecute(0, "open", mFilePath, "", "", 5);
         workbook = GetWorkbook(mFilePath);
+        for (int count = 0; workbook == null && count < 2000; count++)
+        {
+          Thread.Sleep(10);
+          workbook = GetWorkbook(mFilePath);
+        }
+        if (workbook == null)
+        {
+          throw new ApplicationException("Unable to get the opened workbook.");
+        }
       }
       catch (Exception excep)
       {
