@@ -1064,9 +1064,8 @@ namespace Drarovex.Filters.PlugIns.Excel.ExcelWrappers
 					while (iCnt > 255)
 					{
 						tmpstr = str.Substring(iTmpStart, 255);
-						// Block positions are counted from the start of the frame, not from
-						// iiStart.
-						chs = tf.Characters(iTmpStart + 1, 255);
+						// Block positions are counted from iiStart.
+						chs = tf.Characters(iiStart + iTmpStart, 255);
 						chs.Text = tmpstr;
 						ExcelWrapper.Release(chs);
 						
@@ -1076,7 +1075,7 @@ namespace Drarovex.Filters.PlugIns.Excel.ExcelWrappers
 					if (iCnt != 0)
 					{
 						tmpstr = str.Substring(iTmpStart, iCnt);
-						chs = tf.Characters(iTmpStart + 1, (iCnt));
+						chs = tf.Characters(iiStart + iTmpStart, (iCnt));
 						chs.Text = tmpstr;
 						ExcelWrapper.Release(chs);
 					}
@@ -1137,9 +1136,9 @@ namespace Drarovex.Filters.PlugIns.Excel.ExcelWrappers
 							element = docElementCollection[i++];
 							bool IsTextOrNot = true;
 
-							// Unlike the Range version, the loop condition itself stops at the end
-							// of the collection.
-							while (IsTextOrNot&&i<iCollectionElements)
+							// As in the Range version, the read below is guarded against running
+							// past the end of the collection.
+							while (IsTextOrNot)
 							{
 								IsTextOrNot = element.IsText();
 								if (IsTextOrNot)
@@ -1156,6 +1155,8 @@ namespace Drarovex.Filters.PlugIns.Excel.ExcelWrappers
 								else
 									IsTextOrNot = true;
 								_docElementCollection.Add(element);
+								if (i >= iCollectionElements)
+									break;
 								element = docElementCollection[i++];
 							}
 						}
