@@ -138,6 +138,11 @@ namespace Drarovex.Filters.PlugIns.Excel.ExcelWrappers
             }
             catch (System.Exception e)
             {
+                if (bChangedChartType && chart != null)
+                {
+                    try { chart.ChartType = chartType; }
+                    catch (System.Exception) { }
+                }
                 Drarovex.Filters.PlugIns.Excel.ExcelWrappers.ExcelWrapper.Release(shape);
                 Drarovex.Filters.PlugIns.Excel.ExcelWrappers.ExcelWrapper.Release(obj);
                 Drarovex.Filters.PlugIns.Excel.ExcelWrappers.ExcelWrapper.Release(chart);
