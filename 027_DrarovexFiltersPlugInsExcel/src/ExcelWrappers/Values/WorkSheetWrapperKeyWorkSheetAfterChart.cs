@@ -33,7 +33,7 @@ namespace Drarovex.Filters.PlugIns.Excel.ExcelWrappers.Values
                 case WorkSheetType.chartsheet:
                     if (this.WorkSheet.WorkSheetType == WorkSheetType.worksheet)
                     {
-                        return this.WorkSheet.OriginalCollectionIndex.CompareTo(worksheetWrapperKey.WorkSheet.OriginalCollectionIndex + this.mOriginalWorkSheetsCount);
+                        return (this.WorkSheet.OriginalCollectionIndex + this.mOriginalWorkSheetsCount).CompareTo(worksheetWrapperKey.WorkSheet.OriginalCollectionIndex);
                     }
                     else
                     {
