@@ -44,7 +44,7 @@ namespace Drarovex.Filters.PlugIns.Excel.ExcelWrappers
 		/// <param name="workbook">Áä¶Ô¹¤×÷±íËùÔÚµÄ¹¤×÷Êé</param>
 		/// <param name="workSheetType">¹¤×÷±íÀàÐÍ</param>
 		/// <returns>¹¤×÷±í°ü×°ÀàµÄÒ»¸öÊµÀý</returns>
-		internal WorkSheetWrapper(ParserWriterSettings parserWriterSettings,_Workbook workbook,WorkSheetType workSheetType,string name):this(parserWriterSettings,workbook,workSheetType,0,"")
+		internal WorkSheetWrapper(ParserWriterSettings parserWriterSettings,_Workbook workbook,WorkSheetType workSheetType,string name):this(parserWriterSettings,workbook,workSheetType,0,name)
 		{
 		}
 		
