@@ -1141,7 +1141,7 @@ namespace Drarovex.Filters.PlugIns.Excel.Shared
         }
         /// <summary>
         /// Returns the same single-run form as a string. getFontString produces only attributes,
-        /// with no tag opening, so the result is those attributes, the text and "&lt;/cf&gt;". On
+        /// so they are wrapped in a "&lt;cf" opening tag, followed by the text and "&lt;/cf&gt;". On
         /// failure or empty text it returns an empty string.
         /// </summary>
         internal static string GetWordArtShapeText(Shape shape)
@@ -1170,7 +1170,7 @@ namespace Drarovex.Filters.PlugIns.Excel.Shared
                             i = false;
                         string cfString = getFontString(te.FontName, te.FontSize, b, i);
                         ExcelWrapper.Release(te);
-                        return cfString + str + "</cf>";
+                        return "<cf" + cfString + ">" + str + "</cf>";
                     }
                 }
             }
@@ -1350,8 +1350,8 @@ namespace Drarovex.Filters.PlugIns.Excel.Shared
                 // Get all none formatting text.
                 while (!curDocElm.IsTag())
                 {
-                    // Line breaks made of CRLF elements are skipped and add no TextUnit. The same
-                    // TextUnit instance is reused and added again for each further text element.
+                    // Line breaks made of CRLF elements are skipped and add no TextUnit. Each text
+                    // element added gets its own TextUnit instance.
                     if (curDocElm.TextProperties.Text != "\r\n")
                     {
                         strText = curDocElm.TextProperties.Text;
@@ -1362,6 +1362,7 @@ namespace Drarovex.Filters.PlugIns.Excel.Shared
 
 
                         arrayList.Add(tu);
+                        tu = new TextUnit();
                     }
                     iTextStart = t - 1;
                     if (t >= docElmCollCount)
