@@ -330,6 +330,9 @@ namespace Drarovex.Filters.PlugIns.OfficeCore
 
                         return true;
                     }
+
+                    // Step back so the outer loop also checks the element that stopped the inner scan.
+                    c--;
                 }
             }
 
