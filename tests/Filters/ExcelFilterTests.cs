@@ -130,5 +130,19 @@ namespace Garletor.Tests.Filters
 
             Assert.Equal("<cf bold=\"on\">a<cf italic=\"on\">b</cf><cf italic=\"on\" underline=\"on\">c</cf>e</cf>", document.Content.ToString());
         }
+
+        [Fact]
+        public void MergerKeepsADecimalFontSizeWhereTheLocaleUsesACommaSeparator()
+        {
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            TaggedDocument document = new TaggedDocument();
+            IEvents filter = CreateFilter(document);
+            filter.Tag(new TagPropertiesClass { TagContent = "<cf size=\"10.5\">" });
+            filter.Text(new TextProperties { Text = "a" });
+            filter.Tag(new TagPropertiesClass { TagContent = "</cf>" });
+            filter.EndOfInput();
+
+            Assert.Equal("<cf size=\"10.5\">a</cf>", document.Content.ToString());
+        }
     }
 }

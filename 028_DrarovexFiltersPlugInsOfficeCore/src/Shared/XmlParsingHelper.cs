@@ -62,7 +62,7 @@ namespace Drarovex.Filters.PlugIns.OfficeCore.Shared
 
             // Unlike the absent case, a present but non-numeric value makes float.Parse throw, and
             // that exception reaches the caller.
-            return float.Parse(stringValue);
+            return float.Parse(stringValue, System.Globalization.CultureInfo.InvariantCulture);
         }
 
 
