@@ -32,7 +32,7 @@ namespace Garletor.Desktop.Studio.Application
 			// release is needed. Without a name it is reachable only through this handle.
 			Handle = CreateSemaphore(IntPtr.Zero, maxCount, maxCount, null);
 
-			if (Handle == InvalidHandle)
+			if (Handle == IntPtr.Zero)
 				throw new Win32Exception(Marshal.GetLastWin32Error());
 		}
 
@@ -40,7 +40,7 @@ namespace Garletor.Desktop.Studio.Application
 		{
 			Handle = CreateSemaphore(IntPtr.Zero, initialCount, maxCount, null);
 
-			if (Handle == InvalidHandle)
+			if (Handle == IntPtr.Zero)
 				throw new Win32Exception(Marshal.GetLastWin32Error());
 		}
 
@@ -52,7 +52,7 @@ namespace Garletor.Desktop.Studio.Application
 		{
 			Handle = CreateSemaphore(IntPtr.Zero, maxCount, maxCount, name);
 
-			if (Handle == InvalidHandle)
+			if (Handle == IntPtr.Zero)
 				throw new Win32Exception(Marshal.GetLastWin32Error());
 		}
 
@@ -60,7 +60,7 @@ namespace Garletor.Desktop.Studio.Application
 		{
 			Handle = CreateSemaphore(IntPtr.Zero, initialCount, maxCount, name);
 
-			if (Handle == InvalidHandle)
+			if (Handle == IntPtr.Zero)
 				throw new Win32Exception(Marshal.GetLastWin32Error());
 		}
 
