@@ -28,6 +28,14 @@ namespace Garletor.Desktop.Studio.Views.Start
 		{
 			if( disposing )
 			{
+				ServerManager.Connected -= new ConnectionChangedEventHandler(ServerManager_Connected);
+				ServerManager.Disconnected -= new ConnectionChangedEventHandler(ServerManager_Disconnected);
+				if (_isInitialized)
+				{
+					RecentItemsManager.GetInstance().RecentProjectsChanged -= StartView_RecentProjectsChanged;
+					RecentItemsManager.GetInstance().RecentFilesChanged -= StartView_RecentFilesChanged;
+					ApplicationOptions.OptionsChanged -= ApplicationOptions_OptionsChanged;
+				}
 				if(components != null)
 				{
 					components.Dispose();

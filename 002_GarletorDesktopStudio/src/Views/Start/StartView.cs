@@ -131,8 +131,8 @@ namespace Garletor.Desktop.Studio.Views.Start
 			// repeats this rule when the connection changes.
 			_createProjectLinkLabel.Enabled = ServerManager.IsConnected && Licensing.HasFeature(LicensedFeature.Project);
 
-			// These handlers are attached per instance and never detached in the code shown, so
-			// the server manager keeps every StartView alive once created.
+			// These handlers are attached per instance; Dispose detaches them, so the server
+			// manager does not keep a disposed StartView alive.
 			ServerManager.Connected += new ConnectionChangedEventHandler(ServerManager_Connected);
 			ServerManager.Disconnected += new ConnectionChangedEventHandler(ServerManager_Disconnected);
 		}
