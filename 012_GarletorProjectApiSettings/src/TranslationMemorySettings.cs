@@ -317,18 +317,50 @@ namespace Garletor.ProjectApi.Settings
         }
 
         /// <summary>
-        /// Deep-clones the six children; the event fields are copied by the memberwise clone, so
-        /// the clone shares subscribers with the original.
+        /// Deep-clones the six children and hooks them to the clone; the clone starts with no
+        /// subscribers and its own cached handler.
         /// </summary>
         public virtual object Clone()
         {
             TranslationMemorySettings obj = ((TranslationMemorySettings)(this.MemberwiseClone()));
+            obj.Changed__ = null;
+            obj._childChangedEventHandler = null;
             obj._projectSettings = ((this._projectSettings == null) ? null : ((TranslationMemorySettingsProjectSettings)(this._projectSettings.Clone())));
             obj._filterSettings = ((this._filterSettings == null) ? null : ((TranslationMemorySettingsFilterSettings)(this._filterSettings.Clone())));
             obj._nonTranslatableParagraphs = ((this._nonTranslatableParagraphs == null) ? null : ((TranslationMemorySettingsNonTranslatableParagraphs)(this._nonTranslatableParagraphs.Clone())));
             obj._translationMemoryOptions = ((this._translationMemoryOptions == null) ? null : ((TranslationMemorySettingsTranslationMemoryOptions)(this._translationMemoryOptions.Clone())));
             obj._termRecognitionOptions = ((this._termRecognitionOptions == null) ? null : ((TranslationMemorySettingsTermRecognitionOptions)(this._termRecognitionOptions.Clone())));
             obj._translatedTextColours = ((this._translatedTextColours == null) ? null : ((TranslationMemorySettingsTranslatedTextColours)(this._translatedTextColours.Clone())));
+            if ((obj._projectSettings != null))
+            {
+                obj._projectSettings.Changed -= this.ChildChangedEventHandler;
+                obj._projectSettings.Changed += obj.ChildChangedEventHandler;
+            }
+            if ((obj._filterSettings != null))
+            {
+                obj._filterSettings.Changed -= this.ChildChangedEventHandler;
+                obj._filterSettings.Changed += obj.ChildChangedEventHandler;
+            }
+            if ((obj._nonTranslatableParagraphs != null))
+            {
+                obj._nonTranslatableParagraphs.Changed -= this.ChildChangedEventHandler;
+                obj._nonTranslatableParagraphs.Changed += obj.ChildChangedEventHandler;
+            }
+            if ((obj._translationMemoryOptions != null))
+            {
+                obj._translationMemoryOptions.Changed -= this.ChildChangedEventHandler;
+                obj._translationMemoryOptions.Changed += obj.ChildChangedEventHandler;
+            }
+            if ((obj._termRecognitionOptions != null))
+            {
+                obj._termRecognitionOptions.Changed -= this.ChildChangedEventHandler;
+                obj._termRecognitionOptions.Changed += obj.ChildChangedEventHandler;
+            }
+            if ((obj._translatedTextColours != null))
+            {
+                obj._translatedTextColours.Changed -= this.ChildChangedEventHandler;
+                obj._translatedTextColours.Changed += obj.ChildChangedEventHandler;
+            }
             return obj;
         }
 
