@@ -103,9 +103,15 @@ namespace Garletor.ProjectApi.Settings {
         
         public virtual object Clone() {
             Garletor.ProjectApi.Settings.TranslationMemorySettingsNonTranslatableParagraphs x = ((Garletor.ProjectApi.Settings.TranslationMemorySettingsNonTranslatableParagraphs)(this.MemberwiseClone()));
+            x.Changed = null;
+            x._childChangedEventHandler = null;
             x._style = ((this._style == null) 
                         ? null
                         : ((Garletor.ProjectApi.Settings.TranslationMemorySettingsNonTranslatableParagraphsStyle[])(ArrayUtil.Clone(this._style))));
+            if ((x._style != null)) {
+                ArrayUtil.DetachEvent(x._style, "Changed", this.ChildChangedEventHandler);
+                ArrayUtil.AttachEvent(x._style, "Changed", x.ChildChangedEventHandler);
+            }
             return x;
         }
         
