@@ -84,7 +84,10 @@ namespace Garletor.ProjectApi.Settings {
         public event System.EventHandler Changed;
         
         public override bool Equals(object obj) {
-            Garletor.ProjectApi.Settings.TranslationMemorySettingsNonTranslatableParagraphs x = ((Garletor.ProjectApi.Settings.TranslationMemorySettingsNonTranslatableParagraphs)(obj));
+            Garletor.ProjectApi.Settings.TranslationMemorySettingsNonTranslatableParagraphs x = obj as Garletor.ProjectApi.Settings.TranslationMemorySettingsNonTranslatableParagraphs;
+            if ((x == null)) {
+                return false;
+            }
             if ((this._countSpecified.Equals(x._countSpecified) != true)) {
                 return false;
             }
