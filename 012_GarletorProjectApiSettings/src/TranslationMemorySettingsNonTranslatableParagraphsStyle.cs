@@ -54,10 +54,13 @@ namespace Garletor.ProjectApi.Settings
         // Checks for equality on two simple object values configured
         public override bool Equals(object obj)
         {
-            // There is no null check, so a null argument throws when its Name is read. Another
-            // type throws at the cast.
+            // A null argument or another type returns false.
             TranslationMemorySettingsNonTranslatableParagraphsStyle sourceTranslationMemorySettingsNonTranslatableParagraphsStyle =
-              (TranslationMemorySettingsNonTranslatableParagraphsStyle)obj;
+              obj as TranslationMemorySettingsNonTranslatableParagraphsStyle;
+            if (sourceTranslationMemorySettingsNonTranslatableParagraphsStyle == null)
+            {
+                return false;
+            }
             // Equal when both names are null or both hold identical text.
             return
               this._name == null && sourceTranslationMemorySettingsNonTranslatableParagraphsStyle._name == null ||
