@@ -208,10 +208,13 @@ namespace Garletor.ProjectApi.Settings
         // Checks for equality on two simple object values configured
         public override bool Equals(object obj)
         {
-            // There is no null check here, so a null argument fails when its fields are read. An
-            // argument of another type fails at the cast.
+            // A null argument or another type returns false.
             TranslationMemorySettingsTranslationMemoryOptions sourceTranslationMemorySettingsTranslationMemoryOptions =
-              (TranslationMemorySettingsTranslationMemoryOptions)obj;
+              obj as TranslationMemorySettingsTranslationMemoryOptions;
+            if (sourceTranslationMemorySettingsTranslationMemoryOptions == null)
+            {
+                return false;
+            }
             // Each child must be null on both sides or equal by value. Comparing a null child with
             // a non-null child returns false.
             return
