@@ -233,6 +233,8 @@ namespace Drarovex.MultiTerm.Utility
 			catch(Exception)
 			{
 				// Any exception, including malformed XML or a bad schema, counts as invalid.
+				schemaReader.Close();
+				validationReader.Close();
 				return false;
 			}
 
