@@ -196,7 +196,7 @@ namespace Drarovex.Filters.PlugIns.OfficeCore.Shared
             }
             if (mSize > 0)
             {
-                AppendAttribute(attributes, SIZE, mSize.ToString());
+                AppendAttribute(attributes, SIZE, mSize.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
             if (!mColour.IsEmpty)
             {
