@@ -1928,8 +1928,7 @@ namespace Drarovex.Filters.PlugIns.Excel.Shared
 
         /// <summary>
         /// Builds only the attribute part of a formatting tag: font and size always, bold and
-        /// italic only when on. The size uses the current culture's ToString, so the decimal
-        /// separator depends on the locale.
+        /// italic only when on. The size is written in the invariant culture, as it is read.
         /// </summary>
         protected static string getFontString(string sName, double dSize, bool bBold, bool bItalic)
         {
@@ -1946,7 +1945,7 @@ namespace Drarovex.Filters.PlugIns.Excel.Shared
             string strSize = "";
             try
             {
-                strSize = " size=" + "\"" + dSize.ToString() + "\"";
+                strSize = " size=" + "\"" + dSize.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\"";
             }
             catch
             {
