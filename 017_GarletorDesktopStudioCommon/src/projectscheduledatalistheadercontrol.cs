@@ -479,7 +479,7 @@ namespace Garletor.Desktop.Studio.Common
 			DateTime start = project.StartedAt;
 			DateTime dueDate = project.DueDate;
 			bool done = project.Status == ProjectStatus.Completed || project.Status == ProjectStatus.Archived;
-			DateTime completed = project.CompletedAt;
+			DateTime completed = project.CompletedAt == DateTime.MinValue ? DateTime.Now : project.CompletedAt;
 			bool overdue = ProjectUtil.IsProjectOverdue(project);
 
 			int nowX = GetDateTimeOffset(DateTime.Now);
@@ -525,7 +525,7 @@ namespace Garletor.Desktop.Studio.Common
 
 			int start_x = startX; 
 			// Open projects extend to the later of the due date and now, so a late project's bar
-			// reaches the now line; done projects end at completion.
+			// reaches the now line; done projects end at completion, or at now when they have none.
 			int end_x = done ? finishX : Math.Max(dueX, nowX);
 				
 			// The part up to now (or up to the end, if the end is earlier) is filled solid; any
