@@ -29,7 +29,7 @@ namespace Garletor.Desktop.Studio.Settings
         /// </summary>
         public STaggerSettingsVerifierControl()
         {
-            // Creates and lays out every control declared in the .2.cs part. It must run before any of those
+            // Creates and lays out every control declared in the Designer part. It must run before any of those
             // fields is used, or they are still null.
             InitializeComponent();
         }
