@@ -16,11 +16,9 @@ namespace Garletor.ProjectApi.Settings {
     public enum STaggerSettingsTypeType {
         
         /// <summary>FrameMaker; the verifier's labels for this dialect include SGML element tags.</summary>
-        [XmlEnum("FrameMaker")]
-        Ipl,
+        FrameMaker,
         
         /// <summary>Interleaf (reserved characters, components).</summary>
-        [XmlEnum("InterLeaf")]
-        Neutral,
+        InterLeaf,
     }
 }

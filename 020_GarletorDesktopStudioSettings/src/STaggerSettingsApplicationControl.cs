@@ -324,7 +324,7 @@ namespace Garletor.Desktop.Studio.Settings
       _sourceMarkerLengthNumericUpDown.DataBindings.Add(new Binding("Text", _sTaggerSettings.Application, "SourceMarkerLength"));
 
       // Controls specific to Stagger settings type.
-      if (_sTaggerSettings.Type == STaggerSettingsTypeType.Neutral)
+      if (_sTaggerSettings.Type == STaggerSettingsTypeType.InterLeaf)
       {
         _sourceCharacterSetComboBox.DataBindings.Add(new Binding("SelectedValue", _sTaggerSettings.Application, "SourceCharacterSet"));
         _targetCharacterSetComboBox.DataBindings.Add(new Binding("SelectedValue", _sTaggerSettings.Application, "TargetCharacterSet"));
@@ -334,7 +334,7 @@ namespace Garletor.Desktop.Studio.Settings
         _readOnlyComponentsComboBox.Visible = false;
         _hyphenationLabel.Visible = false;
         _hyphenationComboBox.Visible = false;
-        // The group box is resized to fit the rows still visible; the Neutral layout keeps one
+        // The group box is resized to fit the rows still visible; the InterLeaf layout keeps one
         // more row than the other, hence the taller height.
         _outputGroupBox.Size = new System.Drawing.Size(0x0c, 0xc4);
       }
@@ -348,7 +348,7 @@ namespace Garletor.Desktop.Studio.Settings
                 _targetCharacterSetComboBox.Visible = false;
                 _translationHyphenationLabel.Visible = false;
                 _translationHyphenationComboBox.Visible = false;
-                // Shorter than the Neutral height because three rows are hidden here against two
+                // Shorter than the InterLeaf height because three rows are hidden here against two
                 // there.
                 _outputGroupBox.Size = new System.Drawing.Size(0x0c, 0xa8);
             }	

@@ -19,8 +19,8 @@ namespace Garletor.Desktop.Studio.Settings
             GuiUtil.ClearDataBindings(this);
 
             // The dialect picks the label text, which checkboxes are hidden, and which verifier
-            // flags get bound. Every value other than Ipl takes the else branch.
-            if (STaggerSettingsTypeType.Ipl == _sTaggerSettings.Type)
+            // flags get bound. Every value other than FrameMaker takes the else branch.
+            if (STaggerSettingsTypeType.FrameMaker == _sTaggerSettings.Type)
             {
                 // In the label text, "xxx" and "?" are literal text that the user sees as part of
                 // the tag syntax.
@@ -153,7 +153,7 @@ namespace Garletor.Desktop.Studio.Settings
             }
             else
             {
-                // Several labels differ from the Ipl wording for the same checkbox. Examples are
+                // Several labels differ from the FrameMaker wording for the same checkbox. Examples are
                 // "Hard (non breaking) return" and "Text in shared prefix".
                 _enableAutonumberCheckBox.Text = "<:an \"xxx\"> Autonumber";
                 _enableAttributeReferenceCheckBox.Text = "<:axr ?> Attribute reference";
@@ -208,7 +208,7 @@ namespace Garletor.Desktop.Studio.Settings
                 _enableSeeAlsoCheckBox.Text = "<sa> See also";
                 _enableSortStringCheckBox.Text = "<ss> Sort string";
 
-                // These are the checkboxes used only by the Ipl dialect. They stay unbound here,
+                // These are the checkboxes used only by the FrameMaker dialect. They stay unbound here,
                 // so their flags are kept as stored.
                 _enableDiscretionaryHyphenCheckBox.Visible = false;
                 _enableElementCheckBox.Visible = false;
