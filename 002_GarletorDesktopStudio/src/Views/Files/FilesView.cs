@@ -964,7 +964,7 @@ namespace Garletor.Desktop.Studio.Views.Files
             finally
             {
                 if (graphics != null)
-                    ((IDisposable)graphics).Dispose();
+                    graphics.Dispose();
             }
 
             TitleLabel.Text = s;

@@ -28,7 +28,7 @@ namespace Garletor.Desktop.Studio.Views.Files
             object value = UserSettings.Get("FilesView_ShowSubfolders");
             if (value != null)
             {
-                AllDescendants = (bool)Convert.ToBoolean(value);
+                AllDescendants = Convert.ToBoolean(value);
             }
         }
 
