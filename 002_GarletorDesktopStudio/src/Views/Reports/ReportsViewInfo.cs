@@ -22,7 +22,7 @@ namespace Garletor.Desktop.Studio.Views.Reports
                    new LinkType(URLPART, ImageResources.ReportsView_Icon, false),
                    "Garletor.Desktop.Studio.Views.Reports.ReportsView, Garletor.Desktop.Studio.Views",
                    3, null, (Icon) null, true, 2303u,
-              Keys.Control|Keys.MButton|Keys.ShiftKey|Keys.Space)
+              Keys.Control|Keys.D4)
         {
         }
     }

@@ -13,8 +13,7 @@ namespace Garletor.Desktop.Studio.Views.Start
 
         /// <summary>
         /// The type is given as "FullName, assembly name" without version, so it resolves only by
-        /// simple assembly name. The keys OR to Control plus 50 (32|16|2), the same value as
-        /// Keys.D2.
+        /// simple assembly name.
         /// </summary>
         public StartViewInfo()
             : base(StringResources.HomeView_Name,
@@ -27,7 +26,7 @@ namespace Garletor.Desktop.Studio.Views.Start
                   (Icon)null,
                   false,
                   2302,
-                  Keys.Control | Keys.Space | Keys.ShiftKey | Keys.RButton)
+                  Keys.Control | Keys.D2)
         { }
     }
 }
