@@ -26,7 +26,7 @@ namespace Garletor.Desktop.Studio.Views.Files
         	                          null,
         	                          null,
         	                          true,
-        	                          2301,
+        	                          Garletor.Desktop.Studio.Common.Help.HIDD_FILES,
         	                          Keys.Control | Keys.D5)
 		{ }
 	}

@@ -15,7 +15,7 @@ namespace Garletor.Desktop.Studio.Views.Projects
         public const string URLPART = "projectsview";
 
         public ProjectsViewInfo()
-            : base(StringResources.ProjectsView_Name, StringResources.ProjectsView_Description, StringResources.ProjectsView_ToolTip, new LinkType(URLPART, ImageResources.ProjectView_Icon, false), "Garletor.Desktop.Studio.Views.Projects.ProjectsView, Garletor.Desktop.Studio.Views", CPSTypes.All, null, null, false, 2300u, Keys.Control | Keys.D3)
+            : base(StringResources.ProjectsView_Name, StringResources.ProjectsView_Description, StringResources.ProjectsView_ToolTip, new LinkType(URLPART, ImageResources.ProjectView_Icon, false), "Garletor.Desktop.Studio.Views.Projects.ProjectsView, Garletor.Desktop.Studio.Views", CPSTypes.All, null, null, false, Garletor.Desktop.Studio.Common.Help.HIDD_PROJECT, Keys.Control | Keys.D3)
         {
         }
     }

@@ -21,7 +21,7 @@ namespace Garletor.Desktop.Studio.Views.Reports
                    StringResources.ReportsView_ToolTip,
                    new LinkType(URLPART, ImageResources.ReportsView_Icon, false),
                    "Garletor.Desktop.Studio.Views.Reports.ReportsView, Garletor.Desktop.Studio.Views",
-                   3, null, (Icon) null, true, 2303u,
+                   3, null, (Icon) null, true, Garletor.Desktop.Studio.Common.Help.HIDD_REPORTS,
               Keys.Control|Keys.D4)
         {
         }

@@ -25,7 +25,7 @@ namespace Garletor.Desktop.Studio.Views.Start
                   (string)null,
                   (Icon)null,
                   false,
-                  2302,
+                  Garletor.Desktop.Studio.Common.Help.HIDD_HOME,
                   Keys.Control | Keys.D2)
         { }
     }
