@@ -234,7 +234,7 @@ namespace Garletor.Desktop.Studio.Main
 			{
 				ControlPaint.DrawImageDisabled(g, _originalImage, 0, 0, Color.White);
 			}
-			return (Image)bitmap;
+			return bitmap;
 		}
 
 		#region Internal Event
