@@ -135,7 +135,7 @@ namespace Garletor.Desktop.Studio.Main
 		/// </summary>
 		private ToolStripItem[] CreateMenuItems()
 		{
-			ToolStripItem[] menuItems = new ToolStripItem[]
+			return new ToolStripItem[]
 			{
 				HelpTopicsMenuCommand.CreateToolStripMenuItem(),
 				DrarovexOnTheWebMenuCommand,
@@ -145,7 +145,6 @@ namespace Garletor.Desktop.Studio.Main
 				new ToolStripSeparator(),
 				AboutMenuCommand.CreateToolStripMenuItem(),
 			};
-			return (menuItems);
 		}
 
 		private void HelpTopics_Click(object sender, EventArgs e)

@@ -541,8 +541,7 @@ namespace Garletor.Desktop.Studio.Main
 			_mainToolStrip.Items.Add(_defaultButtonsSeparator);
 			this._defaultButtonsSeparator.Available = false;
 
-			ToolStripSeparator rebarSeparator2 = new ToolStripSeparator();
-			_mainToolStrip.Items.Add(rebarSeparator2);
+			_mainToolStrip.Items.Add(new ToolStripSeparator());
 
 			_mainToolStrip.Items.Add(_viewMenu.RefreshMenuCommand.CreateToolStripItem());
 			_mainToolStrip.Items.Add(_helpMenu.HelpTopicsMenuCommand.CreateToolStripItem());
