@@ -66,12 +66,12 @@ namespace Garletor.Desktop.Studio.Main
 			{
 				// Each item's Tag must hold the CommandBarCheckBox it was created from, and that
 				// checkbox's Tag must hold a ProjectStatus.
-				ProjectStatus status2 = (ProjectStatus)((CommandBarCheckBox)menu.Tag).Tag;
+				ProjectStatus status = (ProjectStatus)((CommandBarCheckBox)menu.Tag).Tag;
 
-				if (status2 == ServerManager.ProjectsListStatus)
+				if (status == ServerManager.ProjectsListStatus)
 				{
 					menu.Checked = true;
-					UpdateIcon(status2);
+					UpdateIcon(status);
 				}
 				else
 				{
@@ -85,12 +85,12 @@ namespace Garletor.Desktop.Studio.Main
 		private void statusCheckBox_Click(object sender, EventArgs e)
 		{
 			CommandBarCheckBox checkBox = (CommandBarCheckBox)sender;
-			ProjectStatus status2 = (ProjectStatus)checkBox.Tag;
+			ProjectStatus status = (ProjectStatus)checkBox.Tag;
 
 			// Only the icon changes at once; the checked marks stay as they were until UpdateMenu
 			// runs again.
-			UpdateIcon(status2);
-			ServerManager.ProjectsListStatus = status2;
+			UpdateIcon(status);
+			ServerManager.ProjectsListStatus = status;
 		}
 
 		private void UpdateIcon(ProjectStatus status)
