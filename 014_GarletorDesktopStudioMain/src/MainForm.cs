@@ -195,7 +195,7 @@ namespace Garletor.Desktop.Studio.Main
 			get { return _currentViewInfo; }
 
 			// Assigning the same ViewInfo again does nothing. _explorerBar_ActiveGroupChanged
-			// relies on this when line 258 fires it with the value that was just set.
+			// relies on this when setting ActiveGroup below fires it with the value just set.
 			set
 			{
 				if ( _currentViewInfo != value )
