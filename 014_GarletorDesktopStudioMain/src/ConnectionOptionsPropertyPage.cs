@@ -141,7 +141,7 @@ namespace Garletor.Desktop.Studio.Main
 
 		private void Init()
 		{
-			HelpId = 2103;
+			HelpId = Garletor.Desktop.Studio.Common.Help.HIDD_SELECTING_CONNECTION_OPTIONS;
 			LoadSettings();
 			UpdateEnabled();
 		}
@@ -268,7 +268,7 @@ namespace Garletor.Desktop.Studio.Main
 		{
 			base.OnHelpRequested(hevent);
 			// Opens the same help topic as the HelpId set in Init.
-			Garletor.Desktop.Common.Help.ShowHelp(this, 2103);
+			Garletor.Desktop.Common.Help.ShowHelp(this, Garletor.Desktop.Studio.Common.Help.HIDD_SELECTING_CONNECTION_OPTIONS);
 		}
 	}
 }

@@ -23,7 +23,7 @@ namespace Garletor.Desktop.Studio.Main
         private void Init()
         {
             // Help topic number used by the options dialog.
-            HelpId = 2105;
+            HelpId = Garletor.Desktop.Studio.Common.Help.HIDD_SELECTING_FILETYPES_OPTIONS;
 
             LoadSettings();
         }

@@ -44,7 +44,7 @@ namespace Garletor.Desktop.Studio.Main
 		public GeneralOptionsPropertyPage()
 		{
 			InitializeComponent();
-			HelpId = 2102;
+			HelpId = Garletor.Desktop.Studio.Common.Help.HIDD_SETTING_GENERAL_OPTIONS;
 		}
 
 		

@@ -26,7 +26,7 @@ namespace Garletor.Desktop.Studio.Main
 				 null,
 				 null,
 				 false,
-				 2302,
+				 Garletor.Desktop.Studio.Common.Help.HIDD_HOME,
 				 Keys.Control | Keys.D1)
 		{
 		}

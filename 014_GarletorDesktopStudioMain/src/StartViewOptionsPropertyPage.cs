@@ -41,7 +41,7 @@ namespace Garletor.Desktop.Studio.Main
 		/// </summary>
 		private void Init()
 		{
-			HelpId = 2100;
+			HelpId = Garletor.Desktop.Studio.Common.Help.HIDD_SELECTING_START_VIEW_OPTIONS;
 		}
 
 		/// <summary>

@@ -36,7 +36,7 @@ namespace Garletor.Desktop.Studio.Main
 			InitializeComponent();
 
             // A nonzero HelpId is what lets OptionsDialog show context help for this page.
-            this.HelpId = 2101;
+            this.HelpId = Garletor.Desktop.Studio.Common.Help.HIDD_CHANGING_USER_INTERFACE_LANGUAGE;
         }
 
 		/// <summary> 
