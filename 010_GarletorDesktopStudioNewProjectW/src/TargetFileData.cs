@@ -224,9 +224,8 @@ namespace Garletor.Desktop.Studio.NewProjectWizard {
 		/// </summary>
 		/// <param name="adder"></param>
 		public void AddBilingualReferenceFiles(IBilingualFileAdder adder) {
-			// The adder must also implement ShowProgress.IProgressTask, or this cast throws.
 			// ShowDialog blocks until the task ends or is cancelled.
-			using (ShowProgress progressDlg = new ShowProgress((ShowProgress.IProgressTask)adder, StringResources.PaneBilingual_Progress_Title, StringResources.PaneBilingual_Progress_Description)) {
+			using (ShowProgress progressDlg = new ShowProgress(adder, StringResources.PaneBilingual_Progress_Title, StringResources.PaneBilingual_Progress_Description)) {
 				progressDlg.ShowDialog();
 			}
 

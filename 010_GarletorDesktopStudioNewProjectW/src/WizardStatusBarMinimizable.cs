@@ -78,7 +78,7 @@ namespace Garletor.Desktop.Studio.NewProjectWizard {
 		/// through Maximize.
 		/// </summary>
 		public void MinimizeToStatusBar() {
-			((IStatusBarMinimizableManager)ViewManager.Current.ViewDisplayManager).AddStatusBarMinimizable(this);
+			ViewManager.Current.ViewDisplayManager.AddStatusBarMinimizable(this);
 			this.GetWizard().Visible = false;
 		}
 
