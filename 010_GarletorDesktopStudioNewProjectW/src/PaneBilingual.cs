@@ -161,7 +161,7 @@ namespace Garletor.Desktop.Studio.NewProjectWizard
 
         public override void Help()
         {
-            Garletor.Desktop.Common.Help.ShowHelp(this, 2200u);
+            Garletor.Desktop.Common.Help.ShowHelp(this, Garletor.Desktop.Studio.Common.Help.HIDD_ADDING_PREVIOUS_BILINGUAL_FILES);
         }
 
         #region IWizardPane Members

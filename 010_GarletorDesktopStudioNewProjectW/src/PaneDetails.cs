@@ -589,7 +589,7 @@ namespace Garletor.Desktop.Studio.NewProjectWizard
 		public override void Help()
 		{
 			// This is the help topic ID for this page.
-			Garletor.Desktop.Common.Help.ShowHelp(this, 2201u);
+			Garletor.Desktop.Common.Help.ShowHelp(this, Garletor.Desktop.Studio.Common.Help.HIDD_SETTING_PROJECT_DETAILS);
 		}
 
 		// A little different from MFC...

@@ -218,7 +218,7 @@ namespace Garletor.Desktop.Studio.NewProjectWizard
         /// </summary>
         public override void Help()
         {
-            Garletor.Desktop.Common.Help.ShowHelp(this, 2202);
+            Garletor.Desktop.Common.Help.ShowHelp(this, Garletor.Desktop.Studio.Common.Help.HIDD_ADDING_PROJECT_FILES);
         }
 
         public ICollection summaryItems
@@ -469,7 +469,7 @@ namespace Garletor.Desktop.Studio.NewProjectWizard
                        StringResources.PaneFiles_NewFolder_Description,
                        "",
                        false,
-                       2202,
+                       Garletor.Desktop.Studio.Common.Help.HIDD_ADDING_PROJECT_FILES,
                         Wizard.Icon))
             {
                 if (dlg.ShowDialog(this) != DialogResult.OK)

@@ -188,7 +188,7 @@ namespace Garletor.Desktop.Studio.NewProjectWizard
 		public override bool ValidateFinish() {return false;}
 		public override bool CanCancel() {return true;}
 		public override void Cancel() {(this.Wizard as NewProjectWizard).Cancel(true);}
-		public override void Help() {Garletor.Desktop.Common.Help.ShowHelp(this, 2203u);}
+		public override void Help() {Garletor.Desktop.Common.Help.ShowHelp(this, Garletor.Desktop.Studio.Common.Help.HIDD_SETTING_PROJECT_LANGUAGES);}
 		/// <summary>
 		/// Empty without a project. The header is plural only for two or more targets, so zero
 		/// targets still gets the singular header. Entries are tab-indented.

@@ -235,7 +235,7 @@ namespace Garletor.Desktop.Studio.NewProjectWizard
 
         public override void Help()
         {
-            Garletor.Desktop.Common.Help.ShowHelp(this, 2204u);
+            Garletor.Desktop.Common.Help.ShowHelp(this, Garletor.Desktop.Studio.Common.Help.HIDD_PROCESSING_PROJECT);
         }
 
         #endregion        

@@ -161,7 +161,7 @@ namespace Garletor.Desktop.Studio.NewProjectWizard
 
 		// ------------------------------------		
 		public override void Help() {
-			Garletor.Desktop.Common.Help.ShowHelp(this, 2205u);
+			Garletor.Desktop.Common.Help.ShowHelp(this, Garletor.Desktop.Studio.Common.Help.HIDD_SELECTING_PROJECT_SETTINGS);
 		}
 
 		// ------------------------------------

@@ -265,7 +265,7 @@ namespace Garletor.Desktop.Studio.NewProjectWizard
 
         public override void Help()
         {
-            Garletor.Desktop.Common.Help.ShowHelp(this, 2207u);
+            Garletor.Desktop.Common.Help.ShowHelp(this, Garletor.Desktop.Studio.Common.Help.HIDD_REVIEWING_PROJECT_SUMMARY);
         }
         #endregion
 

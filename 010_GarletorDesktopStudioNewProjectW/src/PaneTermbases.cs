@@ -223,7 +223,7 @@ namespace Garletor.Desktop.Studio.NewProjectWizard {
         }
 
         public override void Help(  ) {
-            Garletor.Desktop.Common.Help.ShowHelp( this, 2210 );
+            Garletor.Desktop.Common.Help.ShowHelp( this, Garletor.Desktop.Studio.Common.Help.HIDD_ADDING_TERMBASES );
         }
 
         public override void Cancel(  ) {

@@ -1133,7 +1133,7 @@ namespace Garletor.Desktop.Studio.NewProjectWizard
 
 		public override void Help()
 		{
-			Garletor.Desktop.Common.Help.ShowHelp(this, 2208);
+			Garletor.Desktop.Common.Help.ShowHelp(this, Garletor.Desktop.Studio.Common.Help.HIDD_ADDING_TRANSLATION_MEMORIES);
 		}
 		#endregion
 	}

@@ -69,7 +69,7 @@ namespace Garletor.Desktop.Studio.NewProjectWizard.dialogs
 
 		private void ShowHelp()
         {
-			Garletor.Desktop.Common.Help.ShowHelp(this, 2250u);
+			Garletor.Desktop.Common.Help.ShowHelp(this, Garletor.Desktop.Studio.Common.Help.HIDD_ADDING_SETTINGS_GROUP);
 		}
 
 		private void AddSettingsGroup_HelpRequested(object sender, HelpEventArgs hlpevent)

@@ -28,7 +28,7 @@ namespace Garletor.Desktop.Studio.NewProjectWizard.dialogs {
 		}
 
 		private void ShowHelp() {
-			Garletor.Desktop.Common.Help.ShowHelp(this, 2251u);
+			Garletor.Desktop.Common.Help.ShowHelp(this, Garletor.Desktop.Studio.Common.Help.HIDD_ADDING_STATUS);
 		}
 
 		private void AddStatus_HelpRequested(object sender, HelpEventArgs hlpevent) {

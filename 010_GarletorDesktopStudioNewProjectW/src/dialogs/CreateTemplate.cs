@@ -145,7 +145,7 @@ namespace Garletor.Desktop.Studio.NewProjectWizard.dialogs
         #region Help support
         private void ShowHelp()
         {
-            Garletor.Desktop.Common.Help.ShowHelp(this, 2252u);
+            Garletor.Desktop.Common.Help.ShowHelp(this, Garletor.Desktop.Studio.Common.Help.HIDD_CREATING_TEMPLATE);
         }
 
         private void CreateTemplate_HelpRequested(object sender, HelpEventArgs hlpevent)

@@ -109,7 +109,7 @@ namespace Garletor.Desktop.Studio.NewProjectWizard.dialogs
         {
             base.OnHelpRequested(hevent);
             // The base handler runs first, then the help topic for this dialog is shown.
-            Garletor.Desktop.Common.Help.ShowHelp(this, 2209u);
+            Garletor.Desktop.Common.Help.ShowHelp(this, Garletor.Desktop.Studio.Common.Help.HIDD_ADDING_PROJECT_FILES_OPTIONS);
         }
 
         #endregion

@@ -315,7 +315,7 @@ namespace Garletor.Desktop.Studio.NewProjectWizard.dialogs
 		#region Help
 		private void ShowHelp()
 		{
-			Garletor.Desktop.Common.Help.ShowHelp(this, 2253u);
+			Garletor.Desktop.Common.Help.ShowHelp(this, Garletor.Desktop.Studio.Common.Help.HIDD_SELECTING_FILE_TYPE);
 		}
 		#endregion
 
