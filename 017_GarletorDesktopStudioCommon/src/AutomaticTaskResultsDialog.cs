@@ -97,13 +97,13 @@ namespace Garletor.Desktop.Studio.Common
 
 			// Task must be set before the dialog is shown; OnLoad casts it to ITask throughout and
 			// reads it only once here.
-			this.Text = string.Format(StringResources.AutomaticTaskresultsDialog_Title, ((ITask)_task).TaskTemplate.Name);
+			this.Text = string.Format(StringResources.AutomaticTaskresultsDialog_Title, _task.TaskTemplate.Name);
 
 			// Any status other than Completed shows the task's error message instead of a success
 			// text.
-			_resultTextBox.Text = ((ITask)_task).Status == TaskStatus.Completed ? StringResources.AutomaticTaskresultsDialog_TaskCompleted : ((ITask)_task).ErrorMessage;
+			_resultTextBox.Text = _task.Status == TaskStatus.Completed ? StringResources.AutomaticTaskresultsDialog_TaskCompleted : _task.ErrorMessage;
 
-            IReport[] reports = ((ITask)_task).Reports;
+            IReport[] reports = _task.Reports;
             // Both report buttons index Reports[0], so they are enabled only when at least one
             // report exists.
             _viewReportButton.Enabled = reports.Length > 0;
@@ -118,7 +118,7 @@ namespace Garletor.Desktop.Studio.Common
 			{
 				List<ITaskFile> taskFilesWithErrors = new List<ITaskFile>();
 
-				foreach (ITaskFile taskFile in ((ITask)_task).Files)
+				foreach (ITaskFile taskFile in _task.Files)
 				{
 					// A file counts as an error when it either did not finish or finished as
 					// failed; completed, non-failed files are hidden.
@@ -130,7 +130,7 @@ namespace Garletor.Desktop.Studio.Common
 			}
 			else
 			{
-				_fileListControl.TaskFiles = ((ITask)_task).Files;
+				_fileListControl.TaskFiles = _task.Files;
 			}
 		}
 
@@ -161,7 +161,7 @@ namespace Garletor.Desktop.Studio.Common
 			// The report is written to the temp folder once per dialog and reused on later clicks.
 			if (_mhtReport == null)
 			{
-				IReport report = ((ITask)_task).Reports[0];
+				IReport report = _task.Reports[0];
 
 				// The report Guid keeps the temp file name distinct per report.
 				_mhtReport = Path.Combine(Path.GetTempPath(), report.Guid + ".html");
@@ -187,7 +187,7 @@ namespace Garletor.Desktop.Studio.Common
 		{
 			using (SaveFileDialog dialog = new SaveFileDialog())
 			{
-                IReport report = ((ITask)_task).Reports[0];
+                IReport report = _task.Reports[0];
                 ReportFormat[] formats = report.AvailableFormats;
 
                 dialog.Filter = CreateReportFormatsFileFilter(formats);

@@ -83,12 +83,12 @@ namespace Garletor.Desktop.Studio.Common
 
 		public void MinimizeToStatusBar()
 		{
-			((IStatusBarMinimizableManager)ViewManager.Current.ViewDisplayManager).AddStatusBarMinimizable(this);
+			ViewManager.Current.ViewDisplayManager.AddStatusBarMinimizable(this);
 		}
 
 		public void RemoveFromStatusBar()
 		{
-			((IStatusBarMinimizableManager)ViewManager.Current.ViewDisplayManager).RemoveStatusBarMinimizable(this);
+			ViewManager.Current.ViewDisplayManager.RemoveStatusBarMinimizable(this);
 		}
 
 		#region IStatusBarMinimizable Members

@@ -84,9 +84,9 @@ namespace Garletor.Desktop.Studio.Common.Packages
 
 			// Stop may be raised off the UI thread, so the update is marshalled, and skipped once
 			// the wizard is being torn down.
-			if (!((Control)Wizard).Disposing && !((Control)Wizard).IsDisposed)
+			if (!Wizard.Disposing && !Wizard.IsDisposed)
 			{
-				((Control)Wizard).Invoke(new ThreadStart(Wizard.UpdateButtonState));
+				Wizard.Invoke(new ThreadStart(Wizard.UpdateButtonState));
 			}
 
 			ServerManager.UpdateReports();

@@ -107,7 +107,7 @@ namespace Garletor.Desktop.Studio.Common.Packages
 			{
 				// Matches by reference, so a PackageData equal in value but not the same instance
 				// is not found.
-				if((object)(PackageData)pkg.Tag == (object)pd)
+				if(pkg.Tag == pd)
 				{
 					return pkg;
 				}
