@@ -544,8 +544,7 @@ namespace Garletor.Desktop.Studio.Common
 			{
 				if (row.Checked)
 				{
-					ServerConnectionProfile connectionProfile = (ServerConnectionProfile)row.DataObject.Obj;
-					return connectionProfile;
+					return (ServerConnectionProfile)row.DataObject.Obj;
 				}
 			}
 

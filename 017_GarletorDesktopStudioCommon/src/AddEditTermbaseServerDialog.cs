@@ -621,9 +621,7 @@ namespace Garletor.Desktop.Studio.Common
             {
                 if (row.Checked)
                 {
-                    ServerConnectionProfile profile = (ServerConnectionProfile) row.DataObject.Obj;
-
-                    return profile;
+                    return (ServerConnectionProfile) row.DataObject.Obj;
                 }
             }
             return null;

@@ -615,8 +615,7 @@ namespace Garletor.Desktop.Studio.Common
 			{
 				if( row.Checked )
 				{
-					ServerConnectionProfile serverConnectionProfile = (ServerConnectionProfile)row.DataObject.Obj;
-					return serverConnectionProfile;
+					return (ServerConnectionProfile)row.DataObject.Obj;
 				}
 			}
 			return null;
