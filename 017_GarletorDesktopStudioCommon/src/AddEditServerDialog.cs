@@ -383,11 +383,11 @@ namespace Garletor.Desktop.Studio.Common
             base.OnHelpRequested(hevent);
             if (_addServer)
             {
-                Garletor.Desktop.Common.Help.ShowHelp(this, 2000u);
+                Garletor.Desktop.Common.Help.ShowHelp(this, Help.HIDD_ADDING_A_SYNERGY_SERVER);
             }
             else
             {
-                Garletor.Desktop.Common.Help.ShowHelp(this, 2001u);
+                Garletor.Desktop.Common.Help.ShowHelp(this, Help.HIDD_EDITING_A_SYNERGY_SERVER);
             }
         }
 

@@ -756,9 +756,9 @@ namespace Garletor.Desktop.Studio.Common
             base.OnHelpRequested(hevent);
 
             if (AddServer)
-                Garletor.Desktop.Common.Help.ShowHelp(this, 2036u);
+                Garletor.Desktop.Common.Help.ShowHelp(this, Help.HIDD_ADDING_A_TERMBASE_SERVER);
             else
-                Garletor.Desktop.Common.Help.ShowHelp(this, 2037u);
+                Garletor.Desktop.Common.Help.ShowHelp(this, Help.HIDD_EDITING_A_TERMBASE_SERVER);
         }
     }
 }

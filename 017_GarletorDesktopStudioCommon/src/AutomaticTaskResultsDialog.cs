@@ -151,7 +151,7 @@ namespace Garletor.Desktop.Studio.Common
 		{
 			base.OnHelpRequested (hevent);
             
-			Garletor.Desktop.Common.Help.ShowHelp(this, 2031);
+			Garletor.Desktop.Common.Help.ShowHelp(this, Help.HIDD_VIEWING_AUTOMATIC_TASK_RESULTS);
 		}
 		
 		#endregion

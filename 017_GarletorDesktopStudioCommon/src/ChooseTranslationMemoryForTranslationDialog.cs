@@ -171,7 +171,7 @@ namespace Garletor.Desktop.Studio.Common
         protected override void OnHelpRequested(HelpEventArgs hevent)
         {
             base.OnHelpRequested(hevent);
-            Garletor.Desktop.Common.Help.ShowHelp(this, 2009u);
+            Garletor.Desktop.Common.Help.ShowHelp(this, Help.HIDD_CHOOSING_A_TRANSLATION_MEMORY);
         }
     }
 }

@@ -41,7 +41,7 @@ namespace Garletor.Desktop.Studio.Common
 
         private void _buttonHelp_Click(object sender, System.EventArgs e)
         {
-            Garletor.Desktop.Common.Help.ShowHelp(this, 2032u);
+            Garletor.Desktop.Common.Help.ShowHelp(this, Help.HIDD_ADDING_A_CUSTOMER);
         }
 
 		/// <summary>
@@ -50,7 +50,7 @@ namespace Garletor.Desktop.Studio.Common
 		protected override void OnHelpRequested(HelpEventArgs hevent)
 		{
 			base.OnHelpRequested(hevent);
-            Garletor.Desktop.Common.Help.ShowHelp(this, 2032u);
+            Garletor.Desktop.Common.Help.ShowHelp(this, Help.HIDD_ADDING_A_CUSTOMER);
 		}
 
 		/// <summary>

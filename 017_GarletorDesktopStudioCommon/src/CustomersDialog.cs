@@ -245,7 +245,7 @@ namespace Garletor.Desktop.Studio.Common
 
 		private void _buttonHelp_Click(object sender, EventArgs e)
 		{
-			Desktop.Common.Help.ShowHelp(this, 2033u);
+			Desktop.Common.Help.ShowHelp(this, Help.HIDD_CUSTOMERS);
 		}
 
 		/// <summary>
@@ -254,7 +254,7 @@ namespace Garletor.Desktop.Studio.Common
 		protected override void OnHelpRequested(HelpEventArgs hevent)
 		{
 			base.OnHelpRequested(hevent);
-			Desktop.Common.Help.ShowHelp(this, 2033u);
+			Desktop.Common.Help.ShowHelp(this, Help.HIDD_CUSTOMERS);
 		}
 
 		private void _buttonOK_Click(object sender, EventArgs e)

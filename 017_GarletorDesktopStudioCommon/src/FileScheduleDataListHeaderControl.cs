@@ -474,13 +474,13 @@ namespace Garletor.Desktop.Studio.Common
         private void _previousWeekButton_Click(object sender, System.EventArgs e)
         {
             // Paging by a week moves FirstDay itself, so it need not stay aligned to a Monday.
-            this.FirstDay = this.FirstDay.AddDays(-7);
+            this.FirstDay = this.FirstDay.AddDays(-DAYSINWEEK);
             this.Invalidate(false);
         }
 
         private void _nextWeekButton_Click(object sender, System.EventArgs e)
         {
-            this.FirstDay = this.FirstDay.AddDays(7);
+            this.FirstDay = this.FirstDay.AddDays(DAYSINWEEK);
             this.Invalidate(false);
         }
 

@@ -168,7 +168,7 @@ namespace Garletor.Desktop.Studio.Common
         {
             base.OnHelpRequested(hevent);
 
-            Garletor.Desktop.Common.Help.ShowHelp(this, 2034u);
+            Garletor.Desktop.Common.Help.ShowHelp(this, Help.HIDD_CHANGING_PROJECT_SETTINGS);
         }
 
         #region Cleanup

@@ -227,7 +227,7 @@ namespace Garletor.Desktop.Studio.Common
         protected override void OnHelpRequested(HelpEventArgs hevent)
         {
             base.OnHelpRequested(hevent);
-            Garletor.Desktop.Common.Help.ShowHelp(this, 2002);
+            Garletor.Desktop.Common.Help.ShowHelp(this, Help.HIDD_SELECTING_A_SYNERGY_SERVER);
         }
     }
 }

@@ -343,7 +343,7 @@ namespace Garletor.Desktop.Studio.Common
         protected override void OnHelpRequested(HelpEventArgs hevent)
         {
             base.OnHelpRequested(hevent);
-            Garletor.Desktop.Common.Help.ShowHelp(this, 2027u);
+            Garletor.Desktop.Common.Help.ShowHelp(this, Help.HIDD_SELECTING_A_SERVER_BASED_TRANSLATION_MEMORY);
         }
 
         protected override void Dispose(bool disposing)

@@ -724,7 +724,7 @@ namespace Garletor.Desktop.Studio.Common
 
         protected override void OnHelpRequested(HelpEventArgs hevent)
         {
-            Garletor.Desktop.Common.Help.ShowHelp(FindForm(), 2003);
+            Garletor.Desktop.Common.Help.ShowHelp(FindForm(), Help.HIDD_SYNERGY_SERVERS);
 
             base.OnHelpRequested(hevent);
         }

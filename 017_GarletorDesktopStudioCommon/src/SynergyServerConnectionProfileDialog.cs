@@ -92,7 +92,7 @@ public class SynergyServerConnectionProfileDialog : Form
 	{
 		base.OnHelpRequested(hevent);
 		// The topic number is passed to the shared help helper after the base handler runs.
-		Garletor.Desktop.Common.Help.ShowHelp(this, 2004u);
+		Garletor.Desktop.Common.Help.ShowHelp(this, Help.HIDD_EDITING_A_SYNERGY_SERVER_PROFILE);
 	}
 
 }

@@ -43,7 +43,7 @@ namespace Garletor.Desktop.Studio.Common
 
 		protected override uint HelpId
 		{
-			get { return 2035u; }
+			get { return Help.HIDD_TERMBASE_SERVERS; }
 		}
 	}
 }

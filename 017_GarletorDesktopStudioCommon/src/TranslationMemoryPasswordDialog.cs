@@ -172,7 +172,7 @@ namespace Garletor.Desktop.Studio.Common
         protected override void OnHelpRequested(HelpEventArgs hevent)
         {
             base.OnHelpRequested(hevent);
-            Garletor.Desktop.Common.Help.ShowHelp(this, 2005);
+            Garletor.Desktop.Common.Help.ShowHelp(this, Help.HIDD_ENTERING_A_TRANSLATION_MEMORY_PASSWORD);
         }
     }
 }

@@ -119,7 +119,7 @@ namespace Garletor.Desktop.Studio.Common
 		protected override void OnHelpRequested( HelpEventArgs hevent )
 		{
 			base.OnHelpRequested( hevent );
-			Garletor.Desktop.Common.Help.ShowHelp( this, 2028u );
+			Garletor.Desktop.Common.Help.ShowHelp( this, Help.HIDD_EDITING_A_TRANSLATION_MEMORY_SERVER_PROFILE );
 		}
 	}
 }

@@ -229,7 +229,7 @@ namespace Garletor.Desktop.Studio.Common
         protected override void OnHelpRequested(HelpEventArgs hevent)
         {
             base.OnHelpRequested(hevent);
-            Garletor.Desktop.Common.Help.ShowHelp(this, 2039u);
+            Garletor.Desktop.Common.Help.ShowHelp(this, Help.HIDD_SETTING_VERIFICATION_PLUGINS_OPTIONS);
         }
 
         protected override void Dispose(bool disposing)

@@ -111,7 +111,7 @@ namespace Garletor.Desktop.Studio.Common.Files
 
 		public override void Help()
 		{
-			Garletor.Desktop.Common.Help.ShowHelp(this, 2012u);
+			Garletor.Desktop.Common.Help.ShowHelp(this, Garletor.Desktop.Studio.Common.Help.HIDD_PROCESSING_FINALIZE_FILES);
 		}
 
 		private void _showErrorsButton_Click(object sender, EventArgs e)

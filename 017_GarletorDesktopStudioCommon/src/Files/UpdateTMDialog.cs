@@ -177,7 +177,7 @@ namespace Garletor.Desktop.Studio.Common.Files
         /// <param name="e">The <see cref="EventArgs"/> instance containing the event data.</param>
         private void _helpButton_Click(object sender, EventArgs e)
         {
-            Garletor.Desktop.Common.Help.ShowHelp(this, 2016u);
+            Garletor.Desktop.Common.Help.ShowHelp(this, Help.HIDD_UPDATING_TRANSLATION_MEMORY);
         }
 
         /// <summary>
@@ -188,7 +188,7 @@ namespace Garletor.Desktop.Studio.Common.Files
         {
             base.OnHelpRequested(hevent);
             // Uses the same help topic as the help button.
-            Garletor.Desktop.Common.Help.ShowHelp(this, 2016u);
+            Garletor.Desktop.Common.Help.ShowHelp(this, Help.HIDD_UPDATING_TRANSLATION_MEMORY);
         }
         #endregion
 

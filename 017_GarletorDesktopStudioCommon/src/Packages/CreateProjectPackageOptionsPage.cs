@@ -273,7 +273,7 @@ public class CreateProjectPackageOptionsPage : WizardInteriorPage
 
     public override void Help()
     {
-        Garletor.Desktop.Common.Help.ShowHelp(this, 2017u);
+        Garletor.Desktop.Common.Help.ShowHelp(this, Garletor.Desktop.Studio.Common.Help.HIDD_SELECTING_CREATE_PROJECT_PACKAGE_OPTIONS);
     }
 
     #endregion

@@ -561,7 +561,7 @@ namespace Garletor.Desktop.Studio.Common.Packages
 
         public override void Help()
         {
-            Garletor.Desktop.Common.Help.ShowHelp(this, 2018u);
+            Garletor.Desktop.Common.Help.ShowHelp(this, Garletor.Desktop.Studio.Common.Help.HIDD_EDITING_PROJECT_PACKAGES);
         }
 
         private void UpdateButtons()

@@ -169,7 +169,7 @@ namespace Garletor.Desktop.Studio.Common.Packages
 
 		public override void Help()
 		{
-			Garletor.Desktop.Common.Help.ShowHelp(this, 2019u);
+			Garletor.Desktop.Common.Help.ShowHelp(this, Garletor.Desktop.Studio.Common.Help.HIDD_PROCESSING_CREATE_PROJECT_PACKAGE);
 		}
 	}
 }

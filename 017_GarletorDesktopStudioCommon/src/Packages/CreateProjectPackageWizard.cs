@@ -42,7 +42,7 @@ namespace Garletor.Desktop.Studio.Common.Packages
             _fileSelectionPage.SubTitle = StringResources.CreateProjectPackageWizard_FileSelectionPage_SubTitle;
             _fileSelectionPage.DescriptionMessage = StringResources.CreateProjectPackageWizard_FileSelectionPage_DescriptionMessage;
             // Help topic opened from the file selection page.
-            _fileSelectionPage.HelpId = 2014;
+            _fileSelectionPage.HelpId = Help.HIDD_SELECTING_FILES_FOR_CREATE_PROJECT_PACKAGE;
 
             // Only the file selections page can add/remove/change the order of columns
             _fileSelectionPage.FileListControl.List.Columns.Clear ();

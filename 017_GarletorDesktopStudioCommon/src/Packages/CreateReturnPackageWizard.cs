@@ -77,7 +77,7 @@ namespace Garletor.Desktop.Studio.Common.Packages
             _fileSelectionPage.Title = StringResources.CreateReturnPackageWizard_FileSelectionPage_Title;
             _fileSelectionPage.SubTitle = StringResources.CreateReturnPackageWizard_FileSelectionPage_SubTitle;
             _fileSelectionPage.DescriptionMessage = StringResources.CreateReturnPackageWizard_FileSelectionPage_DescriptionMessage;
-            _fileSelectionPage.HelpId = 2015;
+            _fileSelectionPage.HelpId = Help.HIDD_SELECTING_FILES_FOR_CREATE_RETURN_PACKAGE;
 
             // Replaces the list's default columns with this fixed set, in this order.
             _fileSelectionPage.FileListControl.List.Columns.Clear();

@@ -75,7 +75,7 @@ namespace Garletor.Desktop.Studio.Common.Packages
 		protected override void OnHelpRequested( System.Windows.Forms.HelpEventArgs hevent )
 		{
 			base.OnHelpRequested( hevent );
-			Garletor.Desktop.Common.Help.ShowHelp( this, 2022u );
+			Garletor.Desktop.Common.Help.ShowHelp( this, Help.HIDD_MOVING_FILES_TO_A_PACKAGE );
 		}
 
 		#region Windows Form Designer generated code

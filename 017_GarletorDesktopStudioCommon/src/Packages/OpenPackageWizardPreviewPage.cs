@@ -150,7 +150,7 @@ namespace Garletor.Desktop.Studio.Common.Packages
 		/// </summary>
 		public override void Help()
 		{
-			Garletor.Desktop.Common.Help.ShowHelp(this, 2023u);
+			Garletor.Desktop.Common.Help.ShowHelp(this, Garletor.Desktop.Studio.Common.Help.HIDD_PREVIEWING_A_PACKAGE_BEFORE_OPENING);
 		}
 
 		/// <summary>

@@ -102,7 +102,7 @@ namespace Garletor.Desktop.Studio.Common.Packages
 		/// </summary>
 		public override void Help()
 		{
-			Garletor.Desktop.Common.Help.ShowHelp(this, 2024u);
+			Garletor.Desktop.Common.Help.ShowHelp(this, Garletor.Desktop.Studio.Common.Help.HIDD_PROCESSING_OPEN_PACKAGE);
 		}
 
 		/// <summary>
