@@ -680,15 +680,15 @@ namespace Garletor.Desktop.Studio.Common
                     // grab the em height and cell ascent values
                     double fEmHeight = fontfamily.GetEmHeight(style);
                     double fAscent = fontfamily.GetCellAscent(style);
-                    double fAscentProportion2 = fAscent / fEmHeight;
+                    double fAscentProportion = fAscent / fEmHeight;
 
                     float dpi = g.DpiY;
-                    double dpi1 = 72.0 / dpi;
+                    double pointsPerPixel = 72.0 / dpi;
 
                     // Converts the pixel height into points so the font's cell ascent fills the
                     // available height. For example, 12 px at 96 DPI with an ascent of 0.8 em
                     // gives 12 × 0.75 / 0.8 = 11.25 pt.
-                    float desiredSize = (float)(ascentPixels * dpi1 / fAscentProportion2);
+                    float desiredSize = (float)(ascentPixels * pointsPerPixel / fAscentProportion);
                     this._lazyDueDateFont = new Font(fontfamily, desiredSize, GraphicsUnit.Point);
                 }
             }

@@ -598,9 +598,9 @@ namespace Garletor.Desktop.Studio.Common
 					// converting pixels to points (72 per inch at DpiY) gives the size whose
 					// ascent fills the height. Example: 12 pixels at 96 DPI with ratio 0.75 gives
 					// 12 * 0.75 / 0.75 = 12 points.
-					double emHeightPixels = fontfamily.GetCellAscent(fontstyle) / (double)fontfamily.GetEmHeight(fontstyle);
-					double coefficient = 72 / g.DpiY;
-					float fontSize = (float)(ascentPixels * coefficient / emHeightPixels);
+					double ascentProportion = fontfamily.GetCellAscent(fontstyle) / (double)fontfamily.GetEmHeight(fontstyle);
+					double pointsPerPixel = 72 / g.DpiY;
+					float fontSize = (float)(ascentPixels * pointsPerPixel / ascentProportion);
 					_lazyDueDateFont = new Font(fontfamily, fontSize, GraphicsUnit.Point);
 				}
 

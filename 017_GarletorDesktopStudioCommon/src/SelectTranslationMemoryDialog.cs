@@ -102,16 +102,16 @@ namespace Garletor.Desktop.Studio.Common
             ITranslationMemoryServer originalServer = this.SelectedTranslationMemoryServer;
             _tmServersComboBox.Items.Clear();
             ITranslationMemoryServer[] tmServers = ServerManager.Application.TranslationMemoryServers;
-            int indei = 0;
+            int i = 0;
             int index = -1;
             foreach (ITranslationMemoryServer tms in tmServers)
             {
                 _tmServersComboBox.Items.Add(tms);
                 if (originalServer == tms)
                 {
-                    index = indei;
+                    index = i;
                 }
-                indei++;
+                i++;
             }
             if (index == -1 && _tmServersComboBox.Items.Count > 0)
             {
