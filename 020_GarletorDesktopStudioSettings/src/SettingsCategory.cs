@@ -602,9 +602,7 @@ namespace Garletor.Desktop.Studio.Settings
 				throw new Exception("XPath property not set.");
 			}
 
-			XmlNode xmlNode = xmlDoc.SelectSingleNode(XPath);
-
-			return xmlNode;
+			return xmlDoc.SelectSingleNode(XPath);
 		}
 
 		public virtual XmlNode XmlNodeSettings
