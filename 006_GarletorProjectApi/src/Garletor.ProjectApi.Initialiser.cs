@@ -164,8 +164,7 @@ namespace Garletor.ProjectApi
             //Now call the method
             try
             {
-                object[] args = arguments.ToArray( ); ;
-                targetObject.GetType( ).InvokeMember( targetMethodName, BindingFlags.InvokeMethod | BindingFlags.Public | BindingFlags.Instance, null, targetObject, args );
+                targetObject.GetType( ).InvokeMember( targetMethodName, BindingFlags.InvokeMethod | BindingFlags.Public | BindingFlags.Instance, null, targetObject, arguments.ToArray( ) );
             }
             catch ( Exception ex )
             {
