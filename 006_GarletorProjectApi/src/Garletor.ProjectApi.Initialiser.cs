@@ -107,7 +107,7 @@ namespace Garletor.ProjectApi
                 string propertyName = propertyPathNode.InnerText;
                 string targetPropertyName = propertyName;
 
-                object targetObject = GetTargetObject( obj, ref targetPropertyName ); ;
+                object targetObject = GetTargetObject( obj, ref targetPropertyName );
 
                 //Now set the property
                 try
