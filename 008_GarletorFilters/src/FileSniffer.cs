@@ -769,8 +769,7 @@ namespace Garletor.Filters
 				for (int i = 1; i <= 10; i++)
 				{
 					string line = sr.ReadLine();
-					string blank = "\x3C" + "file";
-					if (line != null && line.IndexOf(blank, 0) == 0)
+					if (line != null && line.IndexOf("\x3C" + "file", 0) == 0)
 					{
 						sr.Close();
 						if (! FrameMaker)
