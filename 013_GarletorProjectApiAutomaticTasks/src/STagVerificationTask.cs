@@ -81,7 +81,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.STagVerification
             _xmlReport = new System.Text.StringBuilder();
             _xmlReportWriter = new XmlTextWriter(new System.IO.StringWriter(_xmlReport));
 
-            var taskTemplateName = (ExecutingAutomaticTask.AutomaticTask as ITask).TaskTemplate.Name;
+            var taskTemplateName = ExecutingAutomaticTask.AutomaticTask.TaskTemplate.Name;
 
             _xmlReportWriter.WriteStartElement(ELEMENT_NAME_TASK);
             _xmlReportWriter.WriteAttributeString(ATTRIBUTE_NAME_NAME, taskTemplateName);
@@ -98,7 +98,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.STagVerification
 
             // The customer is optional. Without one, the customer element is left out entirely
             // rather than written empty.
-            if ((object)ExecutingAutomaticTask.Project.Customer != null)
+            if (ExecutingAutomaticTask.Project.Customer != null)
             {
                 _xmlReportWriter.WriteStartElement(ELEMENT_NAME_CUSTOMER);
                 _xmlReportWriter.WriteAttributeString(ATTRIBUTE_NAME_NAME, ExecutingAutomaticTask.Project.Customer.Name);
