@@ -129,7 +129,7 @@ namespace Garletor.Plugins.TagEditorPlugins
         public void Load()
         {
             // First: find installed Open plugins and create instances
-            foreach (IPlugin tePlugin in (IPlugins)TagEditor.PlugInManager.RegisteredPlugins)
+            foreach (IPlugin tePlugin in TagEditor.PlugInManager.RegisteredPlugins)
             {
                 PluginInfo plugin = null;
                 try
@@ -386,7 +386,7 @@ namespace Garletor.Plugins.TagEditorPlugins
         public void UpdateActiveTagEditorPlugins()
         {
             // Registered plugins that are not in this list keep their current active state.
-            foreach (IPlugin tePlugin in (IPlugins)TagEditor.PlugInManager.RegisteredPlugins)
+            foreach (IPlugin tePlugin in TagEditor.PlugInManager.RegisteredPlugins)
             {
                 PluginInfo plugin = this[tePlugin.PluginId];
                 if (plugin != null)
