@@ -526,8 +526,7 @@ namespace Garletor.Plugins.TagEditorPlugins
                 if (plugin.Id == id && plugin.Enabled)
                 {
                     object verifierPlugin = plugin.GetLastInstance();
-                    IConfigurablePlugin verifier = verifierPlugin as IConfigurablePlugin;
-                    return verifier;
+                    return verifierPlugin as IConfigurablePlugin;
                 }
             }
             return null;
