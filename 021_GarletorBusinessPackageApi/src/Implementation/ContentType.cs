@@ -56,7 +56,7 @@ namespace Garletor.Business.PackageApi.Implementation
             {
                 // Stores only the Guid of the given file. The file must already belong to the
                 // package to be found again.
-                _contentTypeXml.FilterSettingsFile.FileGuid = ((IPackageObject)value).Guid;
+                _contentTypeXml.FilterSettingsFile.FileGuid = value.Guid;
             }
         }
 

@@ -157,9 +157,8 @@ namespace Garletor.Business.PackageApi.Implementation
             }
             set
             {
-                // Only the Guid is stored. A value that is not an IPackageObject throws
-                // InvalidCastException, and null throws NullReferenceException.
-                _projectXml.ConfigurationGuid = ((IPackageObject)value).Guid;
+                // Only the Guid is stored. A null value throws NullReferenceException.
+                _projectXml.ConfigurationGuid = value.Guid;
             }
         }
 

@@ -105,7 +105,7 @@ namespace Garletor.Business.PackageApi.Implementation
             set
             {
                 // The setter writes the Guid and clears _contentType, so the next read looks it up again.
-                _sourceItemXml.ContentTypeGuid = ((IPackageObject)value).Guid;
+                _sourceItemXml.ContentTypeGuid = value.Guid;
                 _contentType = null;
             }
         }
