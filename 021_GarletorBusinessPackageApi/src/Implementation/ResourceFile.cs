@@ -46,13 +46,11 @@ namespace Garletor.Business.PackageApi.Implementation
         {
             get
             {
-                PackageFile currentPackageFile;
                 foreach (PackageFile packageFile in Package.Files)
                 {
-                    currentPackageFile = packageFile;
-                    if (currentPackageFile.Guid.CompareTo(_xmlResourceFile.FileGuid) == 0)
+                    if (packageFile.Guid.CompareTo(_xmlResourceFile.FileGuid) == 0)
                     {
-                        return currentPackageFile;
+                        return packageFile;
                     }
                 }
                 return null;
