@@ -246,7 +246,7 @@ namespace Drarovex.MultiTerm.Utility
 				listBox.Items.Clear();
 				for(int i = 0; i < list.Count; i++)
 				{
-					((ListBox)control).Items.Add(list[i].InnerText); 
+					listBox.Items.Add(list[i].InnerText); 
 				}
 			}
 			else

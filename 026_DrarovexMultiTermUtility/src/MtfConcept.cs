@@ -7,7 +7,7 @@ namespace Drarovex.MultiTerm.Utility
 		public static int GetConceptId(XmlElement concept)
 		{
 			// The concept id is the text of the first "concept" child element.
-			XmlElement conceptId = (XmlElement)concept["concept"];
+			XmlElement conceptId = concept["concept"];
 			return int.Parse(conceptId.InnerText);
 		}
 
