@@ -172,8 +172,7 @@ namespace Drarovex.MultiTerm.Utility
 		/// </summary>
 		public void GetProperty(string propertyName, out string propertyValue)
 		{
-			string result = properties[propertyName] as string;
-			propertyValue = result;
+			propertyValue = properties[propertyName] as string;
 		}
 
 		/// <summary>

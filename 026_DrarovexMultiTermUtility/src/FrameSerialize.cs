@@ -119,8 +119,7 @@ namespace Drarovex.MultiTerm.Utility
 
 		public static XmlElement FindControl(XmlElement parent, string itemName)
 		{
-			XmlElement item = (XmlElement)parent.SelectSingleNode("control[@key = \"" + itemName + "\"]");
-			return item;
+			return (XmlElement)parent.SelectSingleNode("control[@key = \"" + itemName + "\"]");
 		}
 
 		public static object GetObjectValue(XmlElement parent, string itemName)

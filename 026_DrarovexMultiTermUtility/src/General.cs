@@ -43,8 +43,7 @@ namespace Drarovex.MultiTerm.Utility
 			// Decodes using the system ANSI code page, not UTF-8.
 			StreamReader reader = new StreamReader(memStream, Encoding.Default);
 
-			string text = reader.ReadToEnd();
-			return text;
+			return reader.ReadToEnd();
 		}
 		
 		public static string GetStringFromResource(string resourceId, string itemId)

@@ -13,9 +13,7 @@ namespace Drarovex.MultiTerm.Utility
 
 		public static XmlNodeList GetLanguageList(XmlElement data)
 		{
-			XmlNodeList list = data.SelectNodes("languageGrp/language");
-			
-			return list;
+			return data.SelectNodes("languageGrp/language");
 		}
 	}
 }
