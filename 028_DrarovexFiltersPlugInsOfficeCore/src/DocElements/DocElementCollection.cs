@@ -39,7 +39,7 @@ namespace Drarovex.Filters.PlugIns.OfficeCore.DocElements {
             }
             set {
                 if (index >= 0 && index < Count) {
-                    List[index] = (DocElement)value;
+                    List[index] = value;
                 }
             }
         }
