@@ -251,9 +251,7 @@ namespace Drarovex.Filters.PlugIns.OfficeCore
         /// </summary>
         protected void AddFormattingEndingTag()
         {
-            DocElement docElement = DocElement.CreateFormattingEndTag();
-
-            mDocElementBuffer.Enqueue(docElement);
+            mDocElementBuffer.Enqueue(DocElement.CreateFormattingEndTag());
         }
 
         #endregion
