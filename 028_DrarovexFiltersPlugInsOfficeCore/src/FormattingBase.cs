@@ -295,9 +295,9 @@ namespace Drarovex.Filters.PlugIns.OfficeCore
             {
                 if (docElementCollection[c].IsFormattingStart())
                 {
-                    // j2 keeps the start tag's index while c advances past elements that do not
-                    // count as content.
-                    int j2 = c;
+                    // startIndex keeps the start tag's index while c advances past elements that
+                    // do not count as content.
+                    int startIndex = c;
                     bool removeIt = false;
 
                     c++;
@@ -321,10 +321,10 @@ namespace Drarovex.Filters.PlugIns.OfficeCore
 
                     if (removeIt)
                     {
-                        // The higher index is removed first so that j2 still points at the start
-                        // tag.
+                        // The higher index is removed first so that startIndex still points at the
+                        // start tag.
                         docElementCollection.RemoveAt(c);
-                        docElementCollection.RemoveAt(j2);
+                        docElementCollection.RemoveAt(startIndex);
 
                         return true;
                     }

@@ -306,25 +306,25 @@ namespace Drarovex.Filters.PlugIns.OfficeCore.DocElements {
         /// real code from a failure.
         /// </summary>
         public int GetPrivateUnicodeCharacterCode() {
-            int unicodeCharacterStr = 0;
+            int unicodeCharacterCode = 0;
             if (!IsPrivateUnicodeCharacterStandaloneTag()) {
-                return unicodeCharacterStr;
+                return unicodeCharacterCode;
             }
 
             string tagString = GetTagString();
             if (tagString == null || tagString.Length == 0) {
-                return unicodeCharacterStr;
+                return unicodeCharacterCode;
             }
             tagString = GetPrivateUnicodeCharacterCodeString();
             // Removes every "x", not just the leading one; HexNumber parsing does not accept an
             // "x" prefix, so it must go first.
             tagString = tagString.Replace("x", "");
             try {
-                unicodeCharacterStr = System.Int32.Parse(tagString, System.Globalization.NumberStyles.HexNumber);
+                unicodeCharacterCode = System.Int32.Parse(tagString, System.Globalization.NumberStyles.HexNumber);
             }
             catch {
             }
-            return unicodeCharacterStr;
+            return unicodeCharacterCode;
         }
         /// <summary>
         /// Elements whose type was never set, as with the protected constructor, are silently not
