@@ -59,14 +59,14 @@ namespace Drarovex.Filters.PlugIns.Excel.ExcelWrappers
       catch (System.Exception e)
       {
         //Exception handling
-        ExcelWrapper.Release((object)mShape);
-        ExcelWrapper.Release((object)textf);
+        ExcelWrapper.Release(mShape);
+        ExcelWrapper.Release(textf);
         throw new ServerApplicationConnectionException(e.Message, e);
       }
       finally
       {
         // This runs on success and on failure, so the text frame is released on every path.
-        ExcelWrapper.Release((object)textf);
+        ExcelWrapper.Release(textf);
       }
     }
     #endregion

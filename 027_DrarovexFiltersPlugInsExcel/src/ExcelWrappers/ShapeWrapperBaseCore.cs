@@ -41,75 +41,75 @@ namespace Drarovex.Filters.PlugIns.Excel.ExcelWrappers
         tested = font.Bold;
         if (tested == DBNull.Value)
         {
-          ExcelWrapper.Release((object)tested);
-          ExcelWrapper.Release((object)font);
+          ExcelWrapper.Release(tested);
+          ExcelWrapper.Release(font);
           return false;
         }
         tested = font.Color;
         if (tested == DBNull.Value)
         {
-          ExcelWrapper.Release((object)tested);
-          ExcelWrapper.Release((object)font);
+          ExcelWrapper.Release(tested);
+          ExcelWrapper.Release(font);
           return false;
         }
         tested = font.Italic;
         if (tested == DBNull.Value)
         {
-          ExcelWrapper.Release((object)tested);
-          ExcelWrapper.Release((object)font);
+          ExcelWrapper.Release(tested);
+          ExcelWrapper.Release(font);
           return false;
         }
         tested = font.Name;
         if (tested == DBNull.Value)
         {
-          ExcelWrapper.Release((object)tested);
-          ExcelWrapper.Release((object)font);
+          ExcelWrapper.Release(tested);
+          ExcelWrapper.Release(font);
           return false;
         }
         tested = font.Size;
         if (tested == DBNull.Value)
         {
-          ExcelWrapper.Release((object)tested);
-          ExcelWrapper.Release((object)font);
+          ExcelWrapper.Release(tested);
+          ExcelWrapper.Release(font);
           return false;
         }
         tested = font.Strikethrough;
         if (tested == DBNull.Value)
         {
-          ExcelWrapper.Release((object)tested);
-          ExcelWrapper.Release((object)font);
+          ExcelWrapper.Release(tested);
+          ExcelWrapper.Release(font);
           return false;
         }
         tested = font.Subscript;
         if (tested == DBNull.Value)
         {
-          ExcelWrapper.Release((object)tested);
-          ExcelWrapper.Release((object)font);
+          ExcelWrapper.Release(tested);
+          ExcelWrapper.Release(font);
           return false;
         }
         tested = font.Superscript;
         if (tested == DBNull.Value)
         {
-          ExcelWrapper.Release((object)tested);
-          ExcelWrapper.Release((object)font);
+          ExcelWrapper.Release(tested);
+          ExcelWrapper.Release(font);
           return false;
         }
         tested = font.Underline;
         if (tested == DBNull.Value)
         {
-          ExcelWrapper.Release((object)tested);
-          ExcelWrapper.Release((object)font);
+          ExcelWrapper.Release(tested);
+          ExcelWrapper.Release(font);
           return false;
         }
       }
       catch
       {
-        ExcelWrapper.Release((object)tested);
-        ExcelWrapper.Release((object)font);
+        ExcelWrapper.Release(tested);
+        ExcelWrapper.Release(font);
         return false;
       }
-      ExcelWrapper.Release((object)tested);
-      ExcelWrapper.Release((object)font);
+      ExcelWrapper.Release(tested);
+      ExcelWrapper.Release(font);
       return true;
     }
 
@@ -182,7 +182,7 @@ namespace Drarovex.Filters.PlugIns.Excel.ExcelWrappers
             temp += cs2.Text;
           }
           catch { }
-          ExcelWrapper.Release((object)cs2);
+          ExcelWrapper.Release(cs2);
           count -= ShapeWrapperBaseCore.MAXTEXTCOUNT;
           start += ShapeWrapperBaseCore.MAXTEXTCOUNT;
           if (count > ShapeWrapperBaseCore.MAXTEXTCOUNT)
@@ -211,16 +211,16 @@ namespace Drarovex.Filters.PlugIns.Excel.ExcelWrappers
       {
         // On failure, the caller's range and text frame are released as well before the error is
         // rethrown.
-        ExcelWrapper.Release((object)cs);
-        ExcelWrapper.Release((object)cs1);
-        ExcelWrapper.Release((object)cs2);
-        ExcelWrapper.Release((object)tf);
+        ExcelWrapper.Release(cs);
+        ExcelWrapper.Release(cs1);
+        ExcelWrapper.Release(cs2);
+        ExcelWrapper.Release(tf);
         throw new ServerApplicationConnectionException(ex.Message, ex);
       }
       finally
       {
-        ExcelWrapper.Release((object)cs1);
-        ExcelWrapper.Release((object)cs2);
+        ExcelWrapper.Release(cs1);
+        ExcelWrapper.Release(cs2);
       }
       return temp;
     }
@@ -254,7 +254,7 @@ namespace Drarovex.Filters.PlugIns.Excel.ExcelWrappers
       catch (System.Exception e)
       {
         //Exception handling
-        ExcelWrapper.Release((object)textf);
+        ExcelWrapper.Release(textf);
         throw new ServerApplicationConnectionException(e.Message, e);
       }
     }
@@ -330,7 +330,7 @@ namespace Drarovex.Filters.PlugIns.Excel.ExcelWrappers
       catch (System.Exception e)
       {
         //Exception handling
-        ExcelWrapper.Release((object)(textf));
+        ExcelWrapper.Release(textf);
         throw new ServerApplicationConnectionException(e.Message, e);
       }
     }

@@ -273,12 +273,12 @@ namespace Drarovex.Filters.PlugIns.Excel.ExcelWrappers
                 if (mParserWriterSettings.HiddenContentProcessing == HiddenContentProcessing.Off)
                 {
                     if (workSheetType == WorkSheetType.chartsheet &&
-                        ((Drarovex.Interop.Excel._Chart)workSheet).Visible != (Drarovex.Interop.Excel.XlSheetVisibility)Drarovex.Interop.Excel.XlSheetVisibility.xlSheetVisible)
+                        ((Drarovex.Interop.Excel._Chart)workSheet).Visible != Drarovex.Interop.Excel.XlSheetVisibility.xlSheetVisible)
                     {
                         return;
                     }
                     else if (workSheetType == WorkSheetType.worksheet &&
-                        ((Drarovex.Interop.Excel._Worksheet)workSheet).Visible != (Drarovex.Interop.Excel.XlSheetVisibility)Drarovex.Interop.Excel.XlSheetVisibility.xlSheetVisible)
+                        ((Drarovex.Interop.Excel._Worksheet)workSheet).Visible != Drarovex.Interop.Excel.XlSheetVisibility.xlSheetVisible)
                     {
                         return;
                     }

@@ -1649,7 +1649,7 @@ namespace Drarovex.Filters.PlugIns.Excel.Shared
                     if (Value2Bool(tu.Font.Italic))
                         te.FontItalic = Microsoft.Office.Core.MsoTriState.msoTrue;
                     te.FontName = tu.Font.FontName;
-                    te.FontSize = (float)tu.Font.Size;
+                    te.FontSize = tu.Font.Size;
                 }
                 catch
                 {
