@@ -742,9 +742,7 @@ namespace Drarovex.Filters.PlugIns.Excel.ExcelWrappers
     {
       SetRegional();
 
-      Application application = new ApplicationClass();
-
-      return application;
+      return new ApplicationClass();
     }
 
 	internal static Application GetActiveExcel()
@@ -1436,9 +1434,7 @@ namespace Drarovex.Filters.PlugIns.Excel.ExcelWrappers
     private static int GetExcelFileVersion(string filePath)
     {
       Drarovex.Interop.ExcelFileSniffer.IXLFileSniffer fileSnifferInterface = new Drarovex.Interop.ExcelFileSniffer.CXLFileSnifferClass();
-      int version = fileSnifferInterface.GetVersion(filePath);
-
-      return version;
+      return fileSnifferInterface.GetVersion(filePath);
 
     }
 

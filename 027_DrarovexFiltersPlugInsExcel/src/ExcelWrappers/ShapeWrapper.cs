@@ -942,10 +942,7 @@ namespace Drarovex.Filters.PlugIns.Excel.ExcelWrappers
 
         protected string GetVisiblePartOfContextDescription()
         {
-            string description = GetShapeText();
-
-            description = GetVisiblePartOfContextDescription( description );
-            return description;
+            return GetVisiblePartOfContextDescription( GetShapeText() );
         }
 
         /// <summary>

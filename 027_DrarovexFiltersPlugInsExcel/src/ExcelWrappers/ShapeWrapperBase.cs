@@ -87,8 +87,7 @@ namespace Drarovex.Filters.PlugIns.Excel.ExcelWrappers
 		/// <returns>The text of the cell.</returns>
 		internal static string GetTextFromCell(Excel.Range range)
 		{
-			string str = range.Value2.ToString();
-			return str;
+			return range.Value2.ToString();
 		}
 
 		/// <summary>
@@ -137,10 +136,9 @@ namespace Drarovex.Filters.PlugIns.Excel.ExcelWrappers
 		{
 			try
 			{
-				string txtValue = str;
 				// The text is split on '\n' only. A '\r' before it stays at the end of the
 				// previous segment and counts toward that segment's length.
-				string[] arrSplit = txtValue.Split('\n');
+				string[] arrSplit = str.Split('\n');
 				int i;
 				int iSubStrStart,iSubStrLen;
 				string strSplit;
@@ -309,8 +307,7 @@ namespace Drarovex.Filters.PlugIns.Excel.ExcelWrappers
 				// end pair, with no check for empty text.
 				DocElement de = DocElementExternal.CreateFormattingStartTag(eFormattingWrapper.GetCfAttributes());
 				de.SendOut(output);
-				string strT = str;
-				DocElementExternal.ProcessText(strT, output);
+				DocElementExternal.ProcessText(str, output);
 				de = DocElement.CreateFormattingEndTag();
 				de.SendOut(output);
 			}
@@ -510,8 +507,7 @@ namespace Drarovex.Filters.PlugIns.Excel.ExcelWrappers
 		/// <param name="parserWriterSettings">The parser writter settings</param>
 		internal static void ProcessTextFormatPara(Excel.TextFrame tf, FilterFrameworkComApi.IEvents output, string str, ParserWriterSettings parserWriterSettings)
 		{
-			string txtValue = str;
-			string[] arrSplit = txtValue.Split('\n');
+			string[] arrSplit = str.Split('\n');
 			int i;
 			int iSubStrStart,iSubStrLen;
 			string strSplit;

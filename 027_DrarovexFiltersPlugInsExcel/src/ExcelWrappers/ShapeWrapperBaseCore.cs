@@ -139,8 +139,7 @@ namespace Drarovex.Filters.PlugIns.Excel.ExcelWrappers
     {
       EFormattingWrapper ewa = new EFormattingWrapper(font);
       ewa = ewa.GetDeltaToDefaultFormatting();
-      string str = ewa.GetCfAttributes();
-      return str;
+      return ewa.GetCfAttributes();
     }
 
     /// <exception cref="Drarovex.Filters.PlugIns.OfficeCore.Exceptions.ServerApplicationConnectionException" />
@@ -239,10 +238,8 @@ namespace Drarovex.Filters.PlugIns.Excel.ExcelWrappers
         }
         //Output text
         {
-          string text = str;
-
           //Output text
-          DocElementExternal.ProcessText(text, output);
+          DocElementExternal.ProcessText(str, output);
         }
         {
           //Construct format end tag

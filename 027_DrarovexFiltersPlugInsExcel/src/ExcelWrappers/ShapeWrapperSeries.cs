@@ -40,9 +40,7 @@ namespace Drarovex.Filters.PlugIns.Excel.ExcelWrappers
         {
             try
             {
-                string strText;
-                strText = mSeries.Name;
-                DocElementExternal.ProcessText(strText, output);
+                DocElementExternal.ProcessText(mSeries.Name, output);
             }
             catch (Exception e)
             {
@@ -58,10 +56,9 @@ namespace Drarovex.Filters.PlugIns.Excel.ExcelWrappers
             string strMainTagBody = docElementCollection.GetMainTagBody();
             try
             {
-                string strTmp = strMainTagBody;
                 // Assigning Name goes to the chart through COM, so a rejected value surfaces here
                 // and is wrapped below.
-                mSeries.Name = strTmp;
+                mSeries.Name = strMainTagBody;
             }
             catch (Exception e)
             {

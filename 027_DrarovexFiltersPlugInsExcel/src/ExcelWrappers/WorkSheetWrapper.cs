@@ -469,11 +469,9 @@ namespace Drarovex.Filters.PlugIns.Excel.ExcelWrappers
         /// <returns>¹¤×÷±í°üº¬µÄTRADOS¹¹¼þµÄÃèÊö</returns>
         internal string GetContextDescription()
         {
-            string value = string.Empty;
             // Example: a chart sheet at workbook position 3 gives "chartsheet:3". The same text is
             // used in structure-mismatch messages on both passes.
-            value = mWorkSheetType.ToString() + ":" + mOriginalCollectionIndex.ToString();
-            return value;
+            return mWorkSheetType.ToString() + ":" + mOriginalCollectionIndex.ToString();
         }
 
 		#endregion
@@ -606,8 +604,7 @@ namespace Drarovex.Filters.PlugIns.Excel.ExcelWrappers
             eDocElement = EDocElement.CreateNameStartTag();
             eDocElement.SendOut(output);
 
-            string value = mName;
-            Shared.DocElementExternal.ProcessText(value, output);
+            Shared.DocElementExternal.ProcessText(mName, output);
 			
 			eDocElement = EDocElement.CreateNameEndTag();
 			eDocElement.SendOut(output);
