@@ -958,7 +958,7 @@ namespace Drarovex.Filters.PlugIns.Excel.ExcelWrappers
 
 				// The quick path applies only when the cleared frame reports fewer than 255
 				// characters and the new text is under 255 characters.
-				if (iCnt < 255 && str.Length < 255)
+				if (iCnt < MAXTEXTCOUNT && str.Length < MAXTEXTCOUNT)
 				{
 					chs.Text = str;
 					return;
@@ -977,21 +977,21 @@ namespace Drarovex.Filters.PlugIns.Excel.ExcelWrappers
 				iCnt = str.Length;
 
 				int iTmpStart = 0;
-				if (iCnt > 255)
+				if (iCnt > MAXTEXTCOUNT)
 				{
 					string tmpstr = "";
 					// For 600 characters the blocks are positions 1–255 and 256–510, and the
 					// remainder at 511 is 90 characters long. A string of exactly 255 characters
 					// goes to the else branch and is written in one piece.
-					while (iCnt > 255)
+					while (iCnt > MAXTEXTCOUNT)
 					{
-						tmpstr = str.Substring(iTmpStart, 255);
-						chs = tf.Characters(iTmpStart + 1, 255);
+						tmpstr = str.Substring(iTmpStart, MAXTEXTCOUNT);
+						chs = tf.Characters(iTmpStart + 1, MAXTEXTCOUNT);
 						chs.Text = tmpstr;
 						ExcelWrapper.Release(chs);
 						
-						iCnt -= 255;
-						iTmpStart += 255;
+						iCnt -= MAXTEXTCOUNT;
+						iTmpStart += MAXTEXTCOUNT;
 					}
 					if (iCnt != 0)
 					{
@@ -1037,7 +1037,7 @@ namespace Drarovex.Filters.PlugIns.Excel.ExcelWrappers
 				chs.Text = "";
 				iCnt = chs.Count;
 
-				if (iCnt < 255 && str.Length < 255)
+				if (iCnt < MAXTEXTCOUNT && str.Length < MAXTEXTCOUNT)
 				{
 					chs.Text = str;
 					return;
@@ -1054,19 +1054,19 @@ namespace Drarovex.Filters.PlugIns.Excel.ExcelWrappers
 				iCnt = str.Length;
 
 				int iTmpStart = 0;
-				if (iCnt > 255)
+				if (iCnt > MAXTEXTCOUNT)
 				{
 					string tmpstr = "";
-					while (iCnt > 255)
+					while (iCnt > MAXTEXTCOUNT)
 					{
-						tmpstr = str.Substring(iTmpStart, 255);
+						tmpstr = str.Substring(iTmpStart, MAXTEXTCOUNT);
 						// Block positions are counted from iiStart.
-						chs = tf.Characters(iiStart + iTmpStart, 255);
+						chs = tf.Characters(iiStart + iTmpStart, MAXTEXTCOUNT);
 						chs.Text = tmpstr;
 						ExcelWrapper.Release(chs);
 						
-						iCnt -= 255;
-						iTmpStart += 255;
+						iCnt -= MAXTEXTCOUNT;
+						iTmpStart += MAXTEXTCOUNT;
 					}
 					if (iCnt != 0)
 					{

@@ -23,7 +23,7 @@ namespace Drarovex.Filters.PlugIns.Excel.FileWriterOutputs
 			{
 				extension = "?" + extension;
 			}
-			string[] files = Directory.GetFiles(Path.GetTempPath(), "~drarovex.preview*" + extension);
+			string[] files = Directory.GetFiles(Path.GetTempPath(), DRAROVEX_TEMP_FILES_PREFIX + "*" + extension);
 			foreach (string f in files)
 			{
 				SafeRemoveFile(f);
