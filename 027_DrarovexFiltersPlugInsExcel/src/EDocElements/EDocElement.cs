@@ -135,17 +135,17 @@ namespace Drarovex.Filters.PlugIns.Excel.EDocElements
             return new EDocElement(tagProperties);
         }
 
-        internal static EDocElement CreateWorksheetStartTag(WorkSheetType mWorkSheetType)
+        internal static EDocElement CreateWorksheetStartTag(WorkSheetType workSheetType)
         {
             TagProperties tagProperties = new TagPropertiesClass();
-            tagProperties.TagContent = "<" + WorkSheetType2Tag(mWorkSheetType) + ">";
+            tagProperties.TagContent = "<" + WorkSheetType2Tag(workSheetType) + ">";
             return new EDocElement(tagProperties);
         }
 
-        internal static EDocElement CreateWorksheetEndTag(WorkSheetType mWorkSheetType)
+        internal static EDocElement CreateWorksheetEndTag(WorkSheetType workSheetType)
         {
             TagProperties tagProperties = new TagPropertiesClass();
-            tagProperties.TagContent = "</" + WorkSheetType2Tag(mWorkSheetType) + ">";
+            tagProperties.TagContent = "</" + WorkSheetType2Tag(workSheetType) + ">";
             return new EDocElement(tagProperties);
         }
 

@@ -302,10 +302,10 @@ namespace Drarovex.Filters.PlugIns.Excel.ExcelWrappers
 
     internal static void SetRegional()
     {
-      bool muchAVersionBelow10 = false;
-      muchAVersionBelow10 = IsNeedSetRegional();
+      bool needSetRegional = false;
+      needSetRegional = IsNeedSetRegional();
 
-      if (muchAVersionBelow10)
+      if (needSetRegional)
       {
         Thread.CurrentThread.CurrentCulture = CultureInfo.CreateSpecificCulture("en-US");
       }

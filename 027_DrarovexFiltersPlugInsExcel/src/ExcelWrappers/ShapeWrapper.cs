@@ -1375,11 +1375,11 @@ namespace Drarovex.Filters.PlugIns.Excel.ExcelWrappers
         internal static bool IsChartType( Shape shape )
         {
             var type = shape.Type;
-            var grou = Microsoft.Office.Core.MsoShapeType.msoChart;
-            if ( type == grou )
+            var chart = Microsoft.Office.Core.MsoShapeType.msoChart;
+            if ( type == chart )
             {
                 ExcelWrapper.Release(type);
-                ExcelWrapper.Release(grou);
+                ExcelWrapper.Release(chart);
                 return true;
             }
 

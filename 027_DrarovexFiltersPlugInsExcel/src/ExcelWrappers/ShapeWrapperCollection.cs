@@ -214,30 +214,30 @@ namespace Drarovex.Filters.PlugIns.Excel.ExcelWrappers
 		}
 
 		/// <summary>
-		/// Returns true when cell (j = row, k = column) lies inside any pivot table range on the
+		/// Returns true when the cell at row and column lies inside any pivot table range on the
 		/// sheet with the given name. Sheet names are compared case-insensitively. Both bounds are
 		/// inclusive: with mRow 3 and mRowCount 2, rows 3 and 4 match. An empty list always gives
 		/// false.
 		/// </summary>
-		internal bool CheckPivData(int j, int k, string name, ArrayList pivtableDatas)
+		internal bool CheckPivData(int row, int column, string name, ArrayList pivtableDatas)
 		{
 			for(int i = 0, len = pivtableDatas.Count; i < len; i++)
 			{
 				PivTableRange ptr = (PivTableRange)pivtableDatas[i];
 				string pivsheet = ptr.mSheet.ToLower();
 				string checksheet = name.ToLower();
-				// j > mRow - 1 is the same as j >= mRow for integers; the column test works the
-				// same way.
+				// row > mRow - 1 is the same as row >= mRow for integers; the column test works
+				// the same way.
 				if(	
 					pivsheet.CompareTo(checksheet) == 0
 					&&
-					j < ptr.mRow + ptr.mRowCount
+					row < ptr.mRow + ptr.mRowCount
 					&&
-					j > ptr.mRow - 1
+					row > ptr.mRow - 1
 					&&
-					k < ptr.mCol + ptr.mColCount
+					column < ptr.mCol + ptr.mColCount
 					&&
-					k > ptr.mCol - 1
+					column > ptr.mCol - 1
 					)
 					{
 						return true;

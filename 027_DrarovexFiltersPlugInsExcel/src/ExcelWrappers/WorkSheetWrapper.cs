@@ -268,12 +268,12 @@ namespace Drarovex.Filters.PlugIns.Excel.ExcelWrappers
                     // by position. Both sides must list shapes in the same order as the forward
                     // pass did.
                     IEnumerator enum2Document = docElementCollection.GetDocElementShapeEnumerator(); // one worksheet will have more than one shape tag
-                    bool enum2Bool = enum2Document.MoveNext();
+                    bool moveNextSucceeded = enum2Document.MoveNext();
                     int i = 0;
                     int maxShapeWrapperCollectionCount = shapeWrapperCollection.Count;
                     // The loop stops at whichever side runs out first. The two checks after it
                     // decide whether the leftover items on the other side are allowed.
-                    while (enum2Bool && i < maxShapeWrapperCollectionCount)
+                    while (moveNextSucceeded && i < maxShapeWrapperCollectionCount)
                     {
                         try
                         {
@@ -285,7 +285,7 @@ namespace Drarovex.Filters.PlugIns.Excel.ExcelWrappers
                         {
                             throw new ServerApplicationConnectionException(e.Message, e);
                         }
-                        enum2Bool = enum2Document.MoveNext();
+                        moveNextSucceeded = enum2Document.MoveNext();
                     }
 
                     // Leftover live shapes are tolerated only when the first unmatched one is a
@@ -305,7 +305,7 @@ namespace Drarovex.Filters.PlugIns.Excel.ExcelWrappers
 
                     // A tag-document shape left over after every live shape has been used always
                     // means the structures differ.
-                    if (enum2Bool)
+                    if (moveNextSucceeded)
                     {
                         throw new DocumentStructureException(((EDocElementCollection)enum2Document.Current).GetContextDescription() + " from " + GetContextDescription() + " does not exist in sheet.\r\nPlease check if the structure of DRAROVEXTag document or the workbook was changed.");
                     }

@@ -58,25 +58,25 @@ namespace Drarovex.Filters.PlugIns.Excel.Shared
             this.mIsInValidUnderlineex = false;
             try
             {
-                object oBold = Font.Bold;
-                if (oBold != System.DBNull.Value)
-                    this.mBold = Object2Value(oBold);
+                object attribute = Font.Bold;
+                if (attribute != System.DBNull.Value)
+                    this.mBold = Object2Value(attribute);
                 else
                 {
                     this.mIsValid = false;
                     this.mIsInValidBold = true;
                 }
                 // Object2Value can return ffvDoesNotApplies even when the value was not DBNull, so
-                // that result is also treated as invalid. If oBold was DBNull, mBold is never
+                // that result is also treated as invalid. If attribute was DBNull, mBold is never
                 // assigned and this test reads the inherited value.
                 if (this.mBold == ffValue.ffvDoesNotApplies)
                 {
                     this.mIsValid = false;
                     this.mIsInValidBold = true;
                 }
-                oBold = Font.Italic;
-                if (oBold != System.DBNull.Value)
-                    this.mItalic = Object2Value(oBold);
+                attribute = Font.Italic;
+                if (attribute != System.DBNull.Value)
+                    this.mItalic = Object2Value(attribute);
                 else
                 {
                     this.mIsValid = false;
@@ -87,9 +87,9 @@ namespace Drarovex.Filters.PlugIns.Excel.Shared
                     this.mIsValid = false;
                     this.mIsInValidItalic = true;
                 }
-                oBold = Font.Underline;
-                if (oBold != System.DBNull.Value)
-                    this.mUnderlineEx = Object2UnderlineType(oBold);
+                attribute = Font.Underline;
+                if (attribute != System.DBNull.Value)
+                    this.mUnderlineEx = Object2UnderlineType(attribute);
                 else
                 {
                     this.mIsValid = false;
@@ -104,9 +104,9 @@ namespace Drarovex.Filters.PlugIns.Excel.Shared
                 }
                 // Excel reports Color as a double. It is narrowed to uint before conversion, so a
                 // fractional part is dropped.
-                oBold = Font.Color;
-                if (oBold != System.DBNull.Value)
-                    this.mColour = ConversionHelper.Uint2Colour((uint)((double)oBold));
+                attribute = Font.Color;
+                if (attribute != System.DBNull.Value)
+                    this.mColour = ConversionHelper.Uint2Colour((uint)((double)attribute));
                 else
                 {
                     this.mIsValid = false;
@@ -114,25 +114,25 @@ namespace Drarovex.Filters.PlugIns.Excel.Shared
                 }
                 // Font.Size and Font.Name can be DBNull for mixed text. In that case mSize and
                 // mFontName keep their defaults, which the mIsValid comment above describes.
-                oBold = Font.Size;
-                if (oBold != System.DBNull.Value)
-                    this.mSize = (float)((double)oBold);
+                attribute = Font.Size;
+                if (attribute != System.DBNull.Value)
+                    this.mSize = (float)((double)attribute);
                 else
                 {
                     this.mIsValid = false;
                     this.mIsInValidSize = true;
                 }
-                oBold = Font.Name;
-                if (oBold != System.DBNull.Value)
-                    this.mFontName = (string)oBold;
+                attribute = Font.Name;
+                if (attribute != System.DBNull.Value)
+                    this.mFontName = (string)attribute;
                 else
                 {
                     this.mIsValid = false;
                     this.mIsInValidFont = true;
                 }
-                oBold = Font.Subscript;
-                if (oBold != System.DBNull.Value)
-                    this.mSubscript = Object2Value(oBold);
+                attribute = Font.Subscript;
+                if (attribute != System.DBNull.Value)
+                    this.mSubscript = Object2Value(attribute);
                 else
                 {
                     this.mIsValid = false;
@@ -143,9 +143,9 @@ namespace Drarovex.Filters.PlugIns.Excel.Shared
                     this.mIsValid = false;
                     this.mIsInValidSubscript = true;
                 }
-                oBold = Font.Superscript;
-                if (oBold != System.DBNull.Value)
-                    this.mSuperscript = Object2Value(oBold);
+                attribute = Font.Superscript;
+                if (attribute != System.DBNull.Value)
+                    this.mSuperscript = Object2Value(attribute);
                 else
                 {
                     this.mIsValid = false;
@@ -156,9 +156,9 @@ namespace Drarovex.Filters.PlugIns.Excel.Shared
                     this.mIsValid = false;
                     this.mIsInValidSuperscript = true;
                 }
-                oBold = Font.Strikethrough;
-                if (oBold != System.DBNull.Value)
-                    this.mStrikethrough = Object2Value(oBold);
+                attribute = Font.Strikethrough;
+                if (attribute != System.DBNull.Value)
+                    this.mStrikethrough = Object2Value(attribute);
                 else
                 {
                     this.mIsValid = false;
@@ -1369,7 +1369,7 @@ namespace Drarovex.Filters.PlugIns.Excel.Shared
                         return arrayList;
                     curDocElm = docElementCollection[t++];
                 }
-                bool talk = false;
+                bool switchedToStartTag = false;
                 // An end tag followed directly by a start tag switches to that start tag. iUnit
                 // counts how deep in the nesting the reader is.
                 if (curDocElm.IsFormattingEnd())
@@ -1380,7 +1380,7 @@ namespace Drarovex.Filters.PlugIns.Excel.Shared
                     EDocElement curDocElmTwo = docElementCollection[t++];
                     if (curDocElmTwo.IsFormattingStart())
                     {
-                        talk = true;
+                        switchedToStartTag = true;
                         curDocElm = curDocElmTwo;
                     }
                     else
@@ -1411,7 +1411,7 @@ namespace Drarovex.Filters.PlugIns.Excel.Shared
                 {
                     // At the end of the collection, the last plain text seen is added again with
                     // the format just computed.
-                    if (!talk && iTextStart != -1)
+                    if (!switchedToStartTag && iTextStart != -1)
                     {
                         curDocElm = docElementCollection[iTextStart];
                         strText = curDocElm.TextProperties.Text;
