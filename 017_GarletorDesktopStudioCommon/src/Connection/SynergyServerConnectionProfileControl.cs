@@ -119,15 +119,7 @@ namespace Garletor.Desktop.Studio.Common.Connection
             {
                 port = Convert.ToInt32(_portTextBox.Text);
             }
-            catch (FormatException)
-            {
-                if (validate)
-                {
-                    MessageHelper.ShowLocalizedError(this, "SynergyServerConnectionProfileDialog.Messages.Error.InvalidPortSpecified");
-                    return false;
-                }
-            }
-            catch (OverflowException)
+            catch (Exception e) when (e is FormatException || e is OverflowException)
             {
                 if (validate)
                 {
