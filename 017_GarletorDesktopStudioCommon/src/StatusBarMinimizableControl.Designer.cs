@@ -18,6 +18,10 @@ namespace Garletor.Desktop.Studio.Common
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
         protected override void Dispose(bool disposing)
         {
+            if (disposing && _item != null)
+            {
+                _item.StatusChanged -= new System.EventHandler(_item_StatusChanged);
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();

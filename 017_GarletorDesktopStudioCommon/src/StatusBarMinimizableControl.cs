@@ -18,7 +18,6 @@ namespace Garletor.Desktop.Studio.Common
         public StatusBarMinimizableControl()
         {
             InitializeComponent();
-            Disposed += new EventHandler(StatusBarMinimizableControl_Disposed);
         }
         #endregion
 
@@ -55,14 +54,6 @@ namespace Garletor.Desktop.Studio.Common
         #endregion
 
         #region private Methods
-
-        private void StatusBarMinimizableControl_Disposed(object sender, EventArgs e)
-        {
-            if (_item != null)
-            {
-                _item.StatusChanged -= new EventHandler(_item_StatusChanged);
-            }
-        }
 
         private void _item_StatusChanged(object sender, EventArgs e)
         {
