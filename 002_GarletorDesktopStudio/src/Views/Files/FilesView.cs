@@ -50,11 +50,8 @@ namespace Garletor.Desktop.Studio.Views.Files
         #region Implemented from StudioView
         protected override void Dispose(bool disposing)
         {
-            if (disposing && _hasBeenActivated)
-            {
-                ServerManager.Application.Events.UntranslatedWordCountUpdated -= ApplicationEvents_UntranslatedWordCountUpdated;
-                _hasBeenActivated = false;
-            }
+            if (disposing)
+                DetachWordCountHandler();
             if (disposing && components != null)
             {
                 components.Dispose();
@@ -384,14 +381,19 @@ namespace Garletor.Desktop.Studio.Views.Files
 
         #region Public methods
 
-        public override void UninstallView()
+        private void DetachWordCountHandler()
         {
-            base.UninstallView();
             if (_hasBeenActivated)
             {
                 ServerManager.Application.Events.UntranslatedWordCountUpdated -= ApplicationEvents_UntranslatedWordCountUpdated;
                 _hasBeenActivated = false;
             }
+        }
+
+        public override void UninstallView()
+        {
+            base.UninstallView();
+            DetachWordCountHandler();
             // This stores the splitter position as a ratio of the current height, so ActivateView
             // can scale it back to whatever height the view has later.
             UserSettings.Set(HORIZONTALSPLITTERDISTANCERATIO, (double)(_fileExplorerControl.HorizontalSplitterDistance) / (double)_fileExplorerControl.Height);
