@@ -77,6 +77,38 @@ namespace Garletor.Tests.Views
         }
 
         [Fact]
+        public void ProjectsViewCountsTheFilesOfAnAutomaticStatusWhoseRowGaveWayToTheNextOne()
+        {
+            IProject project = NewProjectWizardTests.CreateProject("Views " + Guid.NewGuid().ToString("N").Substring(0, 8), StudioFixture.SourceFiles());
+            // A second automatic status after New: the chart keeps one row for the two, and the
+            // files still in New count in it.
+            IFileStatus first = project.Workflow.FileStatuses[0];
+            project.Workflow.AddFileStatus("Counted", "The words are counted.", 1, false, false, true);
+            int files = project.TargetLanguages.Sum(l => project.GetTranslatableFiles(l).Length);
+            Assert.True(files > 0);
+            Assert.All(project.TargetLanguages.SelectMany(l => project.GetTranslatableFiles(l)), f => Assert.Equal(first.Guid, f.Status.Guid));
+            ProjectsView view = new ProjectsView(new ProjectsViewInfo());
+            Form form = Host(view);
+            DataList list = StudioFixture.Find<DataList>(view, "_dataListProjects");
+            StudioFixture.Find<RadioButton>(view.SideBarControl, "_showAllProjects").PerformClick();
+            Assert.True(StudioFixture.Pump(() => ((IEnumerable)list.DataSource ?? new object[0]).Cast<IProject>().Any(p => p.Name == project.Name)));
+            Infragistics.Win.UltraWinChart.UltraChart chart = StudioFixture.Find<Infragistics.Win.UltraWinChart.UltraChart>(view, "_ultraChartStatus");
+            chart.DataSource = null;
+            using (MessageBoxCloser boxes = new MessageBoxCloser())
+            {
+                list.Rows.Cast<DataListRow>().First(r => ((IProject)r.DataObject.Obj).Name == project.Name).Selected = true;
+                Assert.True(StudioFixture.Pump(() => chart.DataSource != null || boxes.Texts.Count > 0), boxes.AllText);
+                Assert.Empty(boxes.Texts);
+                System.Data.DataTable byStatus = (System.Data.DataTable)chart.DataSource;
+                Assert.Equal(project.Workflow.FileStatuses.Length - 1, byStatus.Rows.Count);
+                Assert.Equal(files, byStatus.Rows.Cast<System.Data.DataRow>().Sum(r => (int)r[1]));
+            }
+            form.Hide();
+            view.UninstallView();
+            form.Dispose();
+        }
+
+        [Fact]
         public void FilesViewListsTheProjectFilesAndShowsASelectedFilesProperties()
         {
             IProject project = Project;

@@ -540,7 +540,8 @@ namespace Garletor.Desktop.Studio.Views.Projects
                 // Rows are always inserted at position 0, so the tables end up in reverse workflow
                 // order. rowIndex counts down from Length-1 so that each status Guid maps to the
                 // row position it ends up in. For example, with three statuses the first one maps
-                // to row 2 and the last to row 0.
+                // to row 2 and the last to row 0. A status whose row is dropped maps to the row of
+                // the status that took its place.
                 Hashtable statusRows = new Hashtable(this.SelectedProject.Workflow.FileStatuses.Length);
                 int rowIndex = this.SelectedProject.Workflow.FileStatuses.Length - 1;
                 // This stays true only while every status seen so far is automatic. Within such a
@@ -558,6 +559,12 @@ namespace Garletor.Desktop.Studio.Views.Projects
                         {
                             _status.Rows.RemoveAt(0);
                             _wordcount.Rows.RemoveAt(0);
+                            // Only the statuses of the leading run are mapped so far, and their
+                            // files now count in this status's row.
+                            foreach (object guid in new ArrayList(statusRows.Keys))
+                            {
+                                statusRows[guid] = rowIndex;
+                            }
                         }
                     }
                     else
