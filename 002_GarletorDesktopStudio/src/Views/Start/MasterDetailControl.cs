@@ -393,13 +393,15 @@ namespace Garletor.Desktop.Studio.Views.Start
                 this.UpdateActiveControls();
 
                 // Loads the newly shown list only if RefreshData has run and flagged that list as
-                // stale.
+                // stale; the load clears the flag, so later switches show the list as loaded.
                 if (_isLoaded && this.Mode == MasterDetailControlMode.Projects && _shouldRefreshProjects)
                 {
+                    _shouldRefreshProjects = false;
                     this.StartProjectsWorker();
                 }
                 else if (_isLoaded && this.Mode == MasterDetailControlMode.Files && _shouldRefreshFiles)
                 {
+                    _shouldRefreshFiles = false;
                     this.StartFilesWorker();
                 }
             }
