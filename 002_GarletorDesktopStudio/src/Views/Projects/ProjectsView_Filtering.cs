@@ -41,9 +41,16 @@ namespace Garletor.Desktop.Studio.Views.Projects
                 this.filterComboBox.Items.Add("Remote", StringResources.ProjectsView_FilterAction_Remote);
             }
             this.filterComboBox.Items.Add("Completed", StringResources.ProjectsView_FilterAction_Completed);
-            // The saved index is restored before the ValueChanged handler is attached, so
-            // restoring it neither saves the setting nor triggers filtering.
-            this.filterComboBox.SelectedIndex = AppUtil.Settings.ProjectsView.SelectedFilter;
+            // The saved filter is restored before the ValueChanged handler is attached, so
+            // restoring it neither saves the setting nor triggers filtering. The setting holds the
+            // ProjectFilter value: without Local and Remote, Completed sits at Local's index, and a
+            // saved Local or Remote shows All.
+            int selectedFilter = AppUtil.Settings.ProjectsView.SelectedFilter;
+            if (!ServerManager.IsConnected && selectedFilter >= (int)ProjectFilter.Local)
+            {
+                selectedFilter = (selectedFilter == (int)ProjectFilter.Completed) ? (int)ProjectFilter.Local : (int)ProjectFilter.All;
+            }
+            this.filterComboBox.SelectedIndex = selectedFilter;
             this.filterComboBox.ValueChanged += new EventHandler(this.filterComboBox_ValueChanged);
 
             this.filterComboBox.Appearance.BackColor = System.Drawing.SystemColors.Window;

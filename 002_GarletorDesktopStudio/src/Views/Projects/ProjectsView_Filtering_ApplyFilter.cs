@@ -11,8 +11,23 @@ namespace Garletor.Desktop.Studio.Views.Projects
         #region Private methods
 
         /// <summary>
-        /// Rebuilds the list from ServerManager.Projects every time it runs. The selected combo
-        /// index is cast to ProjectFilter, so the combo item order must match the enum order.
+        /// The filter of the selected combo item. The combo item order must match the enum order,
+        /// but without a connection it has no Local and Remote items, so Completed sits at
+        /// Local's index.
+        /// </summary>
+        private ProjectFilter GetSelectedFilter()
+        {
+            int index = this.filterComboBox.SelectedIndex;
+            if (!ServerManager.IsConnected && index >= (int)ProjectFilter.Local)
+            {
+                index += (int)ProjectFilter.Completed - (int)ProjectFilter.Local;
+            }
+            return (ProjectFilter)index;
+        }
+
+        /// <summary>
+        /// Rebuilds the list from ServerManager.Projects every time it runs, for the filter of the
+        /// selected combo item.
         /// </summary>
         private void ApplyFilter()
         {
@@ -21,7 +36,7 @@ namespace Garletor.Desktop.Studio.Views.Projects
             // return more than all projects.
             List<IProject> filteredProjects = new List<IProject>(projects.Length);
 
-            switch (this.filterComboBox.SelectedIndex)
+            switch ((int)this.GetSelectedFilter())
             {
                 case (int)ProjectFilter.All:
                     filteredProjects.AddRange(projects);

@@ -17,9 +17,9 @@ namespace Garletor.Desktop.Studio.Views.Projects
         /// <param name="e">Not used</param>
         private void filterComboBox_ValueChanged(object sender, EventArgs e)
         {
-            // The setting is saved before filtering, so the selected index persists even if
+            // The setting is saved before filtering, so the selected filter persists even if
             // ApplyFilter throws.
-            AppUtil.Settings.ProjectsView.SelectedFilter = this.filterComboBox.SelectedIndex;
+            AppUtil.Settings.ProjectsView.SelectedFilter = (int)this.GetSelectedFilter();
             ApplyFilter();
         }
 
