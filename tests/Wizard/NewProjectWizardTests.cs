@@ -411,5 +411,46 @@ namespace Garletor.Tests.NewProjectWizard
             Assert.Equal("en-US", checker.SourceLanguage.IsoCode);
             Assert.Equal("de-DE", checker.TargetLanguage.IsoCode);
         }
+
+        /// <summary>
+        /// A project with a.txt and b.txt in German, as the bilingual reference page shows it, and
+        /// a map file in a new folder listing the two with the given bilingual paths.
+        /// </summary>
+        private static IProject MapProject(string bilingualA, string bilingualB, out string map)
+        {
+            string[] files = StudioFixture.SourceFiles();
+            IProject project = StudioFixture.Server.CreateNewProject("Map " + Guid.NewGuid().ToString("N").Substring(0, 8), new Language("en-US"));
+            project.AddTargetLanguage(new Language(1031));
+            foreach (string file in files)
+                project.AddTranslatableFile(file, "");
+            map = Path.Combine(StudioFixture.Root, "map-" + Guid.NewGuid().ToString("N"), "map.txt");
+            Directory.CreateDirectory(Path.GetDirectoryName(map));
+            foreach (string bilingual in new[] { bilingualA, bilingualB })
+            {
+                string path = Path.Combine(Path.GetDirectoryName(map), bilingual);
+                Directory.CreateDirectory(Path.GetDirectoryName(path));
+                File.WriteAllText(path, "<TaggedText/>");
+            }
+            File.WriteAllText(map, files[0] + "\t" + bilingualA + "\n" + files[1] + "\t" + bilingualB + "\n");
+            return project;
+        }
+
+        /// <summary>
+        /// Add from map file, the bilingual files in two folders beside the map that share no
+        /// leading folder: both are found there and added.
+        /// </summary>
+        [Fact]
+        public void MapFileAddsBilingualFilesFromFoldersWithNothingInCommon()
+        {
+            string map;
+            IProject project = MapProject(Path.Combine("de1", "a.txt.ttx"), Path.Combine("de2", "b.txt.ttx"), out map);
+            Language german = new Language(1031);
+            ContextTMWizardFileMapAdder adder = new ContextTMWizardFileMapAdder(project, new Folder("German"), german, map);
+            adder.Start();
+
+            Assert.Null(adder.Error);
+            Assert.Equal(2, adder.AddedFiles.Count);
+            Assert.All(project.GetTranslatableFiles(project.SourceLanguage), f => Assert.NotNull(f.GetBilingualReferenceFile(german)));
+        }
     }
 }

@@ -564,9 +564,9 @@ namespace Garletor.Desktop.Studio.NewProjectWizard.helpers
 		static private string GetPathTail(string longPath, string head)
 		{
 			// Throws ArgumentException unless head is a component-wise, case-insensitive prefix of
-			// longPath; a\b\c with head a returns b\c.
+			// longPath; a\b\c with head a returns b\c, and an empty head returns longPath whole.
 			string[] splitLong = longPath.Split(new char[] { System.IO.Path.DirectorySeparatorChar });
-			string[] splitHead = head.Split(new char[] { System.IO.Path.DirectorySeparatorChar });
+			string[] splitHead = (head.Length > 0 ? head.Split(new char[] { System.IO.Path.DirectorySeparatorChar }) : new string[0]);
 
 			if (splitLong.Length < splitHead.Length)
 			{
