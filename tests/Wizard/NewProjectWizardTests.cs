@@ -452,5 +452,26 @@ namespace Garletor.Tests.NewProjectWizard
             Assert.Equal(2, adder.AddedFiles.Count);
             Assert.All(project.GetTranslatableFiles(project.SourceLanguage), f => Assert.NotNull(f.GetBilingualReferenceFile(german)));
         }
+
+        /// <summary>
+        /// Add from map file cancelled once the project files are found, before any file is
+        /// handled: the reference b.txt had before is kept.
+        /// </summary>
+        [Fact]
+        public void MapFileCancelledKeepsReferencesThatWereThereBefore()
+        {
+            string map;
+            IProject project = MapProject(Path.Combine("de", "a.txt.ttx"), Path.Combine("de", "b.txt.ttx"), out map);
+            Language german = new Language(1031);
+            ITranslatableFile b = project.GetTranslatableFile("b.txt", project.SourceLanguage);
+            project.AddBilingualReferenceFile(Path.Combine(Path.GetDirectoryName(map), "de", "b.txt.ttx"), b, german, true);
+            ContextTMWizardFileMapAdder adder = new ContextTMWizardFileMapAdder(project, new Folder("German"), german, map);
+            // the progress dialog's Cancel, pressed while the bilingual files are looked for
+            adder.CancelableProgress += delegate (string description, int percent, ref bool cancel) { if (percent == 5) cancel = true; };
+            adder.Start();
+
+            Assert.True(adder.Cancelled);
+            Assert.NotNull(b.GetBilingualReferenceFile(german));
+        }
     }
 }

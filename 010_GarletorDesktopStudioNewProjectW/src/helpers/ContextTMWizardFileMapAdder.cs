@@ -144,6 +144,7 @@ namespace Garletor.Desktop.Studio.NewProjectWizard.helpers
 
             if (_cancelled)
             {
+                List<string> added = new List<string>(_goodFiles);
                 _goodFiles.Clear();
                 _badFiles.Clear();
 
@@ -153,7 +154,7 @@ namespace Garletor.Desktop.Studio.NewProjectWizard.helpers
                     try
                     {
                         ITranslatableFile file = _prj.GetTranslatableFile(System.IO.Path.Combine(_folder.FullPath, item.SourceFile), _prj.SourceLanguage);
-                        if (file != null && file.GetBilingualReferenceFile(item.TargetLanguage) != null)
+                        if (file != null && added.Contains(item.BilingualFile) && file.GetBilingualReferenceFile(item.TargetLanguage) != null)
                         {
                             file.RemoveBilingualReferenceFile(item.TargetLanguage);
                         }
