@@ -136,6 +136,7 @@ namespace Garletor.Desktop.Studio.Common
             {
                 _showErrorDetailsButton = value;
                 _showErrorDetailsButton.Click += new EventHandler(_showErrorDetailsButton_Click);
+                UpdateShowErrorDetailsButton();
             }
         }
         

@@ -394,6 +394,26 @@ namespace Garletor.Tests.NewProjectWizard
         }
 
         /// <summary>
+        /// The progress list's Show error button, handed over enabled, is disabled until the row of
+        /// a failed action is selected: a click before any row is selected opens nothing.
+        /// </summary>
+        [Fact]
+        public void ProgressControlDisablesItsShowErrorButtonUntilAFailedRowIsSelected()
+        {
+            using (Form form = new Form())
+            {
+                ProgressControl progress = new ProgressControl();
+                Button button = new Button();
+                form.Controls.Add(progress);
+                form.Controls.Add(button);
+                progress.ShowErrorDetailsButton = button;
+                form.Show();
+                Assert.False(button.Enabled);
+                button.PerformClick();
+            }
+        }
+
+        /// <summary>
         /// A bilingual file whose user settings name no languages: its first segment's languages
         /// are the source, then the target, as the bilingual reference page reads them.
         /// </summary>
