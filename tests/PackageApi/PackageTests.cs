@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.IO.Compression;
 using System.IO.Hashing;
+using System.Xml;
+using System.Xml.Serialization;
 using Garletor.Business.PackageApi;
 using Garletor.Business.PackageApi.Implementation;
 using Garletor.Core.Globalization;
@@ -68,6 +70,20 @@ namespace Garletor.Tests.PackageApi
             Assert.Equal(Crc32.HashToUInt32(sourceBytes), source.Checksum);
             Assert.Equal(Crc32.HashToUInt32(targetBytes), target.Checksum);
             Assert.Equal(targetBytes.Length, target.Size);
+        }
+
+        [Fact]
+        public void TranslatableFilesXmlKeepsItsSourceItems()
+        {
+            XmlSerializer serializer = new XmlSerializer(typeof(Garletor.Business.PackageApi.Xml.TranslatableFiles));
+            object files = serializer.Deserialize(new StringReader("<TranslatableFiles name=\"Files\"><SourceItem name=\"Document\" /></TranslatableFiles>"));
+            StringWriter written = new StringWriter();
+            serializer.Serialize(written, files);
+
+            XmlDocument xml = new XmlDocument();
+            xml.LoadXml(written.ToString());
+            XmlNode name = xml.SelectSingleNode("/TranslatableFiles/SourceItem/@name");
+            Assert.Equal("Document", name == null ? null : name.Value);
         }
 
         [Fact]

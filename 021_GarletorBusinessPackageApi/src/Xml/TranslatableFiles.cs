@@ -17,11 +17,10 @@ namespace Garletor.Business.PackageApi.Xml
         #endregion Public declarations
 
         /// <summary>
-        /// The property is private, so XmlSerializer does not write it; these source items never
-        /// reach the XML.
+        /// Each source item is written and read as a repeated "SourceItem" element.
         /// </summary>
         [XmlElement(ElementName="SourceItem")]
-        private List<SourceItem> SourceItem 
+        public List<SourceItem> SourceItem 
         {
             get { return _sourceItem; }
             set { _sourceItem = value; }
