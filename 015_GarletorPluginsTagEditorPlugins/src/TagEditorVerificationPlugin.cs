@@ -177,8 +177,15 @@ namespace Garletor.Plugins.TagEditorPlugins
                 ttxFile += ".ttx";
                 if (!File.Exists(ttxFile))
                 {
-                    _tePlugin.Application.Documents.Open(bilingualFilePath, null);
-                    _tePlugin.Application.ActiveDocument.SaveTtxCopyAs(ttxFile);
+                    Document document = _tePlugin.Application.Documents.Open(bilingualFilePath, null);
+                    try
+                    {
+                        _tePlugin.Application.ActiveDocument.SaveTtxCopyAs(ttxFile);
+                    }
+                    finally
+                    {
+                        document.Close(false);
+                    }
                 }
             }
             return ttxFile;
