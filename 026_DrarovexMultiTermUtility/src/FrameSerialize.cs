@@ -266,14 +266,13 @@ namespace Drarovex.MultiTerm.Utility
 
 		private static void SetControlContent(XmlElement item, object content)
 		{
-			// Strings replace the element text. Node lists are matched by the runtime type name of
-			// the SelectNodes result, so any other list type is silently ignored.
+			// Strings replace the element text; node lists replace its children.
 			if(content.GetType().ToString() == "System.String")
 			{
 				item.InnerText = (string)content;
 			}
 			
-			if(content.GetType().ToString() == "System.Xml.XPath.XPathNodeList")
+			if(content is XmlNodeList)
 			{
 				XmlUtility.RemoveChildren(item);
 				XmlUtility.AddNodeListToParent(item, (XmlNodeList)content);

@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml;
 using Drarovex.MultiTerm.Utility;
 using Xunit;
 
@@ -59,6 +62,22 @@ namespace Garletor.Tests.MultiTerm
             {
                 File.Delete(schema);
             }
+        }
+
+        [Fact]
+        public void FrameSerialize_RestoresListBoxItems()
+        {
+            var document = new XmlDocument();
+            document.LoadXml("<frame/>");
+            var saved = new ListBox();
+            saved.Items.Add("bridge");
+            saved.Items.Add("pier");
+            FrameSerialize.SerializeObject(saved, document.DocumentElement, "recent", false);
+
+            var restored = new ListBox();
+            FrameSerialize.SerializeObject(restored, document.DocumentElement, "recent", true);
+
+            Assert.Equal(new object[] { "bridge", "pier" }, restored.Items.Cast<object>().ToArray());
         }
     }
 }
