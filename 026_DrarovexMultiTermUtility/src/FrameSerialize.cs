@@ -54,8 +54,8 @@ namespace Drarovex.MultiTerm.Utility
 			
 			if(!read)
 			{
-				// When the control type is not matched, item stays null and the private
-				// SetControlContent throws on content.GetType().
+				// When the control type is not matched, or no radio button is checked, item stays
+				// null and nothing is written into the control element.
 				SetControlContent(parent, itemName, item);
 			}
 
@@ -267,7 +267,7 @@ namespace Drarovex.MultiTerm.Utility
 		private static void SetControlContent(XmlElement item, object content)
 		{
 			// Strings replace the element text; node lists replace its children.
-			if(content.GetType().ToString() == "System.String")
+			if(content is string)
 			{
 				item.InnerText = (string)content;
 			}

@@ -79,5 +79,19 @@ namespace Garletor.Tests.MultiTerm
 
             Assert.Equal(new object[] { "bridge", "pier" }, restored.Items.Cast<object>().ToArray());
         }
+
+        [Fact]
+        public void FrameSerialize_SavesARadioGroupWithNoButtonChecked()
+        {
+            var document = new XmlDocument();
+            document.LoadXml("<frame/>");
+            var direction = new[] { new RadioButton(), new RadioButton() };
+            FrameSerialize.SerializeObject(direction, document.DocumentElement, "direction", false);
+
+            var restored = new[] { new RadioButton { Checked = true }, new RadioButton() };
+            FrameSerialize.SerializeObject(restored, document.DocumentElement, "direction", true);
+
+            Assert.False(restored[0].Checked || restored[1].Checked);
+        }
     }
 }
