@@ -22,9 +22,12 @@ namespace Drarovex.MultiTerm.Utility
 			object item = null;
 			if(read)
 			{
-				// Throws when no control element exists for itemName, so read mode needs
-				// previously saved data.
+				// When no control element exists for itemName yet, the control is left unchanged.
 				item = GetControlContent(parent, itemName);
+				if(item == null)
+				{
+					return null;
+				}
 			}
 			
 			if(control.GetType().ToString() == "System.Windows.Forms.TextBox")
@@ -87,6 +90,10 @@ namespace Drarovex.MultiTerm.Utility
 			// The key is put in the XPath unescaped, so a name containing a double quote breaks
 			// the query.
 			XmlElement item = (XmlElement)parent.SelectSingleNode("control[@key = \"" + itemName + "\"]");
+			if(item == null)
+			{
+				return null;
+			}
 	
 	 		object content = null;		
 			
@@ -125,6 +132,10 @@ namespace Drarovex.MultiTerm.Utility
 		public static object GetObjectValue(XmlElement parent, string itemName)
 		{
 			XmlElement item = (XmlElement)parent.SelectSingleNode("control[@key = \"" + itemName + "\"]");
+			if(item == null)
+			{
+				return null;
+			}
 
 	 		object content = null;		
 			

@@ -93,5 +93,17 @@ namespace Garletor.Tests.MultiTerm
 
             Assert.False(restored[0].Checked || restored[1].Checked);
         }
+
+        [Fact]
+        public void FrameSerialize_LeavesAControlWithNothingSavedUnchanged()
+        {
+            var document = new XmlDocument();
+            document.LoadXml("<frame/>");
+            var search = new TextBox { Text = "bridge" };
+
+            FrameSerialize.SerializeObject(search, document.DocumentElement, "search", true);
+
+            Assert.Equal("bridge", search.Text);
+        }
     }
 }
