@@ -252,9 +252,10 @@ namespace Drarovex.MultiTerm.Utility
 
 			if(read)
 			{
-				XmlNodeList list = (XmlNodeList)content;
+				// A list saved with no items has no "value" children and reads back as text.
+				XmlNodeList list = content as XmlNodeList;
 				listBox.Items.Clear();
-				for(int i = 0; i < list.Count; i++)
+				for(int i = 0; list != null && i < list.Count; i++)
 				{
 					listBox.Items.Add(list[i].InnerText); 
 				}

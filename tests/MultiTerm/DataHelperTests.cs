@@ -81,6 +81,20 @@ namespace Garletor.Tests.MultiTerm
         }
 
         [Fact]
+        public void FrameSerialize_RestoresAnEmptyListBox()
+        {
+            var document = new XmlDocument();
+            document.LoadXml("<frame/>");
+            FrameSerialize.SerializeObject(new ListBox(), document.DocumentElement, "recent", false);
+
+            var restored = new ListBox();
+            restored.Items.Add("bridge");
+            FrameSerialize.SerializeObject(restored, document.DocumentElement, "recent", true);
+
+            Assert.Empty(restored.Items);
+        }
+
+        [Fact]
         public void FrameSerialize_SavesARadioGroupWithNoButtonChecked()
         {
             var document = new XmlDocument();
