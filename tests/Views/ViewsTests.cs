@@ -148,23 +148,6 @@ namespace Garletor.Tests.Views
             due.Mode = MasterDetailControlMode.Files;
             Assert.True(StudioFixture.Pump(() => !due.FileListControl.List.IsLoading && due.SelectedFile != null));
             Assert.Same(due.SelectedFile, StudioFixture.Find<FileDetailControl>(due, "FileDetailControl").File);
-            form.Hide();
-            view.UninstallView();
-            form.Dispose();
-        }
-
-        [Fact]
-        public void HomeDueListLoadsEachListOnceAfterARefreshHoweverOftenTheUserSwitches()
-        {
-            IProject project = Project;
-            StartView view = new StartView(new StartViewInfo());
-            Form form = Host(view);
-            MasterDetailControl due = StudioFixture.Find<MasterDetailControl>(view, "_dueMasterDetailControl");
-            view.RefreshView();
-            Assert.True(StudioFixture.Pump(() => !due.ProjectListControl.IsLoading && due.SelectedProject != null));
-            // The files list was left for later and loads on the first switch to it.
-            due.Mode = MasterDetailControlMode.Files;
-            Assert.True(StudioFixture.Pump(() => !due.FileListControl.List.IsLoading && due.SelectedFile != null));
             // Both lists are loaded now: switching back and forth shows them without loading again.
             due.Mode = MasterDetailControlMode.Projects;
             Assert.False(due.ProjectListControl.IsLoading);
