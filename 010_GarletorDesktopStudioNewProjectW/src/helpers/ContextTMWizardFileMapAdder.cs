@@ -144,7 +144,7 @@ namespace Garletor.Desktop.Studio.NewProjectWizard.helpers
 
             if (_cancelled)
             {
-                List<string> added = new List<string>(_goodFiles);
+                HashSet<string> added = new HashSet<string>(_goodFiles);
                 _goodFiles.Clear();
                 _badFiles.Clear();
 
